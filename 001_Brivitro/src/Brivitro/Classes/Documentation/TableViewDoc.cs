@@ -1,0 +1,23 @@
+using System.Data;
+using System.ComponentModel;
+using Brivitro.Classes.Sync;
+using Brivitro.Data.MetadataServer;
+using Brivitro.Tools;
+
+
+namespace Brivitro.Classes.Documentation
+{
+    public class TableViewDoc : ObjectDoc
+    {
+        public BindingList<ColumnDoc> Columns { get; set; }
+        public TableViewDoc(DataRow row) : base(row, true)
+        {
+            // The base constructor sets Name first; this replaces it with a display name built
+            // from that Name and the row's title.
+            Name = PrepareValue.CreateNameDisplayed(Name, row["title"]);
+        }
+        public TableViewDoc(DataRow row, DocHeaders docHeaders, int order, ObjectTypeEnum.ObjectType objectType) : base(row, docHeaders, order, objectType)
+        {
+        }
+    }
+}
