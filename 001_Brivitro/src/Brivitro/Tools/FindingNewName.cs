@@ -1,7 +1,7 @@
 using System.Data;
 using System;
 using Brivitro.Classes;
-using Brivitro.Data.MetadataServer.DB;
+using static Brivitro.Data.MetadataServer.DB;
 using System.Text;
 using System.Text.RegularExpressions;
 

@@ -15,7 +15,7 @@ using Brivitro.Classes.Synch;
 using Brivitro.Data.MetadataServer;
 using Brivitro.Data.EventArgsDef;
 using Brivitro.Data.Objects;
-using Brivitro.Classes.ObjectTypeEnum;
+using static Brivitro.Classes.ObjectTypeEnum;
 using CustomMessageBox;
 using Brivitro.Classes.CommonFunctionsForPanels;
 using Brivitro.Enums;

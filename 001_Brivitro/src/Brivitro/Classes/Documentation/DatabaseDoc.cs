@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Brivitro.Tools;
 using DevExpress.Utils;
-using Brivitro.Data.MetadataServer.DB;
+using static Brivitro.Data.MetadataServer.DB;
 using System.ComponentModel;
 using Brivitro.Documentation;
 using Brivitro.Data.MetadataServer;

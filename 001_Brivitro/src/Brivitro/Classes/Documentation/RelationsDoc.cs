@@ -1,14 +1,12 @@
 using System.Data;
 using System.Linq;
 using System.ComponentModel;
-using Brivitro.Classes.Sync;
 using Brivitro.Data.MetadataServer;
 using System;
 using System.Collections.Generic;
 using Brivitro.Tools;
 using System.Drawing;
 using CustomMessageBox;
-using Brivitro.Classes.Sync.ObjectMarkers;
 
 namespace Brivitro.Classes.Documentation
 {

@@ -1,6 +1,5 @@
 using System.Data;
 using System.ComponentModel;
-using Brivitro.Classes.Sync;
 using Brivitro.Data.MetadataServer;
 using Brivitro.Tools;
 

@@ -4,7 +4,7 @@ namespace Brivitro.Data.EventArgsDef {
     /// <summary>
     /// Carries the upper bound for the saving progress, raised before saving begins.
     /// </summary>
-    class InitializeSavingProgressEventArgs : EventArgs {
+    public class InitializeSavingProgressEventArgs : EventArgs {
         private int progressMax;
         public InitializeSavingProgressEventArgs(int progressMax) {
             ProgressMax = progressMax;

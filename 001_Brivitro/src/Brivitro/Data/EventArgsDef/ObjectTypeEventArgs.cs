@@ -3,7 +3,7 @@ using System;
 
 namespace Brivitro.Data.EventArgsDef
 {
-    internal class ObjectTypeEventArgs : EventArgs
+    public class ObjectTypeEventArgs : EventArgs
     {
         private ObjectTypeEnum.ObjectType? _objectType;
         private bool _isButtonEnabled;

@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Data.OracleClient;
 using CustomMessageBox;
-using Brivitro.Classes.DatabaseTypeEnum;
+using static Brivitro.Classes.DatabaseTypeEnum;
 using System.Text.RegularExpressions;
 using System.Globalization;
 
@@ -89,9 +89,9 @@ namespace Brivitro.Data.General {
 									return DatabasetType.SqlServer;
 							}
 							else {
-								// Every year from 2001 to 2014 maps to SqlServer2005. For example,
-								// 2008 gives SqlServer2005.
-								return (DatabasetType)((versionInt == 2000) ? DatabasetType.SqlServer2000 : DatabasetType.SqlServer2005);
+								// Every year from 2001 to 2014 maps to SqlServer. For example,
+								// 2008 gives SqlServer.
+								return (DatabasetType)((versionInt == 2000) ? DatabasetType.SqlServer_2000 : DatabasetType.SqlServer);
 							}
 						}
 					}

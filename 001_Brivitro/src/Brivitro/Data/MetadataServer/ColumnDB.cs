@@ -5,8 +5,6 @@ using System.Data.SqlClient;
 using Brivitro.Properties;
 using Brivitro.Tools;
 using Brivitro.Classes;
-using Brivitro.Classes.TreeItems;
-using Brivitro.Classes.Relationships;
 using Brivitro.Data.MetadataDataSetTableAdapters;
 
 namespace Brivitro.Data.MetadataServer

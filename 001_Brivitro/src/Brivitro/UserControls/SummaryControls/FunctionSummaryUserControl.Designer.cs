@@ -10,7 +10,7 @@ using Brivitro.Classes;
 using Brivitro.Data.EventArgsDef;
 using Brivitro.Properties;
 using Brivitro.Classes.CommonFunctionsForPanels;
-using Brivitro.Data.MetadataServer.DB;
+using static Brivitro.Data.MetadataServer.DB;
 
 namespace Brivitro.UserControls.SummaryControls {
     public class FunctionSummaryUserControl : UserControl {

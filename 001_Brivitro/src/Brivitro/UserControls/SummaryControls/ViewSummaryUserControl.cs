@@ -2,7 +2,7 @@ using Brivitro.Data.EventArgsDef;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Brivitro.Data.MetadataServer.DB;
+using static Brivitro.Data.MetadataServer.DB;
 using Brivitro.MenuTree;
 using Brivitro.Classes;
 using Brivitro.Tools;

@@ -18,7 +18,7 @@ using DevExpress.XtraTreeList.ViewInfo;
 using Brivitro.Classes;
 using Brivitro.Data.EventArgsDef;
 using Brivitro.Data.MetadataServer;
-using Brivitro.Data.MetadataServer.DB;
+using static Brivitro.Data.MetadataServer.DB;
 using Brivitro.Documentation;
 using Brivitro.Forms;
 using Brivitro.MenuTree;

@@ -1,0 +1,7 @@
+namespace Brivitro.Classes
+{
+    public class SynchConnectStateEnum
+    {
+        public enum SynchConnectStateType { New, Connected, Synchronized };
+    }
+}
