@@ -110,13 +110,8 @@ namespace Brivitro.Classes.Synch
             get
             {
                 if (TypeGeneral == DatabaseTypeEnum.DatabasetType.Oracle)
-                    return new OracleConnectionStringBuilder
-                    {
-                        DataSource = "(DESCRIPTION=(ADDRESS=(PROTOCOL=TCP)(HOST=" + Host + ")(PORT=" + Port + "))(CONNECT_DATA=(SERVICE_NAME="
-                            + ServiceName + ")))",
-                        UserID = User ?? string.Empty,
-                        Password = Password ?? string.Empty
-                    }.ConnectionString;
+                    return "Data Source=(DESCRIPTION=(ADDRESS=(PROTOCOL=TCP)(HOST=" + Host + ")(PORT=" + Port + "))(CONNECT_DATA=(SERVICE_NAME="
+                        + ServiceName + ")));User Id=" + User + ";Password=" + Password;
                 SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder { DataSource = Host ?? string.Empty, InitialCatalog = Name ?? string.Empty };
                 if (WindowsAutentication)
                     builder.IntegratedSecurity = true;
