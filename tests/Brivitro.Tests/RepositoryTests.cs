@@ -217,7 +217,7 @@ namespace Brivitro.Tests
         public void TriggersAreReadDescribedAndDeleted()
         {
             int tableId = repository.AddObject("tables", "payments", "TABLE");
-            repository.Sql("insert into triggers (table_id, name, [after], on_insert, on_update, disabled, definition) values (" + tableId + ", 'tr_payments', 1, 1, 1, 0, 'create trigger tr_payments')");
+            repository.Sql("insert into triggers (table_id, name, [after], on_insert, on_update, disabled, definition) values (" + tableId + ", 'tr_payments', 'true', 'true', 'true', 'false', 'create trigger tr_payments')");
 
             TriggerRow trigger = DB.trigger.GetDataObjectByTableId(tableId).Single();
             Assert.Equal("After Insert, Update", trigger.WhenRun);

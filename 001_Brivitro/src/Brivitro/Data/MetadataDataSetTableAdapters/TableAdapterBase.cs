@@ -121,7 +121,7 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
         /// <summary>
         /// Runs the work in one transaction, as the repository's write procedures did: result 0 and
         /// an empty message when it commits; otherwise it rolls back, result is the server's error
-        /// number (-1 for other errors) and message the error text.
+        /// number (-1 for other errors or none) and message the error text.
         /// </summary>
         protected void Write(Action work, ref int? result, ref string message)
         {
@@ -137,7 +137,8 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
             catch (Exception ex)
             {
                 transaction.Rollback();
-                result = ex is SqlException ? ((SqlException)ex).Number : -1;
+                SqlException sqlException = ex as SqlException;
+                result = sqlException != null && sqlException.Number != 0 ? sqlException.Number : -1;
                 message = ex.Message;
             }
             finally
