@@ -95,7 +95,7 @@ namespace System.Data.OracleClient
         }
     }
 
-    public sealed class OracleConnectionStringBuilder : DbConnectionStringBuilder
+    internal sealed class OracleConnectionStringBuilder : DbConnectionStringBuilder
     {
         public string DataSource { get => Get("Data Source"); set => this["Data Source"] = value; }
         public string UserID { get => Get("User ID"); set => this["User ID"] = value; }
