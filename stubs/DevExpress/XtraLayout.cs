@@ -1,0 +1,293 @@
+// Stand-in for the DevExpress WinForms library (DevExpress.XtraLayout): a LayoutControl that places each
+// item's control where the designer put the item, scaled to the control's size, and draws the item
+// captions. Cosmetic members are plain properties.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+
+namespace DevExpress.XtraLayout.Utils
+{
+    /// <summary>Left, right, top and bottom, in the library's order.</summary>
+    public struct Padding
+    {
+        public Padding(int left, int right, int top, int bottom) : this()
+        {
+            Left = left; Right = right; Top = top; Bottom = bottom;
+        }
+
+        public Padding(int all) : this(all, all, all, all) { }
+
+        public int Left { get; set; }
+        public int Right { get; set; }
+        public int Top { get; set; }
+        public int Bottom { get; set; }
+
+        internal Rectangle Deflate(Rectangle r)
+        {
+            return Rectangle.FromLTRB(r.Left + Left, r.Top + Top, Math.Max(r.Left + Left, r.Right - Right), Math.Max(r.Top + Top, r.Bottom - Bottom));
+        }
+    }
+}
+
+namespace DevExpress.XtraLayout
+{
+    using Padding = DevExpress.XtraLayout.Utils.Padding;
+
+    public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
+
+    public class OptionsCustomizationForm
+    {
+        public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
+    }
+
+    public class LayoutControl : Control, ISupportInitialize, IStyleController
+    {
+        private LayoutControlGroup root;
+
+        public LayoutControl()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            OptionsCustomizationForm = new OptionsCustomizationForm();
+        }
+
+        public bool AllowCustomizationMenu { get; set; }
+        public OptionsCustomizationForm OptionsCustomizationForm { get; private set; }
+
+        public LayoutControlGroup Root
+        {
+            get { return root; }
+            set { root = value; if (value != null) value.OwnerControl = this; PerformLayout(); }
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { PerformLayout(); }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            if (root == null) return;
+            // Items keep the designer's coordinates inside the root's padding, stretched by the
+            // ratio of the control's size to the size the designer gave the root.
+            Rectangle content = root.Padding.Deflate(ClientRectangle);
+            Rectangle design = root.Padding.Deflate(new Rectangle(Point.Empty, root.Size));
+            float sx = design.Width > 0 ? (float)content.Width / design.Width : 1;
+            float sy = design.Height > 0 ? (float)content.Height / design.Height : 1;
+            foreach (BaseLayoutItem item in root.AllItems())
+                item.Arrange(content.Location, sx, sy, design.Size);
+            Invalidate();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (root == null) return;
+            foreach (BaseLayoutItem item in root.AllItems())
+            {
+                LayoutControlItem controlItem = item as LayoutControlItem;
+                if (controlItem == null || !controlItem.CaptionShown) continue;
+                TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis
+                    | (item.AppearanceItemCaption.TextOptions.VAlignment == VertAlignment.Top ? TextFormatFlags.Top : TextFormatFlags.VerticalCenter);
+                TextRenderer.DrawText(e.Graphics, item.Text, Font, controlItem.CaptionBounds, ForeColor, flags);
+            }
+        }
+    }
+
+    public class BaseLayoutItem : Component, ISupportInitialize
+    {
+        private bool contentVisible = true;
+        private Padding? padding;
+
+        public BaseLayoutItem()
+        {
+            TextVisible = true;
+            TextToControlDistance = 3;
+            AppearanceItemCaption = new AppearanceObject();
+        }
+
+        internal LayoutControlGroup ParentGroup { get; set; }
+        internal Rectangle Bounds { get; private set; }
+
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public string CustomizationFormText { get; set; }
+        public Point Location { get; set; }
+        public Size Size { get; set; }
+        public Size MinSize { get; set; }
+        public Size MaxSize { get; set; }
+        public SizeConstraintsType SizeConstraintsType { get; set; }
+        public Size TextSize { get; set; }
+        public bool TextVisible { get; set; }
+        public int TextToControlDistance { get; set; }
+        public Locations TextLocation { get; set; }
+        public bool AllowHotTrack { get; set; }
+        public AppearanceObject AppearanceItemCaption { get; private set; }
+        public Padding Spacing { get; set; }
+
+        /// <summary>Inner margin; 2 on each side for items, 10 for groups, unless set.</summary>
+        public Padding Padding
+        {
+            get { return padding ?? new Padding(this is LayoutControlGroup ? 10 : 2); }
+            set { padding = value; }
+        }
+
+        /// <summary>False hides the item's control and caption but keeps its place.</summary>
+        public bool ContentVisible
+        {
+            get { return contentVisible; }
+            set
+            {
+                contentVisible = value;
+                LayoutControl owner = OwnerControl;
+                if (owner != null) owner.PerformLayout();
+            }
+        }
+
+        internal virtual LayoutControl OwnerControl
+        {
+            get { return ParentGroup != null ? ParentGroup.OwnerControl : null; }
+            set { }
+        }
+
+        internal void Arrange(Point origin, float sx, float sy, Size design)
+        {
+            bool fixedWidth = SizeConstraintsType == SizeConstraintsType.Custom && MaxSize.Width > 0 && MaxSize.Width == MinSize.Width;
+            bool fixedHeight = SizeConstraintsType == SizeConstraintsType.Custom && MaxSize.Height > 0 && MaxSize.Height == MinSize.Height;
+            int x0, x1, y0, y1;
+            Scale(Location.X, Size.Width, sx, design.Width, fixedWidth, out x0, out x1);
+            Scale(Location.Y, Size.Height, sy, design.Height, fixedHeight, out y0, out y1);
+            Bounds = new Rectangle(origin.X + x0, origin.Y + y0, x1 - x0, y1 - y0);
+            ArrangeContent(Spacing.Deflate(Padding.Deflate(Bounds)));
+        }
+
+        /// <summary>Stretches a span; a fixed one keeps its length, pinned to the far edge if it touches it.</summary>
+        private static void Scale(int start, int length, float factor, int designLength, bool fixedLength, out int from, out int to)
+        {
+            from = (int)Math.Round(start * factor);
+            to = (int)Math.Round((start + length) * factor);
+            if (!fixedLength) return;
+            if (start + length >= designLength) from = to - length;
+            else to = from + length;
+        }
+
+        internal virtual void ArrangeContent(Rectangle client) { }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class LayoutControlItem : BaseLayoutItem
+    {
+        public LayoutControlItem()
+        {
+            FillControlToClientArea = true;
+            TrimClientAreaToControl = true;
+        }
+
+        public Control Control { get; set; }
+        public ContentAlignment ControlAlignment { get; set; }
+        public bool FillControlToClientArea { get; set; }
+        public bool TrimClientAreaToControl { get; set; }
+
+        internal bool CaptionShown { get { return TextVisible && ContentVisible && !string.IsNullOrEmpty(Text); } }
+        internal Rectangle CaptionBounds { get; private set; }
+
+        internal override void ArrangeContent(Rectangle client)
+        {
+            if (Control == null) return;
+            if (CaptionShown)
+            {
+                Size text = TextSize.Width > 0 ? TextSize : TextRenderer.MeasureText(Text, Control.Parent != null ? Control.Parent.Font : Control.Font);
+                int gap = text.Width + TextToControlDistance;
+                switch (TextLocation)
+                {
+                    case Locations.Top:
+                        CaptionBounds = new Rectangle(client.X, client.Y, client.Width, text.Height);
+                        client = Rectangle.FromLTRB(client.Left, client.Top + text.Height + TextToControlDistance, client.Right, client.Bottom);
+                        break;
+                    case Locations.Right:
+                        CaptionBounds = new Rectangle(client.Right - text.Width, client.Y, text.Width, client.Height);
+                        client.Width = Math.Max(0, client.Width - gap);
+                        break;
+                    default:
+                        CaptionBounds = new Rectangle(client.X, client.Y, text.Width, client.Height);
+                        client = Rectangle.FromLTRB(client.Left + gap, client.Top, Math.Max(client.Left + gap, client.Right), client.Bottom);
+                        break;
+                }
+            }
+            if (!FillControlToClientArea)
+                client = Align(client, Control.Size, ControlAlignment);
+            Control.Bounds = client;
+            Control.Visible = ContentVisible;
+        }
+
+        private static Rectangle Align(Rectangle area, Size size, ContentAlignment alignment)
+        {
+            size = new Size(Math.Min(size.Width, area.Width), Math.Min(size.Height, area.Height));
+            int x = area.X, y = area.Y;
+            if ((alignment & (ContentAlignment.TopCenter | ContentAlignment.MiddleCenter | ContentAlignment.BottomCenter)) != 0) x += (area.Width - size.Width) / 2;
+            if ((alignment & (ContentAlignment.TopRight | ContentAlignment.MiddleRight | ContentAlignment.BottomRight)) != 0) x = area.Right - size.Width;
+            if ((alignment & (ContentAlignment.MiddleLeft | ContentAlignment.MiddleCenter | ContentAlignment.MiddleRight)) != 0) y += (area.Height - size.Height) / 2;
+            if ((alignment & (ContentAlignment.BottomLeft | ContentAlignment.BottomCenter | ContentAlignment.BottomRight)) != 0) y = area.Bottom - size.Height;
+            return new Rectangle(new Point(x, y), size);
+        }
+    }
+
+    public class EmptySpaceItem : BaseLayoutItem
+    {
+        public EmptySpaceItem() { TextVisible = false; }
+    }
+
+    public class LayoutControlGroup : BaseLayoutItem
+    {
+        private LayoutControl ownerControl;
+
+        public LayoutControlGroup()
+        {
+            Items = new LayoutItemCollection(this);
+        }
+
+        public LayoutItemCollection Items { get; private set; }
+        public bool GroupBordersVisible { get; set; }
+        public DefaultBoolean EnableIndentsWithoutBorders { get; set; }
+
+        internal override LayoutControl OwnerControl
+        {
+            get { return ownerControl ?? base.OwnerControl; }
+            set { ownerControl = value; }
+        }
+
+        internal IEnumerable<BaseLayoutItem> AllItems()
+        {
+            foreach (BaseLayoutItem item in Items)
+            {
+                yield return item;
+                LayoutControlGroup group = item as LayoutControlGroup;
+                if (group != null)
+                    foreach (BaseLayoutItem child in group.AllItems()) yield return child;
+            }
+        }
+    }
+
+    public class LayoutItemCollection : Collection<BaseLayoutItem>
+    {
+        private readonly LayoutControlGroup group;
+
+        internal LayoutItemCollection(LayoutControlGroup group) { this.group = group; }
+
+        public void AddRange(BaseLayoutItem[] items)
+        {
+            foreach (BaseLayoutItem item in items) Add(item);
+        }
+
+        protected override void InsertItem(int index, BaseLayoutItem item)
+        {
+            item.ParentGroup = group;
+            base.InsertItem(index, item);
+        }
+    }
+}
