@@ -77,8 +77,22 @@ namespace DevExpress.XtraLayout
             Rectangle design = root.Padding.Deflate(new Rectangle(Point.Empty, root.Size));
             float sx = design.Width > 0 ? (float)content.Width / design.Width : 1;
             float sy = design.Height > 0 ? (float)content.Height / design.Height : 1;
+            // Captions on the left of a group's items line up, as wide as the widest needs.
+            Dictionary<LayoutControlGroup, int> captionWidths = new Dictionary<LayoutControlGroup, int>();
             foreach (BaseLayoutItem item in root.AllItems())
-                item.Arrange(content.Location, sx, sy, design.Size);
+            {
+                LayoutControlItem controlItem = item as LayoutControlItem;
+                if (controlItem == null || !controlItem.CaptionShown || item.TextLocation == Locations.Top || item.TextLocation == Locations.Right) continue;
+                int width, needed = Math.Max(item.TextSize.Width, TextRenderer.MeasureText(item.Text, Font).Width);
+                captionWidths.TryGetValue(item.ParentGroup, out width);
+                captionWidths[item.ParentGroup] = Math.Max(width, needed);
+            }
+            foreach (BaseLayoutItem item in root.AllItems())
+            {
+                int captionWidth;
+                captionWidths.TryGetValue(item.ParentGroup, out captionWidth);
+                item.Arrange(content.Location, sx, sy, captionWidth);
+            }
             Invalidate();
         }
 
@@ -153,28 +167,16 @@ namespace DevExpress.XtraLayout
             set { }
         }
 
-        internal void Arrange(Point origin, float sx, float sy, Size design)
+        /// <summary>Places the item at its designer bounds stretched by the layout control's scale.</summary>
+        internal void Arrange(Point origin, float sx, float sy, int captionWidth)
         {
-            bool fixedWidth = SizeConstraintsType == SizeConstraintsType.Custom && MaxSize.Width > 0 && MaxSize.Width == MinSize.Width;
-            bool fixedHeight = SizeConstraintsType == SizeConstraintsType.Custom && MaxSize.Height > 0 && MaxSize.Height == MinSize.Height;
-            int x0, x1, y0, y1;
-            Scale(Location.X, Size.Width, sx, design.Width, fixedWidth, out x0, out x1);
-            Scale(Location.Y, Size.Height, sy, design.Height, fixedHeight, out y0, out y1);
+            int x0 = (int)Math.Round(Location.X * sx), x1 = (int)Math.Round((Location.X + Size.Width) * sx);
+            int y0 = (int)Math.Round(Location.Y * sy), y1 = (int)Math.Round((Location.Y + Size.Height) * sy);
             Bounds = new Rectangle(origin.X + x0, origin.Y + y0, x1 - x0, y1 - y0);
-            ArrangeContent(Spacing.Deflate(Padding.Deflate(Bounds)));
+            ArrangeContent(Spacing.Deflate(Padding.Deflate(Bounds)), captionWidth);
         }
 
-        /// <summary>Stretches a span; a fixed one keeps its length, pinned to the far edge if it touches it.</summary>
-        private static void Scale(int start, int length, float factor, int designLength, bool fixedLength, out int from, out int to)
-        {
-            from = (int)Math.Round(start * factor);
-            to = (int)Math.Round((start + length) * factor);
-            if (!fixedLength) return;
-            if (start + length >= designLength) from = to - length;
-            else to = from + length;
-        }
-
-        internal virtual void ArrangeContent(Rectangle client) { }
+        internal virtual void ArrangeContent(Rectangle client, int captionWidth) { }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -196,12 +198,14 @@ namespace DevExpress.XtraLayout
         internal bool CaptionShown { get { return TextVisible && ContentVisible && !string.IsNullOrEmpty(Text); } }
         internal Rectangle CaptionBounds { get; private set; }
 
-        internal override void ArrangeContent(Rectangle client)
+        internal override void ArrangeContent(Rectangle client, int captionWidth)
         {
             if (Control == null) return;
             if (CaptionShown)
             {
-                Size text = TextSize.Width > 0 ? TextSize : TextRenderer.MeasureText(Text, Control.Parent != null ? Control.Parent.Font : Control.Font);
+                Size text = TextRenderer.MeasureText(Text, Control.Parent != null ? Control.Parent.Font : Control.Font);
+                if (TextLocation == Locations.Top || TextLocation == Locations.Right) captionWidth = 0;
+                text = new Size(Math.Max(captionWidth, Math.Max(TextSize.Width, text.Width)), Math.Max(TextSize.Height, text.Height));
                 int gap = text.Width + TextToControlDistance;
                 switch (TextLocation)
                 {

@@ -1,6 +1,6 @@
 using System;
 using AdministratorPanel.Enums;
-using AdministratorPanel.Helper;
+using AdministratorPanel.Helpers;
 
 namespace AdministratorPanel.DataClasses
 {
