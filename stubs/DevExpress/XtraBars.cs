@@ -87,14 +87,14 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonControl()
         {
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
-            Dock = DockStyle.Top;
-            Height = 96;
-            BackColor = Color.FromArgb(240, 243, 248);
             ExpandCollapseItem = new BarButtonItem();
             Items = new ItemCollection<BarItem>();
             Pages = new ItemCollection<RibbonPage>();
             Toolbar = new RibbonQuickAccessToolbar();
             Pages.Changed += delegate { Rebuild(); };
+            Dock = DockStyle.Top;
+            Height = 96;
+            BackColor = Color.FromArgb(240, 243, 248);
         }
 
         public BarItem ExpandCollapseItem { get; private set; }
