@@ -20,6 +20,9 @@ sealed class Session
     NpgsqlConnection pg;
     NpgsqlTransaction tx;
     byte[] txId;
+    readonly System.Collections.Concurrent.BlockingCollection<(int, int, byte[])> inbox = new();
+    volatile NpgsqlCommand running;
+    volatile bool attention;
 
     public Session(TcpClient client) { this.client = client; net = client.GetStream(); }
 
@@ -30,10 +33,12 @@ sealed class Session
             var (type, _, payload) = Read();
             if (type == 0x12) { SendPrelogin(); (type, _, payload) = Read(); }
             if (type != 0x10 || !Login(new TdsReader(payload))) return;
+            new Thread(Receive) { IsBackground = true }.Start();
             while (true)
             {
-                var (t, status, body) = Read();
+                var (t, status, body) = inbox.Take();
                 if (body == null) return;
+                if (t == 0x06) attention = false;
                 var w = new TdsWriter();
                 if ((status & 0x18) != 0) Reset(w);
                 var r = new TdsReader(body);
@@ -55,6 +60,28 @@ sealed class Session
             try { tx?.Dispose(); pg?.Dispose(); } catch { }
             client.Dispose();
         }
+    }
+
+    /// <summary>Reads the client's messages while requests run, so that an attention (cancel) stops the running
+    /// statement at once; the session answers the attention after the request.</summary>
+    void Receive()
+    {
+        try
+        {
+            while (true)
+            {
+                var m = Read();
+                if (m.Item1 == 0x06)
+                {
+                    attention = true;
+                    if (Program.Trace) Console.WriteLine($"[{spid}] attention {DateTime.Now:ss.fff} running={running != null}");
+                    try { running?.Cancel(); } catch (Exception e) { Console.Error.WriteLine(e.Message); }
+                }
+                inbox.Add(m);
+                if (m.Item3 == null) return;
+            }
+        }
+        catch (Exception) { inbox.Add((0, 0, null)); }
     }
 
     /// <summary>One message: its type, the first packet's status, and the joined payload (null at the end).</summary>
@@ -246,8 +273,9 @@ sealed class Session
             for (int i = 0; i < statements.Count; i++)
             {
                 var st = statements[i];
+                if (attention) throw new SqlError(3617, "The request was cancelled.", 11);
                 int more = inProc || i < statements.Count - 1 ? TdsWriter.More : 0;
-                if (Program.Trace) Console.WriteLine($"[{spid} {database}] {st.Sql ?? st.UseDatabase ?? st.Tran?.ToString()}");
+                if (Program.Trace) Console.WriteLine($"[{spid} {database} {DateTime.Now:ss.fff}] {st.Sql ?? st.UseDatabase ?? st.Tran?.ToString()}");
                 if (st.UseDatabase != null)
                 {
                     if (st.UseDatabase != database)
@@ -297,12 +325,16 @@ sealed class Session
         if (tx != null) tx.Save("tds_statement");
         try
         {
+            running = cmd;
+            if (attention) throw new SqlError(3617, "The request was cancelled.", 11);
             using (var r = cmd.ExecuteReader())
                 Reply(st, r, w, done, more);
+            running = null;
             if (tx != null) tx.Release("tds_statement");
         }
         catch (PostgresException e)
         {
+            running = null;
             if (tx != null) tx.Rollback("tds_statement");
             if (Program.Trace) Console.WriteLine($"[{spid}] {e.SqlState} {e.MessageText}");
             throw Map(e);
@@ -345,7 +377,7 @@ sealed class Session
     static object Value(NpgsqlDataReader r, int i)
     {
         var v = r.GetValue(i);
-        return v is DateTime or decimal or string or bool or byte[] or Guid || v.GetType().IsPrimitive ? v : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
+        return v == null || v is DateTime or decimal or string or bool or byte[] or Guid || v.GetType().IsPrimitive ? v : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     static ColType TypeOf(Type t) =>

@@ -203,6 +203,9 @@ static class TSql
                 case "COMMIT": st.Tran = TranOp.Commit; return st;
                 case "ROLLBACK": st.Tran = TranOp.Rollback; return st;
                 case "EXEC": case "EXECUTE": Exec(); return st;
+                case "GRANT": case "REVOKE": case "DENY":
+                    if (Grant()) return st;
+                    break;
                 case "CREATE":
                     if (T(1).Is("DATABASE")) { st.Sql = "CREATE DATABASE " + Ident(T(2).Text); return st; }
                     if (T(1).Is("LOGIN")) { CreateLogin(); return st; }
@@ -262,6 +265,31 @@ static class TSql
             Call("sys.create_user", Literal(T(2).Name), Literal(login));
         }
 
+        /// <summary>GRANT/REVOKE/DENY ... TO|FROM principals: a database principal's PostgreSQL role is looked up
+        /// when it runs (sys.grantee). DENY is a REVOKE here.</summary>
+        bool Grant()
+        {
+            int to = -1, d = 0;
+            for (int i = 1; i < t.Count; i++)
+            {
+                d += T(i).IsSym("(") ? 1 : T(i).IsSym(")") ? -1 : 0;
+                if (d == 0 && (T(i).Is("TO") || T(i).Is("FROM"))) to = i;
+            }
+            if (to < 0) return false;
+            Emit(1, to);
+            var names = new List<string>();
+            int k = to + 1;
+            for (; T(k).IsName && !T(k).Is("WITH") && !T(k).Is("CASCADE"); k++)
+            {
+                names.Add("sys.grantee(" + Literal(T(k).Name) + ")");
+                if (T(k + 1).IsSym(",")) k++;
+            }
+            string verb = st.Verb == "GRANT" ? "GRANT" : "REVOKE", rest = T(k).Is("WITH") ? " WITH GRANT OPTION" : "";
+            string text = verb + " " + sb.ToString().Trim().Replace("%", "%%") + (verb == "GRANT" ? " TO " : " FROM ") + string.Join(", ", names.Select(_ => "%s")) + rest;
+            st.Sql = $"DO $tds$BEGIN EXECUTE format({Literal(text)}, {string.Join(", ", names)}); END$tds$";
+            return true;
+        }
+
         /// <summary>EXEC procedure [@name =] value, ...: SQL Server's own procedures are functions in schema sys.</summary>
         void Exec()
         {
@@ -284,7 +312,7 @@ static class TSql
                     depth += T(end).IsSym("(") ? 1 : T(end).IsSym(")") ? -1 : 0;
                 if (T(end - 1).Is("OUTPUT") || T(end - 1).Is("OUT")) end--;
                 string prefix = "";
-                if (T(i).Kind == TokKind.Var && T(i + 1).IsSym("=")) { prefix = T(i).Name + " => "; i += 2; }
+                if (T(i).Kind == TokKind.Var && T(i + 1).IsSym("=")) { prefix = Ident(T(i).Text) + " => "; i += 2; }
                 sb.Clear();
                 Emit(i, end);
                 args.Add(prefix + sb.ToString().Trim());
@@ -292,7 +320,7 @@ static class TSql
                 while (i < t.Count && !T(i).IsSym(",")) i++;
                 i++;
             }
-            if (last is "sp_addrolemember" or "sp_droprolemember") Call("sys." + last, args.ToArray());
+            if (last.StartsWith("sp_")) Call("sys." + last, args.ToArray());
             else st.Sql = "SELECT * FROM " + name + "(" + string.Join(", ", args) + ")";
         }
 

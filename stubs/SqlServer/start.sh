@@ -26,8 +26,9 @@ if ! answers "$SQLSERVER_PG_PORT"; then
   # every database that has them (others' databases made from template0 are left alone).
   psql_admin -d template1 -f "$here/catalog.sql"
   psql_admin -d template1 -Atc "select datname from pg_database where not datistemplate" | while read -r db; do
-    [ "$(psql_admin -d "$db" -Atc "select to_regclass('sys.principals_t') is not null")" = t ] &&
+    if [ "$(psql_admin -d "$db" -Atc "select to_regclass('sys.principals_t') is not null")" = t ]; then
       psql_admin -d "$db" -f "$here/catalog.sql"
+    fi
   done
   psql_admin -d template1 -Atc "select 1 from pg_database where datname = 'master'" | grep -q 1 ||
     psql_admin -d template1 -c "create database master"
