@@ -22,6 +22,8 @@ fi
 if ! answers "$SQLSERVER_PG_PORT"; then
   as_pg "$pgbin/pg_ctl" -D "$dir" -l "$dir/server.log" -w -s \
     -o "-c listen_addresses=127.0.0.1 -p $SQLSERVER_PG_PORT -k $dir" start
+fi
+if ! answers "$SQLSERVER_PORT"; then
   # The emulated system views and procedures go into template1 (so every new database has them) and again into
   # every database that has them (others' databases made from template0 are left alone).
   psql_admin -d template1 -f "$here/catalog.sql"
@@ -32,9 +34,6 @@ if ! answers "$SQLSERVER_PG_PORT"; then
   done
   psql_admin -d template1 -Atc "select 1 from pg_database where datname = 'master'" | grep -q 1 ||
     psql_admin -d template1 -c "create database master"
-fi
-
-if ! answers "$SQLSERVER_PORT"; then
   dll="$here/bin/Debug/net10.0/SqlServer.dll"
   [ -f "$dll" ] || dotnet build "$here/SqlServer.csproj" -nologo -v q >/dev/null
   mkdir -p "$(dirname "$dir")"
