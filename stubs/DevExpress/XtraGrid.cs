@@ -173,6 +173,7 @@ namespace DevExpress.XtraGrid.Views.Base
             get { return gridControl; }
             set
             {
+                if (value == gridControl) return;
                 gridControl = value;
                 if (value != null)
                 {
