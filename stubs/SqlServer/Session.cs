@@ -186,8 +186,7 @@ sealed class Session
         try
         {
             c.Open();
-            using var check = new NpgsqlCommand("SELECT sys.user_name() IS NOT NULL", c);
-            if (db != "master" && !(bool)check.ExecuteScalar()) // every login is a guest in master
+            if (db != "master" && !HasUser(c)) // every login is a guest in master
                 throw new SqlError(atLogin ? 4060 : 916, atLogin ? $"Cannot open database \"{db}\" requested by the login. The login failed."
                     : $"The server principal \"{login}\" is not able to access the database \"{db}\" under the current security context.", atLogin ? 11 : 14);
         }
@@ -204,6 +203,16 @@ sealed class Session
         pg?.Dispose();
         pg = c;
         database = db;
+    }
+
+    static bool HasUser(NpgsqlConnection c)
+    {
+        try
+        {
+            using var check = new NpgsqlCommand("SELECT sys.user_name() IS NOT NULL", c);
+            return (bool)check.ExecuteScalar();
+        }
+        catch (PostgresException e) when (e.SqlState is "3F000" or "42883") { return true; } // a database without catalog.sql
     }
 
     object Scalar(string sql)
