@@ -225,7 +225,7 @@ sealed class Session
     void Reset(TdsWriter w)
     {
         if (tx != null) { tx.Dispose(); tx = null; }
-        if (database != loginDatabase) Open(loginDatabase, false);
+        if (database != loginDatabase) try { Open(loginDatabase, false); } catch (SqlError) { }
         w.EnvChange(18, new byte[0], new byte[0]);
     }
 
@@ -307,7 +307,7 @@ sealed class Session
             if (statements.Count == 0 && !inProc) w.DoneToken(done, 0, 0, 0);
             return true;
         }
-        catch (Exception x) when (x is SqlError || x is NpgsqlException or InvalidOperationException or InvalidCastException or OverflowException)
+        catch (Exception x)
         {
             var e = x as SqlError ?? new SqlError(50000, x.Message);
             if (e.Number == 50000) Console.Error.WriteLine(x);
@@ -341,12 +341,13 @@ sealed class Session
             running = null;
             if (tx != null) tx.Release("tds_statement");
         }
-        catch (PostgresException e)
+        catch (Exception e)
         {
             running = null;
-            if (tx != null) tx.Rollback("tds_statement");
-            if (Program.Trace) Console.WriteLine($"[{spid}] {e.SqlState} {e.MessageText}");
-            throw Map(e);
+            if (tx != null) try { tx.Rollback("tds_statement"); } catch (Exception) { }
+            if (e is not PostgresException p) throw;
+            if (Program.Trace) Console.WriteLine($"[{spid}] {p.SqlState} {p.MessageText}");
+            throw Map(p);
         }
     }
 
@@ -431,9 +432,9 @@ sealed class Session
             else throw new SqlError(8009, $"Transaction request {type} is not supported by this stand-in.");
             w.DoneToken(TdsWriter.Done, 0, 0, 0);
         }
-        catch (Exception e) when (e is SqlError or PostgresException)
+        catch (Exception e)
         {
-            var s = e as SqlError ?? Map((PostgresException)e);
+            var s = e as SqlError ?? (e is PostgresException p ? Map(p) : new SqlError(50000, e.Message));
             w.Message(s.Number, s.Class, s.Message);
             w.DoneToken(TdsWriter.Done, TdsWriter.Error, 0, 0);
         }
