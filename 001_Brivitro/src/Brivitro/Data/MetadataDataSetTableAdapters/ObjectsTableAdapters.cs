@@ -57,6 +57,12 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
         {
             Write(() => Execute("update databases set title = @p0 where database_id = @p1", title, databaseId), ref result, ref message);
         }
+
+        public void database_update_description(int databaseId, string title, string description, ref int? result, ref string message)
+        {
+            Write(() => Execute("update databases set title = @p0, description = @p1 where database_id = @p2", title, description, databaseId),
+                ref result, ref message);
+        }
     }
 
     /// <summary>
@@ -84,6 +90,18 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
                     objectType, id),
                 "modules_id", key, Query("select " + key + ", module_id from " + links + " where " + key + " in (select o." + key + where
                     + ") order by module_id", objectType, id),
+                x => x["module_id"].ToString(), ", ");
+        }
+
+        /// <summary>
+        /// One object with its description, definition and "modules_id"; no row when there is none.
+        /// </summary>
+        public DataTable GetDataById(int id)
+        {
+            return AddJoinedColumn(
+                Query("select o." + key + ", o.database_id, o.[schema], o.name, o.title, o.description, o.object_type, o.definition, o.status, "
+                    + "o.dbms_last_modification_date, o.synchronization_date from " + table + " o where o." + key + " = @p0", id),
+                "modules_id", key, Query("select " + key + ", module_id from " + links + " where " + key + " = @p0 order by module_id", id),
                 x => x["module_id"].ToString(), ", ");
         }
 
@@ -125,6 +143,11 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
         public DataTable GetDataByDatabaseWithoutDescription(int databaseId)
         {
             return Query("select module_id, database_id, title from modules where database_id = @p0 order by title", databaseId);
+        }
+
+        public DataTable GetDataById(int moduleId)
+        {
+            return Query("select module_id, database_id, title, description from modules where module_id = @p0", moduleId);
         }
 
         public int? CountModulesScalarQuery(int databaseId)

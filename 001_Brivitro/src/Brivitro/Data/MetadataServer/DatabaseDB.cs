@@ -62,6 +62,12 @@ namespace Brivitro.Data.MetadataServer
                     databaseRow.UseDifferentSchema, ref r, ref m));
         }
 
+        public int UpdateDescription(int databaseId, string title, string description)
+        {
+            return WriteCall.Run("Error while updating the database: ", (ref int? r, ref string m) =>
+                databasesAdapter.database_update_description(databaseId, title, description, ref r, ref m));
+        }
+
         public int UpdateTitle(int databaseId, string title)
         {
             return WriteCall.Run("Error while updating the database's title: ", (ref int? r, ref string m) =>

@@ -33,6 +33,15 @@ namespace Brivitro.Data.MetadataServer
         }
 
         /// <summary>
+        /// Null when there is no such module.
+        /// </summary>
+        public DataRowView GetDataById(int moduleId)
+        {
+            DataView modules = modulesAdapter.GetDataById(moduleId).DefaultView;
+            return modules.Count > 0 ? modules[0] : null;
+        }
+
+        /// <summary>
         /// True when the database has a module titled "New module".
         /// </summary>
         public bool DoNewModuleTitleExists(int databaseId)

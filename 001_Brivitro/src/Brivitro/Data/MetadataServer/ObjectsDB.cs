@@ -28,6 +28,15 @@ namespace Brivitro.Data.MetadataServer
         public DataView GetViewsByModuleWithoutDescription(int moduleId) { return tablesAdapter.GetData("VIEW", true, moduleId, false).DefaultView; }
 
         /// <summary>
+        /// The table or view with its description and modules; null when there is none.
+        /// </summary>
+        public DataRowView GetDataById(int tableId)
+        {
+            DataView tables = tablesAdapter.GetDataById(tableId).DefaultView;
+            return tables.Count > 0 ? tables[0] : null;
+        }
+
+        /// <summary>
         /// moduleIds: the ids of the modules the table is in, comma separated (null for none).
         /// </summary>
         public int Update(int tableId, string title, string description, string moduleIds)
@@ -55,5 +64,23 @@ namespace Brivitro.Data.MetadataServer
         public DataView GetFunctionsByDatabaseWithoutDescription(int databaseId) { return proceduresAdapter.GetData("FUNCTION", false, databaseId, false).DefaultView; }
         public DataView GetFunctionsByModule(int moduleId) { return proceduresAdapter.GetData("FUNCTION", true, moduleId, true).DefaultView; }
         public DataView GetFunctionsByModuleWithoutDescription(int moduleId) { return proceduresAdapter.GetData("FUNCTION", true, moduleId, false).DefaultView; }
+
+        /// <summary>
+        /// The procedure or function with its description and modules; null when there is none.
+        /// </summary>
+        public DataRowView GetDataById(int procedureId)
+        {
+            DataView procedures = proceduresAdapter.GetDataById(procedureId).DefaultView;
+            return procedures.Count > 0 ? procedures[0] : null;
+        }
+
+        /// <summary>
+        /// moduleIds: the ids of the modules the procedure is in, comma separated (null for none).
+        /// </summary>
+        public int Update(int procedureId, string title, string description, string moduleIds)
+        {
+            return WriteCall.Run("Error while updating the procedure: ", (ref int? r, ref string m) =>
+                proceduresAdapter.object_update(procedureId, title, description, moduleIds, ref r, ref m));
+        }
     }
 }
