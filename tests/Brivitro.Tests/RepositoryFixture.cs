@@ -56,7 +56,7 @@ namespace Brivitro.Tests
             Licence.SetFunctionality(LicenseTypeEnum.LicenseType.PRO);
 
             DatabaseRow databaseRow = new DatabaseRow(DatabaseTypeEnum.DatabasetType.SqlServer, "shop", "shop@dbhost", "dbhost", "reader", "secret", false, null);
-            Assert.Equal(0, DB.database.Insert(databaseRow));
+            Assert.Empty(MessageBoxes.During(() => Assert.Equal(0, DB.database.Insert(databaseRow))));
             DatabaseId = databaseRow.Id.Value;
         }
 
