@@ -279,7 +279,7 @@ namespace Brivitro.Tests
             Assert.Equal("Shop", DB.database.GetTitle(repository.DatabaseId));
             Assert.Equal(DatabaseTypeEnum.DatabasetType.SqlServer, database.TypeGeneral);
             Assert.Equal("dbhost", database.Host);
-            Assert.Equal(Convert.ToInt32(repository.Sql("select count(*) from tables where object_type = 'TABLE'")),
+            Assert.Equal(Convert.ToInt32(repository.Sql("select count(*) from tables where object_type = 'TABLE' and database_id = " + repository.DatabaseId)),
                 database.ObjectsCount.Single(x => x.ObjectType == ObjectTypeEnum.ObjectType.Table).Counter);
         }
     }

@@ -32,7 +32,7 @@ namespace Brivitro.Tools
             {
                 var tasks = new List<Task>();
                 tasks.Add(Task.Factory.StartNew(() => ExportTree(databaseNodes)));
-                tasks.Add(Task.Factory.StartNew(() => ExportDatabases(databaseNodes[0].Id)));
+                tasks.Add(Task.Factory.StartNew(() => ExportDatabases(databaseNodes[0].DatabaseId)));
                 // Exceptions thrown inside either task reach here wrapped in an
                 // AggregateException, so the message box shows the wrapper's message with the full
                 // details in e.ToString().
