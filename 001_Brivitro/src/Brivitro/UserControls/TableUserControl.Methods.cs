@@ -14,7 +14,6 @@ using Brivitro.Data;
 using Brivitro.Classes.Synch;
 using Brivitro.Data.MetadataServer;
 using Brivitro.Data.EventArgsDef;
-using Brivitro.Data.Objects;
 using static Brivitro.Classes.ObjectTypeEnum;
 using CustomMessageBox;
 using Brivitro.Classes.CommonFunctionsForPanels;
@@ -166,7 +165,9 @@ namespace Brivitro.UserControls
         private void tableRelationsColumnsGrid_ProcessGridKey(object sender, KeyEventArgs e)
         {
             // While a cell editor is open, Delete acts on the text being edited, not on rows.
-            if (e.KeyCode == Keys.Delete && !tableRelationsColumnsGridView.IsEditing)
+            // Pairs of a relation read from the DBMS stay as they are.
+            if (e.KeyCode == Keys.Delete && !tableRelationsColumnsGridView.IsEditing
+                && GetFocusedRelationRow() != null && GetFocusedRelationRow().IsEditable)
             {
                 int[] selectedRows = tableRelationsColumnsGridView.GetSelectedRows();
                 if (selectedRows.Count() > 0)
@@ -239,8 +240,8 @@ namespace Brivitro.UserControls
             {
 
                 // Skipped when nothing listens for progress.
-                if (this.InitializeSavingProgressEvent != null)
-                    this.InitializeSavingProgressEvent(null, new InitializeSavingProgressEventArgs(5));
+                if (this.InitializeSavingProgressBarEvent != null)
+                    this.InitializeSavingProgressBarEvent(null, new InitializeSavingProgressEventArgs(5));
 
                 // Here a result of 0 means success. Any other value counts as a failed step.
                 if (DB.table.Update(tableId, tableTitleTextEdit.Text, PrepareValue.GetHtmlText(tabHtmlUserControl), tableModuleCheckedCommoBoxEdit.EditValue as string) == 0)
@@ -310,17 +311,19 @@ namespace Brivitro.UserControls
                 tableConstraintsGridView.CloseEditor();
 
                 // Deletions are sent before inserts and updates.
-                Data.MetadataServer.DB.constraint.Delete(deletedUniqueConstraintRows);
+                bool succeeded = Data.MetadataServer.DB.constraint.Delete(deletedUniqueConstraintRows) == 0;
 
                 // Unchanged rows are skipped, and so are rows with an empty name, such as the
                 // blank row that AddEmpty appends.
                 List<UniqueConstraintRow> uniqueConstraintsToUpdate = (tableConstraintsGrid.DataSource as BindingList<UniqueConstraintRow>).Where(x => x.RowState != ManagingRowsEnum.ManagingRows.Unchanged && !string.IsNullOrEmpty(x.Name)).ToList();
 
-                uniqueConstraintsToUpdate.ForEach(x => Data.MetadataServer.DB.constraint.InsertUpdate(x));
-                // Reloads the list from the repository after writing.
-                RefreshContraintsTable();
+                uniqueConstraintsToUpdate.ForEach(x => succeeded &= Data.MetadataServer.DB.constraint.InsertUpdate(x) == 0);
+                // Reloads the list from the repository after writing; after a failure the edits
+                // stay on the page.
+                if (succeeded)
+                    RefreshContraintsTable();
 
-                return true;
+                return succeeded;
             }
             catch (Exception ex)
             {
@@ -336,13 +339,14 @@ namespace Brivitro.UserControls
                 tableRelationsColumnsGridView.CloseEditor();
                 tableRelationsGridView.CloseEditor();
 
-                Data.MetadataServer.DB.relation.Delete(deletedRelationsRows);
+                bool succeeded = Data.MetadataServer.DB.relation.Delete(deletedRelationsRows) == 0;
                 // Same filter as for constraints: only changed rows that have a name are sent.
                 List<RelationRow> relationsToUpdate = (tableRelationsGrid.DataSource as BindingList<RelationRow>).Where(x => x.RowState != ManagingRowsEnum.ManagingRows.Unchanged && !string.IsNullOrEmpty(x.Name)).ToList();
 
-                relationsToUpdate.ForEach(x => Data.MetadataServer.DB.relation.InsertUpdate(x));
-                RefeshRelationsTable();
-                return true;
+                relationsToUpdate.ForEach(x => succeeded &= Data.MetadataServer.DB.relation.InsertUpdate(x) == 0);
+                if (succeeded)
+                    RefeshRelationsTable();
+                return succeeded;
             }
             catch (Exception ex)
             {
@@ -361,18 +365,18 @@ namespace Brivitro.UserControls
             {
                 tableTriggerGridView.CloseEditor();
 
-                Data.MetadataServer.DB.trigger.Delete(deletedTriggersRows);
+                if (Data.MetadataServer.DB.trigger.Delete(deletedTriggersRows) != 0)
+                    return false;
                 List<TriggerRow> triggersToUpdate =
                     (tableTriggerGrid.DataSource as BindingList<TriggerRow>).Where(
                         x => x.RowState != ManagingRowsEnum.ManagingRows.Unchanged).ToList();
 
-                // Rows go back to unchanged only when the update returns 0. The deletion list is
-                // cleared whenever no exception was thrown.
-                if (DB.trigger.Update(triggersToUpdate) == 0)
-                {
-                    triggersToUpdate.ForEach(x => x.SetUnchanged());
-                }
+                // The deletion list is cleared once the deletions are stored; rows go back to
+                // unchanged only when the update returns 0.
                 deletedTriggersRows.Clear();
+                if (DB.trigger.Update(triggersToUpdate) != 0)
+                    return false;
+                triggersToUpdate.ForEach(x => x.SetUnchanged());
             }
             catch (Exception ex)
             {
