@@ -55,10 +55,11 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
         {
             return WithConnection(() =>
             {
+                // Filled without key information, so every column stays editable.
                 DataTable table = new DataTable();
                 using (SqlCommand command = CreateCommand(sql, values))
-                using (SqlDataReader reader = command.ExecuteReader())
-                    table.Load(reader);
+                using (SqlDataAdapter adapter = new SqlDataAdapter(command))
+                    adapter.Fill(table);
                 return table;
             });
         }
