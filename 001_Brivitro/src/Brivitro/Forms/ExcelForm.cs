@@ -30,7 +30,7 @@ namespace Brivitro.Forms
                 { ObjectType.Procedure, proceduresCheckEdit },
                 { ObjectType.Function, functionsCheckEdit }
             };
-            nodeLabelControl.Text = ObjectTypeEnum.TypeToStringForSingle(node.ObjectType) + " " + node.Name;
+            nodeLabelControl.Text = (ObjectTypeEnum.TypeToStringForSingle(node.ObjectType) + " " + node.Name).Trim();
             // Only the kinds the node holds can be chosen; all of them are at first.
             List<ObjectType> objectTypes = ExcelExport.GetObjectTypes(node);
             foreach (var checkEdit in objectTypeCheckEdits)

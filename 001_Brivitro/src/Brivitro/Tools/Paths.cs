@@ -13,9 +13,19 @@ namespace Brivitro.Tools
             return Path.GetInvalidFileNameChars().Aggregate(fileName ?? string.Empty, (name, c) => name.Replace(c.ToString(), replacement));
         }
 
+        /// <summary>
+        /// Opens the file in the program the system gives its type; when none can, says so.
+        /// </summary>
         public static void OpenSavedFile(string path)
         {
-            System.Diagnostics.Process.Start(path);
+            try
+            {
+                System.Diagnostics.Process.Start(path);
+            }
+            catch (System.ComponentModel.Win32Exception ex)
+            {
+                Messages.ShowErrorMessage("The file was saved, but it could not be opened: ", ex);
+            }
         }
     }
 }
