@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress WinForms library (DevExpress.Utils, DevExpress.LookAndFeel, DevExpress.Data,
+// Stand-in for the DevExpress WinForms library (DevExpress.Utils with .Win and .Drawing, DevExpress.LookAndFeel, DevExpress.Data,
 // DevExpress.XtraSplashScreen): only the types and members this project's files use, written on plain
 // WinForms. Cosmetic members are plain properties.
 using System;
@@ -18,6 +18,7 @@ namespace DevExpress.Utils
     public enum WordWrap { Default, Wrap, NoWrap }
     public enum Locations { Default, Left, Top, Right, Bottom }
     public enum ToolTipType { Default, Standard, SuperTip }
+    public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
 
     /// <summary>A list the designer fills with AddRange; Changed fires on every change.</summary>
     public class ItemCollection<T> : Collection<T>
@@ -122,7 +123,32 @@ namespace DevExpress.Utils
 
     public delegate void HyperlinkClickEventHandler(object sender, HyperlinkClickEventArgs e);
 
-    /// <summary>Shows the tool tips of the editors that name it, on a WinForms ToolTip.</summary>
+    public class ToolTipControlInfo
+    {
+        public ToolTipControlInfo(object obj, string text) { Object = obj; Text = text; }
+        public object Object { get; private set; }
+        public string Text { get; set; }
+    }
+
+    public class ToolTipControllerGetActiveObjectInfoEventArgs : EventArgs
+    {
+        public ToolTipControllerGetActiveObjectInfoEventArgs(Control control, Point position)
+        {
+            SelectedControl = control;
+            ControlMousePosition = position;
+        }
+
+        public Control SelectedControl { get; private set; }
+        public Point ControlMousePosition { get; private set; }
+        public ToolTipControlInfo Info { get; set; }
+    }
+
+    public delegate void ToolTipControllerGetActiveObjectInfoEventHandler(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e);
+
+    /// <summary>
+    /// Shows the tool tips of the editors that name it, on a WinForms ToolTip; over the grids and trees
+    /// that name it, GetActiveObjectInfo gives the tip of the object under the mouse.
+    /// </summary>
     public class ToolTipController : Component
     {
         private readonly ToolTip toolTip = new ToolTip();
@@ -130,6 +156,25 @@ namespace DevExpress.Utils
 
         public ToolTipController() { }
         public ToolTipController(IContainer container) { container.Add(this); }
+
+        public event ToolTipControllerGetActiveObjectInfoEventHandler GetActiveObjectInfo;
+
+        /// <summary>Asks for the tip as the mouse moves over the surface, which lies inside the control.</summary>
+        internal void Attach(Control control, Control surface)
+        {
+            object shown = null;
+            surface.MouseMove += (sender, e) =>
+            {
+                if (GetActiveObjectInfo == null) return;
+                Point position = control.PointToClient(surface.PointToScreen(e.Location));
+                ToolTipControllerGetActiveObjectInfoEventArgs args = new ToolTipControllerGetActiveObjectInfoEventArgs(control, position);
+                GetActiveObjectInfo(this, args);
+                object current = args.Info != null ? args.Info.Object : null;
+                if (object.Equals(current, shown)) return;
+                shown = current;
+                toolTip.SetToolTip(surface, args.Info != null ? HtmlText.ToPlain(args.Info.Text) : null);
+            };
+        }
 
         public bool AllowHtmlText { get; set; }
         public ToolTipType ToolTipType { get; set; }
@@ -149,6 +194,90 @@ namespace DevExpress.Utils
         }
     }
 
+    /// <summary>The images of an ImageCollection, found by index or by key name.</summary>
+    public class ImageCollectionImages : IEnumerable<Image>
+    {
+        private readonly ImageList imageList;
+        private readonly List<Image> images = new List<Image>();
+        private readonly List<string> keys = new List<string>();
+
+        internal ImageCollectionImages(ImageList imageList) { this.imageList = imageList; }
+
+        public int Count { get { return images.Count; } }
+        public Image this[int index] { get { return images[index]; } }
+        public Image this[string key] { get { int index = keys.IndexOf(key); return index >= 0 ? images[index] : null; } }
+
+        public int IndexOf(Image image)
+        {
+            return image != null ? images.IndexOf(image) : -1;
+        }
+
+        public void Add(Image image) { Insert(images.Count, image, null); }
+        public void Add(Image image, string key) { Insert(images.Count, image, key); }
+
+        internal void Insert(int index, Image image, string key)
+        {
+            index = Math.Max(0, Math.Min(index, images.Count));
+            images.Insert(index, image);
+            keys.Insert(index, key);
+            imageList.Images.Clear();
+            foreach (Image each in images) imageList.Images.Add(each);
+        }
+
+        /// <summary>Names the image at the index; an index with no image (none loaded from a stream) is left alone.</summary>
+        public void SetKeyName(int index, string key)
+        {
+            if (index >= 0 && index < keys.Count) keys[index] = key;
+        }
+
+        public IEnumerator<Image> GetEnumerator() { return images.GetEnumerator(); }
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+    }
+
+    /// <summary>The serialized images of a form's resources; no stream is read, so it adds no image.</summary>
+    public class ImageCollectionStreamer { }
+
+    /// <summary>Images for the trees, menus and image combos; the WinForms controls show them from an ImageList.</summary>
+    public class ImageCollection : Component, ISupportInitialize
+    {
+        public ImageCollection()
+        {
+            ImageList = new ImageList { ColorDepth = ColorDepth.Depth32Bit, ImageSize = new Size(16, 16) };
+            Images = new ImageCollectionImages(ImageList);
+        }
+
+        public ImageCollection(IContainer container) : this() { container.Add(this); }
+
+        internal ImageList ImageList { get; private set; }
+        public ImageCollectionImages Images { get; private set; }
+        public ImageCollectionStreamer ImageStream { get; set; }
+        public Size ImageSize { get { return ImageList.ImageSize; } set { ImageList.ImageSize = value; } }
+
+        public void InsertImage(Image image, string name, Type resourceType, int index)
+        {
+            Images.Insert(index, image, name);
+        }
+
+        public void InsertImage(Image image, string name, Type resourceType, int index, string resourceName)
+        {
+            Images.Insert(index, image, name);
+        }
+
+        public void AddImage(Image image)
+        {
+            Images.Add(image);
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ImageList.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
     /// <summary>The library's HTML-like text (&lt;b&gt;, &lt;href=...&gt;, &lt;br&gt;) shown as plain text.</summary>
     internal static class HtmlText
     {
@@ -161,6 +290,20 @@ namespace DevExpress.Utils
             return Tag.Replace(text, string.Empty);
         }
     }
+}
+
+namespace DevExpress.Utils.Win
+{
+    /// <summary>An editor with a drop-down window.</summary>
+    public interface IPopupControl
+    {
+        Control PopupWindow { get; }
+    }
+}
+
+namespace DevExpress.Utils.Drawing
+{
+    public enum ObjectState { Normal, Hot, Pressed, Disabled, Selected }
 }
 
 namespace DevExpress.LookAndFeel
@@ -179,6 +322,7 @@ namespace DevExpress.LookAndFeel
 namespace DevExpress.Data
 {
     public enum ColumnSortOrder { None, Ascending, Descending }
+    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
 }
 
 namespace DevExpress.XtraSplashScreen

@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress WinForms library (DevExpress.XtraBars, .Ribbon and .Ribbon.ViewInfo):
 // a RibbonControl that shows the selected page's groups side by side, each item as a large button
-// raising ItemClick, its group bounds worked out through the overridable view-info classes.
+// raising ItemClick, its group bounds worked out through the overridable view-info classes; popup
+// menus of bar items on a WinForms ContextMenuStrip.
 // Cosmetic members are plain properties.
 using System;
 using System.Collections.Generic;
@@ -46,7 +47,123 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarButtonItem : BarItem { }
+    public class BarButtonItem : BarItem
+    {
+        public BarButtonItem() { }
+
+        public BarButtonItem(BarManager manager, string caption, int imageIndex)
+        {
+            Manager = manager;
+            Caption = caption;
+            ImageIndex = imageIndex;
+            if (manager != null) manager.Items.Add(this);
+        }
+
+        public BarManager Manager { get; private set; }
+        public int ImageIndex { get; set; }
+    }
+
+    /// <summary>An empty strip where a bar manager docks its bars; the project docks none.</summary>
+    public class BarDockControl : Control
+    {
+        public BarDockControl() { TabStop = false; Size = Size.Empty; }
+    }
+
+    public class LinkPersistInfo
+    {
+        public LinkPersistInfo(BarItem item) { Item = item; }
+        public BarItem Item { get; private set; }
+    }
+
+    /// <summary>Holds the items of a form's bars and menus, and the images they take by index.</summary>
+    public class BarManager : Component, ISupportInitialize
+    {
+        public BarManager()
+        {
+            Items = new ItemCollection<BarItem>();
+            DockControls = new ItemCollection<BarDockControl>();
+        }
+
+        public BarManager(IContainer container) : this() { container.Add(this); }
+
+        public Control Form { get; set; }
+        public object Images { get; set; }
+        public ItemCollection<BarItem> Items { get; private set; }
+        public ItemCollection<BarDockControl> DockControls { get; private set; }
+        public int MaxItemId { get; set; }
+
+        internal Image GetImage(int index)
+        {
+            ImageCollection images = Images as ImageCollection;
+            return images != null && index >= 0 && index < images.Images.Count ? images.Images[index] : null;
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>A context menu of item links, shown on a WinForms ContextMenuStrip; clicking a link raises its ItemClick.</summary>
+    public class PopupMenu : Component, ISupportInitialize
+    {
+        private ContextMenuStrip strip;
+
+        public PopupMenu()
+        {
+            ItemLinks = new ItemCollection<BarItem>();
+            LinksPersistInfo = new ItemCollection<LinkPersistInfo>();
+            LinksPersistInfo.Changed += delegate { ItemLinks.Clear(); foreach (LinkPersistInfo info in LinksPersistInfo) ItemLinks.Add(info.Item); };
+        }
+
+        public PopupMenu(IContainer container) : this() { container.Add(this); }
+        public PopupMenu(BarManager manager) : this() { Manager = manager; }
+
+        public ItemCollection<BarItem> ItemLinks { get; private set; }
+        public ItemCollection<LinkPersistInfo> LinksPersistInfo { get; private set; }
+        public BarManager Manager { get; set; }
+        public string MenuCaption { get; set; }
+        public bool ShowCaption { get; set; }
+        public string Name { get; set; }
+
+        /// <summary>The menu on screen, while it is shown.</summary>
+        public ContextMenuStrip Strip { get { return strip != null && strip.Visible ? strip : null; } }
+
+        public void AddItem(BarItem item) { ItemLinks.Add(item); }
+
+        public void AddItems(BarItem[] items) { ItemLinks.AddRange(items); }
+
+        /// <summary>Shows the links at a point of the screen.</summary>
+        public void ShowPopup(Point point)
+        {
+            if (strip != null) strip.Dispose();
+            strip = new ContextMenuStrip();
+            if (ShowCaption && !string.IsNullOrEmpty(MenuCaption))
+                strip.Items.Add(new ToolStripLabel(MenuCaption) { Font = new Font(strip.Font, FontStyle.Bold) });
+            foreach (BarItem item in ItemLinks)
+            {
+                BarItem target = item;
+                BarButtonItem button = item as BarButtonItem;
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(item.Caption) { Enabled = item.Enabled };
+                if (button != null && Manager != null) menuItem.Image = Manager.GetImage(button.ImageIndex);
+                menuItem.Click += delegate { target.PerformClick(); };
+                strip.Items.Add(menuItem);
+            }
+            strip.Show(point);
+        }
+
+        public void HidePopup()
+        {
+            if (strip != null) strip.Close();
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && strip != null) strip.Dispose();
+            base.Dispose(disposing);
+        }
+    }
 }
 
 namespace DevExpress.XtraBars.Ribbon
