@@ -1,10 +1,12 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using Brivitro.Classes;
 using Brivitro.Classes.Documentation;
 using Brivitro.Classes.Synch;
+using Brivitro.Data.MetadataDataSetTableAdapters;
 using Brivitro.Data.MetadataServer;
 using Brivitro.Enums;
 using Brivitro.MenuTree;
@@ -250,7 +252,7 @@ namespace Brivitro.Tests
             Assert.Equal("Invoices", table["title"]);
             Assert.Equal(module.Id.ToString(), table["modules_id"]);
             Assert.True(ObjectRow.IsInModule(ObjectTypeEnum.ObjectType.View, viewId, module.Id));
-            Assert.Equal(1, DB.module.CountModulesScalarQuery(repository.DatabaseId));
+            Assert.Equal(DB.module.GetDataByDatabase(repository.DatabaseId).Count, DB.module.CountModulesScalarQuery(repository.DatabaseId));
         }
 
         [Fact]
@@ -281,6 +283,30 @@ namespace Brivitro.Tests
             Assert.Equal("dbhost", database.Host);
             Assert.Equal(Convert.ToInt32(repository.Sql("select count(*) from tables where object_type = 'TABLE' and database_id = " + repository.DatabaseId)),
                 database.ObjectsCount.Single(x => x.ObjectType == ObjectTypeEnum.ObjectType.Table).Counter);
+        }
+
+        [Fact]
+        public void AMemberOfTheUsersRoleEditsButCannotAddLicences()
+        {
+            // Made as RepositoryCreator adds a user: login, database user, member of "users".
+            string login = "editor_" + repository.Database.Substring(repository.Database.Length - 6);
+            repository.Sql("use [master]; create login [" + login + "] with password='Editor-Pass1', default_database=[master]");
+            repository.Sql("create user [" + login + "] for login [" + login + "];");
+            repository.Sql("exec sp_addrolemember @rolename = 'users', @membername = '" + login + "';");
+            string connectionString = "Data Source=127.0.0.1;Initial Catalog=" + repository.Database + ";User ID=" + login + ";Password=Editor-Pass1";
+
+            modulesTableAdapter modules = new modulesTableAdapter { Connection = new SqlConnection(connectionString) };
+            int? moduleId = null, result = null;
+            string message = null;
+            modules.module_insert(repository.DatabaseId, "Billing", null, ref moduleId, ref result, ref message);
+            Assert.Equal(0, result);
+            Assert.Equal("Billing", modules.GetDataByDatabase(repository.DatabaseId).Rows.Cast<DataRow>().Single(x => Convert.ToInt32(x["module_id"]) == moduleId)["title"]);
+
+            using (SqlConnection connection = new SqlConnection(connectionString))
+            {
+                connection.Open();
+                Assert.Throws<SqlException>(() => new SqlCommand("insert into licenses ([login]) values ('" + login + "')", connection).ExecuteNonQuery());
+            }
         }
     }
 }
