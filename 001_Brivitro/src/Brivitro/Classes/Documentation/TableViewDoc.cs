@@ -9,6 +9,11 @@ namespace Brivitro.Classes.Documentation
     public class TableViewDoc : ObjectDoc
     {
         public BindingList<ColumnDoc> Columns { get; set; }
+        public BindingList<UniqueContraintDoc> UniqueConstraints { get; set; }
+        // relations by which the table refers to others (PK) and of other tables referring to it (FK)
+        public BindingList<RelationsDoc> PKRelations { get; set; }
+        public BindingList<RelationsDoc> FKRelations { get; set; }
+        public BindingList<TriggerDoc> Triggers { get; set; }
         public TableViewDoc(DataRow row) : base(row, true)
         {
             // The base constructor sets Name first; this replaces it with a display name built
