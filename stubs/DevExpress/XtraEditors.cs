@@ -140,6 +140,13 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemCheckEdit Properties { get; private set; }
         public IStyleController StyleController { get; set; }
+        public event EventHandler EditValueChanged;
+
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            base.OnCheckedChanged(e);
+            if (EditValueChanged != null) EditValueChanged(this, EventArgs.Empty);
+        }
 
         public object EditValue
         {

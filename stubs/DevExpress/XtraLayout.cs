@@ -9,9 +9,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
+using DevExpress.XtraLayout.Utils;
 
 namespace DevExpress.XtraLayout.Utils
 {
+    public enum LayoutVisibility { Always, Never, OnlyInCustomization, OnlyInRuntime }
+
     /// <summary>Left, right, top and bottom, in the library's order.</summary>
     public struct Padding
     {
@@ -39,6 +42,7 @@ namespace DevExpress.XtraLayout
     using Padding = DevExpress.XtraLayout.Utils.Padding;
 
     public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
+    public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize, AutoSizeInGroup }
 
     public class OptionsCustomizationForm
     {
@@ -152,7 +156,7 @@ namespace DevExpress.XtraLayout
         /// <summary>False hides the item's control and caption but keeps its place.</summary>
         public bool ContentVisible
         {
-            get { return contentVisible; }
+            get { return contentVisible && Shown; }
             set
             {
                 contentVisible = value;
@@ -160,6 +164,27 @@ namespace DevExpress.XtraLayout
                 if (owner != null) owner.PerformLayout();
             }
         }
+
+        /// <summary>Never hides the item, and a group's items with it, as ContentVisible does.</summary>
+        public LayoutVisibility Visibility
+        {
+            get { return visibility; }
+            set
+            {
+                visibility = value;
+                LayoutControl owner = OwnerControl;
+                if (owner != null) owner.PerformLayout();
+            }
+        }
+
+        private LayoutVisibility visibility;
+
+        private bool Shown
+        {
+            get { return visibility != LayoutVisibility.Never && (ParentGroup == null || ParentGroup.Shown); }
+        }
+
+        public TextAlignModeItem TextAlignMode { get; set; }
 
         internal virtual LayoutControl OwnerControl
         {

@@ -35,6 +35,12 @@ namespace DevExpress.XtraTab
         public new AppearanceObject Appearance { get; private set; }
         public event TabPageChangedEventHandler SelectedPageChanged;
 
+        public int SelectedTabPageIndex
+        {
+            get { return SelectedIndex; }
+            set { SelectedIndex = value; }
+        }
+
         public XtraTabPage SelectedTabPage
         {
             get { return SelectedTab as XtraTabPage; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace CustomMessageBox
@@ -33,8 +34,9 @@ namespace CustomMessageBox
                 left = 56;
             }
 
-            Size textSize = TextRenderer.MeasureText(text ?? string.Empty, Font, new Size(MaxTextWidth, 0), TextFormatFlags.WordBreak);
-            Label messageLabel = new Label { Name = "messageLabel", Text = text, UseMnemonic = false, Bounds = new Rectangle(left, 16, textSize.Width + 4, textSize.Height + 4) };
+            Label messageLabel = new MarkupLabel { Name = "messageLabel", Text = text, UseMnemonic = false };
+            Size textSize = ((MarkupLabel)messageLabel).Measure(MaxTextWidth);
+            messageLabel.Bounds = new Rectangle(left, 16, textSize.Width + 4, textSize.Height + 4);
             Controls.Add(messageLabel);
 
             List<Button> buttonList = CreateButtons(buttons);
@@ -131,6 +133,58 @@ namespace CustomMessageBox
         {
             using (CustomMessageBoxForm form = new CustomMessageBoxForm(text, caption, buttons, icon, details, defaultButton))
                 return form.ShowDialog();
+        }
+    }
+
+    /// <summary>
+    /// A message with bold parts marked by &lt;b&gt;...&lt;/b&gt;; its Text keeps the markup, other tags are
+    /// not shown. Words wrap at the width the label is measured for.
+    /// </summary>
+    internal class MarkupLabel : Label
+    {
+        private static readonly Regex Token = new Regex(@"</?b>|<[^>]*>|\n|[^\S\n]+|[^<\s]+|<", RegexOptions.IgnoreCase);
+
+        public Size Measure(int maxWidth)
+        {
+            Size size = Size.Empty;
+            PlaceWords(maxWidth, null, ref size);
+            return size;
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            Size size = Size.Empty;
+            PlaceWords(Math.Max(ClientSize.Width, 1), e.Graphics, ref size);
+        }
+
+        /// <summary>Places the words line by line, drawing them when a graphics is given.</summary>
+        private void PlaceWords(int maxWidth, Graphics graphics, ref Size size)
+        {
+            using (Font bold = new Font(Font, FontStyle.Bold))
+            {
+                Font font = Font;
+                int x = 0, y = 0, lineHeight = Font.Height;
+                TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding;
+                foreach (Match token in Token.Matches(Text ?? string.Empty))
+                {
+                    string value = token.Value;
+                    if (value.Equals("<b>", StringComparison.OrdinalIgnoreCase)) { font = bold; continue; }
+                    if (value.Equals("</b>", StringComparison.OrdinalIgnoreCase)) { font = Font; continue; }
+                    if (value.Length > 1 && value[0] == '<') continue;
+                    if (value == "\n") { x = 0; y += lineHeight; continue; }
+                    int width = TextRenderer.MeasureText(value, font, Size.Empty, flags).Width;
+                    if (char.IsWhiteSpace(value[0]))
+                    {
+                        if (x > 0) x += width;
+                        continue;
+                    }
+                    if (x > 0 && x + width > maxWidth) { x = 0; y += lineHeight; }
+                    if (graphics != null)
+                        TextRenderer.DrawText(graphics, value, font, new Point(x, y), ForeColor, flags);
+                    x += width;
+                    size = new Size(Math.Max(size.Width, x), y + lineHeight);
+                }
+            }
         }
     }
 }

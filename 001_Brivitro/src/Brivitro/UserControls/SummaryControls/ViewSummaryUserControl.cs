@@ -6,6 +6,7 @@ using static Brivitro.Data.MetadataServer.DB;
 using Brivitro.MenuTree;
 using Brivitro.Classes;
 using Brivitro.Tools;
+using CommonFunctionsForPanels = Brivitro.Classes.CommonFunctionsForPanels;
 
 namespace Brivitro.UserControls.SummaryControls
 {

@@ -293,8 +293,8 @@ namespace Brivitro.UserControls.WindowControls
         Point p = this.metadataTreeList.PointToClient(Control.MousePosition);
         TreeListHitInfo hitInfo = metadataTreeList.CalcHitInfo(p);
 
-        // The custom menu opens only when the right-click lands on the LastColumn hit area.
-        if (hitInfo.HitInfoType == HitInfoType.LastColumn)
+        // The custom menu opens only when the right-click lands on a node's cell.
+        if (hitInfo.HitInfoType == HitInfoType.Cell)
         {
           TreeListNode focusedNode = hitInfo.Node;
           var dbTreeNode = GetNode(focusedNode);
@@ -418,9 +418,9 @@ namespace Brivitro.UserControls.WindowControls
       if (dbTreeNode != null && dbTreeNode.IsFolder)
       {
         // Folders directly under a database give their summary the Database scope. All other
-        // folders give the module-in-database scope.
+        // folders, inside a module, give the Module scope.
         ObjectType? objectType = dbTreeNode.ObjectType == ObjectType.Folder_Database
-            ? ObjectType.Database : ObjectType.Folder_Module_In_Database;
+            ? ObjectType.Database : ObjectType.Module;
 
         // Summary pages are chosen by the folder's display name, so these strings must match the
         // folder names DBTreeMenu produces.
