@@ -21,7 +21,7 @@ namespace AdministratorPanel
     /// </summary>
     public class MainForm : DevExpress.XtraEditors.XtraForm
     {
-        private const string FREE_KEY = "FREE_LICENSE_KEY_PLACEHOLDER";
+        private const string FREE_KEY = EditForm.FREE_KEY;
         private const string SECOND_FREE = "SECOND_FREE_LICENSE_KEY_PLACEHOLDER";
 
         private string connectionString;

@@ -19,7 +19,7 @@ namespace AdministratorPanel.Forms
         /// The key stored for every free licence. It is also compared against to tell free rows
         /// from key rows.
         /// </summary>
-        private const string FREE_KEY = "LPDEDKDFLJABJKLCOCBBONBKJCIMDBMAKCMDPPAKIPHFEGKFCOCNBABGAHMKJKAJKNGBHIPDEIHIFOGAJEKMLFHHDEEEHOGJEHLLEMJLJAAOLALLABLOMJPJPHEIDALBDBLJNPKCMMDPCBOPGNDBJJFNAAJFNOOACOOBIMCAPLEEIFMNJHJJDDDBIAENLCJHLHPDNHFKPEFKOMJNAAAEPEPBNDOLDBKGPFEFECFKAGNNPHNDNIOKPPGEHCLGCEAD";
+        internal const string FREE_KEY = "LPDEDKDFLJABJKLCOCBBONBKJCIMDBMAKCMDPPAKIPHFEGKFCOCNBABGAHMKJKAJKNGBHIPDEIHIFOGAJEKMLFHHDEEEHOGJEHLLEMJLJAAOLALLABLOMJPJPHEIDALBDBLJNPKCMMDPCBOPGNDBJJFNAAJFNOOACOOBIMCAPLEEIFMNJHJJDDDBIAENLCJHLHPDNHFKPEFKOMJNAAAEPEPBNDOLDBKGPFEFECFKAGNNPHNDNIOKPPGEHCLGCEAD";
 
         LicenseDB row;
         string connectionString;
@@ -90,7 +90,7 @@ namespace AdministratorPanel.Forms
         private void saveButton_Click(object sender, EventArgs e)
         {
             if (!isActiveCheckEdit.Checked && row != null && !row.IsActive)
-                Close();
+                { Close(); return; }
 
             if (!passwordTextEdit.Text.Equals(passwordConfirmTextEdit.Text))
             {
