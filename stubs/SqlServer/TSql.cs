@@ -220,6 +220,9 @@ static class TSql
                         return st;
                     }
                     break;
+                case "DROP":
+                    if (T(1).Is("LOGIN")) { st.Sql = "DROP ROLE " + Ident(T(2).Name); return st; }
+                    break;
             }
             Emit(0, t.Count);
             st.Sql = sb.ToString().Trim();
