@@ -12,6 +12,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraRichEdit.API.Native;
 
@@ -57,7 +58,10 @@ namespace DevExpress.XtraRichEdit
         public void Dispose() { }
     }
 
-    /// <summary>Shows a document read-only: its RTF in a RichTextBox, without pictures (Mono's cannot load them).</summary>
+    /// <summary>
+    /// Shows a document read-only: its RTF in a RichTextBox, without pictures and with table cells
+    /// separated by tabs (Mono's cannot load pictures and runs cells together).
+    /// </summary>
     public class RichEditControl : RichTextBox
     {
         public RichEditControl()
@@ -66,7 +70,11 @@ namespace DevExpress.XtraRichEdit
             BackColor = SystemColors.Window;
         }
 
-        public string RtfText { get { return Rtf; } set { Rtf = System.Text.RegularExpressions.Regex.Replace(value, @"\{\\pict[^}]*\}", string.Empty); } }
+        public string RtfText
+        {
+            get { return Rtf; }
+            set { Rtf = Regex.Replace(Regex.Replace(value, @"\{\\pict[^}]*\}", string.Empty), @"\\cell(?![a-z])", @"\tab"); }
+        }
     }
 
     /// <summary>Font size, weight and spacing (points) of each paragraph style; every writer uses them.</summary>
@@ -108,6 +116,8 @@ namespace DevExpress.XtraRichEdit
         {
             StringBuilder rtf = new StringBuilder(@"{\rtf1\ansi\ansicpg1252\deff0{\fonttbl{\f0\fswiss Arial;}}{\colortbl;\red128\green128\blue128;\red230\green230\blue230;}\paperw11906\paperh16838"
                 + @"\margl1000\margr1000\margt1000\margb1000" + "\n");
+            // A page break is the next paragraph's "page break before" (a \page after a table is lost).
+            bool pageBreak = false;
             foreach (DocumentBlock block in document.Blocks)
             {
                 DocumentParagraph paragraph = block as DocumentParagraph;
@@ -115,13 +125,16 @@ namespace DevExpress.XtraRichEdit
                 if (paragraph != null)
                 {
                     StyleFormat format = StyleFormat.Of(paragraph.Style);
-                    rtf.AppendFormat(@"\pard\plain\sb{0}\sa{1}\fs{2}{3} {4}\par", (int)(format.Before * 20), (int)(format.After * 20),
-                        (int)(format.Size * 2), format.Bold ? @"\b" : "", Text(paragraph.Text)).Append('\n');
+                    rtf.AppendFormat(@"\pard\plain{0}\sb{1}\sa{2}\fs{3}{4} {5}\par", pageBreak ? @"\pagebb" : "", (int)(format.Before * 20),
+                        (int)(format.After * 20), (int)(format.Size * 2), format.Bold ? @"\b" : "", Text(paragraph.Text)).Append('\n');
                 }
                 else if (table != null)
+                {
+                    if (pageBreak)
+                        rtf.Append(@"\pard\plain\page" + "\n");
                     WriteTable(rtf, table);
-                else
-                    rtf.Append(@"\pard\plain\page" + "\n");
+                }
+                pageBreak = block is DocumentPageBreak;
             }
             return rtf.Append(@"\pard\plain\par}").ToString();
         }

@@ -102,7 +102,7 @@ namespace Brivitro.Forms
             // 
             // formatRadioGroup
             // 
-            this.formatRadioGroup.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.formatRadioGroup.Dock = System.Windows.Forms.DockStyle.Top;
             this.formatRadioGroup.Name = "formatRadioGroup";
             // 
             // fileWizardPage

@@ -55,6 +55,7 @@ namespace Brivitro.Forms
             exportTypes = ExportDocTypes.GetExportTypes();
             formatRadioGroup.Properties.Items.AddRange(exportTypes.Select(x => new RadioGroupItem(x, x.Name + " (*" + x.Extension + ")")).ToArray());
             formatRadioGroup.SelectedIndex = 0;
+            formatRadioGroup.Height = 26 * exportTypes.Count;
 
             ExportFile exportFile = new ExportFile(databaseId);
             directoryTextEdit.Text = string.IsNullOrEmpty(exportFile.Directory) ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : exportFile.Directory;
