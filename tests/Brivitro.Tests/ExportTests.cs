@@ -13,6 +13,7 @@ using Brivitro.MenuTree;
 using Brivitro.Properties;
 using Brivitro.Tools;
 using NPOI.SS.UserModel;
+using DevExpress.XtraTreeList;
 using Xunit;
 using ObjectType = Brivitro.Classes.ObjectTypeEnum.ObjectType;
 
@@ -43,46 +44,13 @@ namespace Brivitro.Tests
             Column(ViewId, 1, "total", "money", null, null, "Sum of the lines");
             Sql("insert into parameters (procedure_id, ordinal_position, name, datatype, parameter_mode, description, status) values (@p0, 1, '@customer_id', 'int', 'IN', 'Who orders', 'NEW')", ProcedureId);
 
-            Database = new DBTreeNode { Id = DatabaseId, DatabaseId = DatabaseId, Name = "Sales", ObjectType = ObjectType.Database };
-            DBTreeNode modules = Add(Database, ObjectType.Folder_Module_In_Database, DatabaseId, "Modules");
-            DBTreeNode module = Add(modules, ObjectType.Module, -1, "Ordering");
+            DBTreeNode module = new DBTreeNode { ObjectType = ObjectType.Module, DatabaseId = DatabaseId };
             Assert.Equal(0, DB.module.Insert(module, "Ordering", "Taking orders"));
             ModuleId = module.Id;
             string linked = null;
             Assert.Equal(0, DB.module.AddLinks(ModuleId, new List<DBTreeNode> { new DBTreeNode { Id = OrdersId, ObjectType = ObjectType.Table } }, ref linked));
-            AddFolders(module, ObjectType.Folder_Module, ModuleId);
-            AddFolders(Database, ObjectType.Folder_Database, DatabaseId);
-        }
-
-        public static DBTreeNode Folder(DBTreeNode owner, string name)
-        {
-            return owner.Nodes.Single(x => x.Name == name);
-        }
-
-        /// <summary>
-        /// The object folders of a database or module, holding its objects as the tree shows them.
-        /// </summary>
-        private void AddFolders(DBTreeNode owner, ObjectType folderType, int ownerId)
-        {
-            foreach (ObjectType objectType in ExcelExport.ObjectTypes)
-            {
-                DBTreeNode folder = Add(owner, folderType, ownerId, ObjectTypeEnum.TypeToStringForMenu(objectType));
-                string table = objectType == ObjectType.Table || objectType == ObjectType.View ? "tables" : "procedures";
-                string links = folderType == ObjectType.Folder_Module ? " and " + ObjectTypeEnum.GetKeyFieldName(objectType) + " in (select " + ObjectTypeEnum.GetKeyFieldName(objectType) + " from modules_" + table + " where module_id = @p2)" : "";
-                using (SqlConnection connection = new SqlConnection(Settings.Default.MetadataConnection))
-                using (SqlCommand command = Command(connection, "select " + ObjectTypeEnum.GetKeyFieldName(objectType) + ", name from " + table + " where database_id = @p0 and object_type = @p1" + links,
-                    DatabaseId, ObjectTypeEnum.TypeToString(objectType), ownerId))
-                using (SqlDataReader reader = command.ExecuteReader())
-                    while (reader.Read())
-                        Add(folder, objectType, reader.GetInt32(0), reader.GetString(1));
-            }
-        }
-
-        private DBTreeNode Add(DBTreeNode parent, ObjectType objectType, int id, string name)
-        {
-            DBTreeNode node = new DBTreeNode { Id = id, DatabaseId = DatabaseId, Name = name, Title = name, ObjectType = objectType };
-            parent.Nodes.Add(node);
-            return node;
+            // The tree as the editor loads it.
+            Database = ((IEnumerable<DBTreeNode>)new DBTreeMenu(new TreeList()).LoadDBData()).Single(x => x.ObjectType == ObjectType.Database && x.Id == DatabaseId);
         }
 
         private int Insert(string table, string name, string objectType, string title, string description)
@@ -105,17 +73,13 @@ namespace Brivitro.Tests
         private static object Sql(string sql, params object[] values)
         {
             using (SqlConnection connection = new SqlConnection(Settings.Default.MetadataConnection))
-            using (SqlCommand command = Command(connection, sql, values))
+            using (SqlCommand command = new SqlCommand(sql, connection))
+            {
+                for (int i = 0; i < values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
+                connection.Open();
                 return command.ExecuteScalar();
-        }
-
-        private static SqlCommand Command(SqlConnection connection, string sql, params object[] values)
-        {
-            connection.Open();
-            SqlCommand command = new SqlCommand(sql, connection);
-            for (int i = 0; i < values.Length; i++)
-                command.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
-            return command;
+            }
         }
     }
 
@@ -151,7 +115,7 @@ namespace Brivitro.Tests
             XElement module = database.Element("Modules").Element("Module");
             Assert.Equal("Ordering", (string)module.Attribute("name"));
             Assert.Equal("modules/" + sales.ModuleId + "/tables/" + sales.OrdersId, (string)module.Element("Tables").Element("Table").Attribute("src"));
-            Assert.Equal(new[] { "buyers", "orders" }, database.Element("Tables").Elements("Table").Select(x => (string)x.Attribute("name")));
+            Assert.Equal(new[] { "dbo.buyers (Buyers)", "dbo.orders" }, database.Element("Tables").Elements("Table").Select(x => (string)x.Attribute("name")));
 
             XElement page = XDocument.Load((string)database.Attribute("src") + ".xml").Root;
             Assert.Equal("SQL Server", page.Descendants("Row").Single(x => (string)x.Attribute("name") == "DBMS").Value);
@@ -174,7 +138,7 @@ namespace Brivitro.Tests
         public void ExcelExportWritesADatabaseAFolderAndATable(string fileName)
         {
             string file = Path.Combine(folder, fileName);
-            DBTreeNode tables = SalesDatabase.Folder(sales.Database, "Tables");
+            DBTreeNode tables = sales.Database.GetDirectoryNode(ObjectType.Table);
             var exports = new[] { sales.Database, tables, tables.Nodes.First() }.Select(node =>
             {
                 ExcelExport export = new ExcelExport();
@@ -202,7 +166,7 @@ namespace Brivitro.Tests
         [Fact]
         public void ExcelFormExportsTheChosenKindsOfAModule()
         {
-            DBTreeNode module = SalesDatabase.Folder(sales.Database, "Modules").Nodes.Single();
+            DBTreeNode module = sales.Database.GetDirectoryNode(ObjectType.Module).Nodes.Single();
             string file = Path.Combine(folder, "module.xlsx");
             using (ExcelForm form = new ExcelForm(module))
             {
