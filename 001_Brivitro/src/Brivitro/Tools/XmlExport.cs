@@ -208,7 +208,7 @@ namespace Brivitro.Tools
         /// Returns null when the related table is the page's own table, so self-references get no
         /// link because XElement ignores the null attribute.
         /// </summary>
-        private XAttribute CreateLinkForTableRelation(string tableInRelationName, int tableInRelationId, string tableName, int? moduleId)
+        private XAttribute CreateLinkForTableRelation(int tableInRelationId, int tableId, int? moduleId)
         {
             // If the other table is not in the current module, the module is dropped so the link
             // targets its database-level page, which is always written.
@@ -216,7 +216,7 @@ namespace Brivitro.Tools
             {
                 moduleId = null;
             }
-            return tableName.Equals(tableInRelationName) ? null :
+            return tableId == tableInRelationId ? null :
                                 new XAttribute((XName)src, CreateLink(ObjectTypeEnum.ObjectType.Table, tableInRelationId, moduleId));
         }
 
@@ -594,9 +594,9 @@ namespace Brivitro.Tools
                             new XElement((XName)"Relation",
                                 new XElement((XName)"Id", relationOrder++),
                                 new XElement((XName)"ForeignTable", relationRow.FKTable,
-                                        CreateLinkForTableRelation(relationRow.FKTable, relationRow.FKTableId, table.Name, moduleId)),
+                                        CreateLinkForTableRelation(relationRow.FKTableId, table.ObjectId, moduleId)),
                                 new XElement((XName)"PrimaryTable", relationRow.PKTable,
-                                        CreateLinkForTableRelation(relationRow.PKTable, relationRow.PKTableId, table.Name, moduleId)),
+                                        CreateLinkForTableRelation(relationRow.PKTableId, table.ObjectId, moduleId)),
                                 new XElement((XName)"Join", relationRow.JoinCondition),
                                 new XElement((XName)"FK", relationRow.Name),
                                 new XElement((XName)"Description", relationRow.Description)
