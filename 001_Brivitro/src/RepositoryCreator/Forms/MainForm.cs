@@ -50,7 +50,7 @@ namespace RepositoryCreator.Forms
 
         #region VARIABLES
 
-        private const String SCRIPT_CATALOG_PATH = @"Scripts\";
+        private const String SCRIPT_CATALOG_PATH = @"Scripts";
         private const String SCRIPT_PATH = @"Scripts\create_repository.sql";
 
         private SqlConnectionStringBuilder connectionStringBuilder;
@@ -416,9 +416,9 @@ namespace RepositoryCreator.Forms
 
                     using (SqlCommand command = new SqlCommand(instructionBuilder.ToString(), connection))
                     {
-                        // When no licence insert was queued, the batch is never executed, even
-                        // though it may contain create login or create user statements.
-                        return licenseAdded ? command.ExecuteNonQuery() >= 0 : true;
+                        // The batch always runs; a batch without a licence insert reports no row
+                        // count, so it succeeds by running.
+                        return command.ExecuteNonQuery() >= 0 || !licenseAdded;
                     }
                 }
             }
@@ -818,13 +818,12 @@ namespace RepositoryCreator.Forms
             {
                 try
                 {
-                    var sb = new StringBuilder("\"");
+                    var sb = new StringBuilder();
                     // The executable is resolved against the current directory, not the assembly
-                    // location. The quotes keep a path with spaces as one file name.
+                    // location.
                     sb.Append(Environment.CurrentDirectory);
                     sb.Append('\\');
                     sb.Append(Brivitro.Properties.Settings.Default.brivitroExename);
-                    sb.Append("\"");
 
                     var process = new Process();
                     process.StartInfo.FileName = sb.ToString();
@@ -832,7 +831,9 @@ namespace RepositoryCreator.Forms
                     // Process.Handle is a process handle, not a window handle.
                     IntPtr handle = process.Handle;
 
-                    SetForegroundWindow(handle);
+                    // USER32 exists on Windows only; under Mono Brivitro just starts.
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                        SetForegroundWindow(handle);
                 }
                 catch (Exception exception)
                 {
