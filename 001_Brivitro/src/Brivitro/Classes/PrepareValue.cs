@@ -41,6 +41,14 @@ namespace Brivitro.Classes
             return string.IsNullOrEmpty(titleText) ? ToString(name) : ToString(name) + " (" + titleText + ")";
         }
 
+        /// <summary>
+        /// The description as the editor holds it, to be stored.
+        /// </summary>
+        public static string GetHtmlText(Brivitro.UserControls.HtmlUserControl htmlUserControl)
+        {
+            return htmlUserControl.HtmlText;
+        }
+
         public static string SetDateWithFormatting(DateTime date)
         {
             return date.ToString("yyyy-MM-dd");

@@ -9,6 +9,7 @@ using DevExpress.XtraTab;
 using Brivitro.Classes;
 using Brivitro.Classes.Synch;
 using Brivitro.Classes.Synchronize;
+using Brivitro.Data.EventArgsDef;
 using Brivitro.Data.MetadataServer;
 using Brivitro.Enums;
 using Brivitro.MenuTree;
@@ -73,7 +74,7 @@ namespace Brivitro.UserControls
             tableModuleCheckedCommoBoxEdit.AddModuleEvent += (s, args) =>
             {
                 if (AddModuleEvent != null)
-                    AddModuleEvent(this, new IdEventArgs { DatabaseId = databaseId });
+                    AddModuleEvent(this, new IdEventArgs(databaseId));
             };
             tabHtmlUserControl.HtmlChanged += tabHtmlUserControl_PreviewKeyDown;
 
@@ -119,7 +120,7 @@ namespace Brivitro.UserControls
                 databaseId = node.DatabaseId;
                 DataRowView table = DB.table.GetDataById(tableId);
                 DataRowView database = DB.database.GetDataById(node.DatabaseId);
-                databasetType = database != null ? StringToType(PrepareValue.ToString(database["type"])) : null;
+                databasetType = database != null ? DatabaseTypeEnum.StringToType(PrepareValue.ToString(database["type"])) : null;
 
                 name = PrepareValue.ToString(table["name"]);
                 schema = PrepareValue.ToString(table["schema"]);

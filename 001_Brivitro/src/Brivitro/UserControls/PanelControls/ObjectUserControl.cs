@@ -58,6 +58,11 @@ namespace Brivitro.UserControls.PanelControls
             objectGridView = new GridView();
             scriptXtraTabPage = new XtraTabPage();
             scriptMemoEdit = new MemoEdit();
+            moduleCheckedComboBoxEdit.Name = "moduleCheckedComboBoxEdit";
+            statusInfoUserControl.Name = "statusInfoUserControl";
+            licenceLinkUserControl.Name = "licenceLinkUserControl";
+            objectGrid.Name = "objectGrid";
+            scriptMemoEdit.Name = "scriptMemoEdit";
 
             schemaLabel = AddDetail("Schema");
             nameLabel = AddDetail("Name");
@@ -70,7 +75,7 @@ namespace Brivitro.UserControls.PanelControls
             moduleCheckedComboBoxEdit.AddModuleEvent += (sender, e) =>
             {
                 if (AddModuleEvent != null)
-                    AddModuleEvent(this, new IdEventArgs { DatabaseId = databaseId });
+                    AddModuleEvent(this, new IdEventArgs(databaseId));
             };
             AddDetail("Module", moduleCheckedComboBoxEdit);
             dbmsLastUpdatedLabel = AddDetail("DBMS last updated");

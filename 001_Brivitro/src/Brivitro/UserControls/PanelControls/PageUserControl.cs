@@ -48,6 +48,10 @@ namespace Brivitro.UserControls.PanelControls
             titleTextEdit = new TextEdit();
             descriptionHtmlUserControl = new HtmlUserControl();
             Label descriptionLabel = new Label();
+            headerLabel.Name = "headerLabel";
+            pageXtraTabControl.Name = "pageXtraTabControl";
+            titleTextEdit.Name = "titleTextEdit";
+            descriptionHtmlUserControl.Name = "descriptionHtmlUserControl";
 
             headerLabel.Appearance.Font = new Font("Tahoma", 9.75F, FontStyle.Bold);
             headerLabel.AutoSizeMode = LabelAutoSizeMode.Horizontal;

@@ -50,6 +50,8 @@ namespace Brivitro.UserControls.SummaryControls
             summaryContextMenuStrip = new ContextMenuStrip(components);
             deleteToolStripMenuItem = new ToolStripMenuItem();
             summaryToolTipController = new ToolTipController(components);
+            summaryLabel.Name = "summaryLabel";
+            summaryGrid.Name = "summaryGrid";
 
             summaryLabel.Appearance.BackColor = SystemColors.Control;
             summaryLabel.Appearance.Font = new Font("Tahoma", 9.75F, FontStyle.Bold);
