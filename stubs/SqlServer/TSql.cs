@@ -212,6 +212,10 @@ static class TSql
                     if (T(1).Is("USER")) { CreateUser(); return st; }
                     if (T(1).Is("ROLE")) { Call("sys.create_role", Literal(T(2).Name)); return st; }
                     break;
+                case "DROP":
+                    if (T(1).Is("LOGIN")) { Call("sys.drop_login", Literal(T(2).Name)); return st; }
+                    if (T(1).Is("USER")) { Call("sys.drop_user", Literal(T(2).Name)); return st; }
+                    break;
                 case "ALTER":
                     if (T(1).Is("LOGIN")) { AlterLogin(); return st; }
                     if (T(1).Is("ROLE") && (T(3).Is("ADD") || T(3).Is("DROP")) && T(4).Is("MEMBER"))
@@ -219,9 +223,6 @@ static class TSql
                         Call("sys.role_member", Literal(T(2).Name), Literal(T(5).Name), T(3).Is("ADD") ? "true" : "false");
                         return st;
                     }
-                    break;
-                case "DROP":
-                    if (T(1).Is("LOGIN")) { st.Sql = "DROP ROLE " + Ident(T(2).Name); return st; }
                     break;
             }
             Emit(0, t.Count);

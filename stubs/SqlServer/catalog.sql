@@ -130,7 +130,7 @@ CREATE FUNCTION sys.is_member(role text) RETURNS int STABLE LANGUAGE sql AS $$
               WHEN lower(role) = 'public' THEN 1
               ELSE pg_has_role(session_user, sys.pgrole(role), 'MEMBER')::int END$$;
 
--- CREATE LOGIN, ALTER LOGIN, CREATE USER, CREATE ROLE, sp_addrolemember, sp_droprolemember.
+-- CREATE LOGIN, ALTER LOGIN, DROP LOGIN, CREATE USER, DROP USER, CREATE ROLE, sp_addrolemember, sp_droprolemember.
 -- The error's HINT carries SQL Server's error number.
 CREATE FUNCTION sys.create_login(login text, password text, default_database text) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
@@ -146,6 +146,20 @@ BEGIN
   IF NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = lower(login) AND sys.is_login(rolname)) THEN
     RAISE EXCEPTION 'Cannot alter the login ''%'', because it does not exist or you do not have permission.', login USING HINT = '15151'; END IF;
   EXECUTE format('ALTER ROLE %I PASSWORD %L', lower(login), password);
+END$$;
+
+CREATE FUNCTION sys.drop_login(login text) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = lower(login) AND sys.is_login(rolname)) THEN
+    RAISE EXCEPTION 'Cannot drop the login ''%'', because it does not exist or you do not have permission.', login USING HINT = '15151'; END IF;
+  EXECUTE format('DROP ROLE %I', lower(login));
+END$$;
+
+CREATE FUNCTION sys.drop_user(username text) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+  DELETE FROM sys.principals_t WHERE name = lower(username) AND type = 'S';
+  IF NOT FOUND THEN
+    RAISE EXCEPTION 'Cannot drop the user ''%'', because it does not exist or you do not have permission.', username USING HINT = '15151'; END IF;
 END$$;
 
 CREATE FUNCTION sys.create_user(username text, login text) RETURNS void LANGUAGE plpgsql AS $$
