@@ -51,6 +51,7 @@ namespace Brivitro.UserControls.PanelControls
             headerLabel.Name = "headerLabel";
             pageXtraTabControl.Name = "pageXtraTabControl";
             titleTextEdit.Name = "titleTextEdit";
+            detailsTableLayoutPanel.Name = "detailsTableLayoutPanel";
             descriptionHtmlUserControl.Name = "descriptionHtmlUserControl";
 
             headerLabel.Appearance.Font = new Font("Tahoma", 9.75F, FontStyle.Bold);

@@ -28,7 +28,7 @@ namespace Brivitro.UserControls.SummaryControls
         {
             summaryGrid.DataSource = module.GetDataByDatabaseWithoutDescription(node.Id).ToTable();
             ObjectEventArgs.ModuleId = null;
-            summaryLabel.Text = "Modules in the database " + node.ParentNode.Title;
+            summaryLabel.Text = "Modules in the " + ObjectTypeEnum.TypeToStringForSingleLower(ObjectType.Database) + " " + node.ParentNode.Title;
             CommonFunctionsPanels.SetBestFitForColumns(summaryGridView);
         }
     }
