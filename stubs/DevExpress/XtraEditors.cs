@@ -587,9 +587,18 @@ namespace DevExpress.XtraEditors
             popupWindow = new Panel { Size = new Size(Math.Max(Width, 160), 150), BackColor = SystemColors.Window };
             FillPopup(popupWindow);
             ToolStripControlHost host = new ToolStripControlHost(popupWindow) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = popupWindow.Size };
+            if (dropDown != null) dropDown.Dispose();
             dropDown = new ToolStripDropDown { Padding = Padding.Empty };
             dropDown.Items.Add(host);
-            dropDown.Closed += (s, e) => OnPopupClosed(e.CloseReason != ToolStripDropDownCloseReason.Keyboard);
+            dropDown.Closed += (s, e) =>
+            {
+                OnPopupClosed(e.CloseReason != ToolStripDropDownCloseReason.Keyboard);
+                // Disposed here, on the window's thread: a finalized control host crashes Mono's X11 driver.
+                ToolStripDropDown closed = (ToolStripDropDown)s;
+                if (closed == dropDown) dropDown = null;
+                if (IsHandleCreated) BeginInvoke(new MethodInvoker(closed.Dispose));
+                else closed.Dispose();
+            };
             if (Popup != null) Popup(this, EventArgs.Empty);
             dropDown.Show(this, new Point(0, Height));
         }
@@ -760,9 +769,9 @@ namespace DevExpress.XtraEditors
                 itemValues.Add(value);
             }
             int rows = Math.Min(Math.Max(list.Items.Count, 1), Properties.DropDownRows > 0 ? Properties.DropDownRows : 7);
-            window.Height = rows * list.ItemHeight + 40;
-            Panel footer = new Panel { Bounds = new Rectangle(window.Width - 60, window.Height - 30, 56, 26), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
-            list.Bounds = new Rectangle(0, 0, window.Width, window.Height - 34);
+            window.Height = rows * list.ItemHeight + 44;
+            Panel footer = new Panel { Bounds = new Rectangle(window.Width - 60, window.Height - 34, 56, 30), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
+            list.Bounds = new Rectangle(0, 0, window.Width, window.Height - 38);
             list.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom;
             window.Controls.Add(footer);
             window.Controls.Add(list);

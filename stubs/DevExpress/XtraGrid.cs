@@ -111,7 +111,13 @@ namespace DevExpress.XtraGrid
         public BaseView MainView
         {
             get { return mainView; }
-            set { mainView = value; if (value != null && value.GridControl != this) value.GridControl = this; }
+            set
+            {
+                mainView = value;
+                if (value == null) return;
+                if (value.GridControl != this) value.GridControl = this;
+                value.Attach(this);
+            }
         }
 
         /// <summary>A list, or a list source such as a BindingSource; a binding list's changes show at once.</summary>
@@ -224,15 +230,13 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (value == gridControl) return;
                 gridControl = value;
-                if (value != null)
-                {
-                    if (value.MainView != this) value.MainView = this;
-                    OnGridControlSet(value);
-                }
+                // A grid's other views (its ViewCollection) do not take the main view's place.
+                if (value != null && value.MainView == null) value.MainView = this;
             }
         }
 
-        internal virtual void OnGridControlSet(GridControl control) { }
+        /// <summary>Called when the view becomes its grid's main view.</summary>
+        internal virtual void Attach(GridControl control) { }
         public virtual void BeginInit() { }
         public virtual void EndInit() { }
     }
@@ -443,12 +447,18 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event PopupMenuShowingEventHandler PopupMenuShowing;
 #pragma warning restore 67
 
-        private DataGridView Grid { get { return GridControl != null ? GridControl.Grid : null; } }
+        private bool attached;
 
-        internal override void OnGridControlSet(GridControl control)
+        /// <summary>The grid's DataGridView, while this is the grid's main view.</summary>
+        private DataGridView Grid { get { return GridControl != null && GridControl.MainView == this ? GridControl.Grid : null; } }
+
+        /// <summary>Hooks the grid's DataGridView once; the handlers act while this is the grid's main view.</summary>
+        internal override void Attach(GridControl control)
         {
+            if (attached) return;
+            attached = true;
             DataGridView grid = control.Grid;
-            grid.CellValueNeeded += (s, e) => e.Value = GetCellValue(e.RowIndex, ColumnAt(e.ColumnIndex));
+            grid.CellValueNeeded += (s, e) => { if (Grid != null) e.Value = GetCellValue(e.RowIndex, ColumnAt(e.ColumnIndex)); };
             grid.CellValuePushed += OnCellValuePushed;
             grid.CellFormatting += OnCellFormatting;
             grid.CellBeginEdit += OnCellBeginEdit;
@@ -457,10 +467,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (grid.IsCurrentCellDirty && !(grid.CurrentCell is DataGridViewTextBoxCell)) grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
             };
-            grid.DoubleClick += delegate { if (DoubleClick != null) DoubleClick(this, EventArgs.Empty); };
-            grid.MouseMove += (s, e) => { if (MouseMove != null) MouseMove(this, control.Translate(e)); };
+            grid.DoubleClick += delegate { if (Grid != null && DoubleClick != null) DoubleClick(this, EventArgs.Empty); };
+            grid.MouseMove += (s, e) => { if (Grid != null && MouseMove != null) MouseMove(this, control.Translate(e)); };
             grid.MouseDown += (s, e) =>
             {
+                if (Grid == null) return;
                 DataGridView.HitTestInfo hit = grid.HitTest(e.X, e.Y);
                 if (e.Button == MouseButtons.Right && hit.RowIndex >= 0 && !grid.Rows[hit.RowIndex].Selected)
                     FocusedRowHandle = hit.RowIndex;
@@ -732,6 +743,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Editing is allowed by the view, the column and the ShowingEditor handlers.</summary>
         private void OnCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
+            if (Grid == null) return;
             GridColumn column = ColumnAt(e.ColumnIndex);
             bool allowed = column != null && OptionsBehavior.Editable && !OptionsBehavior.ReadOnly
                 && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly
@@ -745,6 +757,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Writes an edited value to its row: CellValueChanging, the write, CellValueChanged, RowUpdated.</summary>
         private void OnCellValuePushed(object sender, DataGridViewCellValueEventArgs e)
         {
+            if (Grid == null) return;
             GridColumn column = ColumnAt(e.ColumnIndex);
             object row = GetRow(e.RowIndex);
             PropertyDescriptor property = column != null ? Field(row, column.FieldName) : null;
@@ -766,6 +779,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void OnFocusChanged()
         {
+            if (Grid == null) return;
             int handle = Grid != null && Grid.CurrentCell != null ? Grid.CurrentCell.RowIndex : rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
             if (handle == focusedRow) return;
             int previous = focusedRow;
@@ -787,7 +801,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Images and lookup texts for their columns, then the format conditions and RowCellStyle.</summary>
         private void OnCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (e.RowIndex < 0 || e.RowIndex >= rows.Count) return;
+            if (Grid == null || e.RowIndex < 0 || e.RowIndex >= rows.Count) return;
             GridColumn column = ColumnAt(e.ColumnIndex);
             if (column == null) return;
             RepositoryItemImageComboBox imageCombo = column.ColumnEdit as RepositoryItemImageComboBox;
