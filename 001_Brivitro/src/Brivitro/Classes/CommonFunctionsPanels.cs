@@ -96,6 +96,7 @@ namespace Brivitro.Classes
                 objectEventArgs.ObjectId = Convert.ToInt32(row[keyField]);
                 showObject(gridView, objectEventArgs);
             };
+            gridView.CustomUnboundColumnData += (sender, e) => Icons.SetIcon(e, iconColumn, objectType);
             contextMenuStrip.Opening += (sender, e) => e.Cancel = gridView.GetFocusedDataRow() == null;
             deleteToolStripMenuItem.Click += (sender, e) =>
             {
