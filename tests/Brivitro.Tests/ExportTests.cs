@@ -12,6 +12,7 @@ using Brivitro.Forms;
 using Brivitro.MenuTree;
 using Brivitro.Properties;
 using Brivitro.Tools;
+using Brivitro.UserControls.WindowControls;
 using NPOI.SS.UserModel;
 using DevExpress.XtraTreeList;
 using Xunit;
@@ -102,12 +103,32 @@ namespace Brivitro.Tests
             Directory.Delete(folder, true);
         }
 
+        /// <summary>
+        /// The editor's window part with its tree loaded from the repository, the node of the sales
+        /// database's object focused.
+        /// </summary>
+        private static void InEditor(ObjectType objectType, int objectId, Action<MetadataEditorUserControl> action)
+        {
+            using (Form form = new Form())
+            {
+                MetadataEditorUserControl editor = new MetadataEditorUserControl(true) { Dock = DockStyle.Fill };
+                editor.SelectedObjectChanged += delegate { };
+                form.Controls.Add(editor);
+                form.Show();
+                TreeList tree = (TreeList)editor.Controls.Find("metadataTreeList", true).Single();
+                SearchTreeNodeOperation search = new SearchTreeNodeOperation();
+                tree.FocusedNode = search.FindNode(search.FindNode(tree.Nodes, sales.DatabaseId), tree.Nodes, objectType, sales.DatabaseId, objectId, null);
+                Application.DoEvents();
+                action(editor);
+            }
+        }
+
         [Fact]
-        public void XmlExportWritesTheIndexAndThePagesOfTheDatabase()
+        public void XmlExportOfTheFocusedNodeWritesTheIndexAndThePagesOfItsDatabase()
         {
             // The export writes to the current directory.
             Environment.CurrentDirectory = folder;
-            Assert.Empty(MessageBoxes.During(() => new XmlExport().Export(new List<DBTreeNode> { sales.Database })));
+            InEditor(ObjectType.Table, sales.BuyersId, editor => Assert.Empty(MessageBoxes.During(editor.ExportToXml)));
 
             XElement database = XDocument.Load("index.xml").Root.Element("Databases").Element("Database");
             Assert.Equal("Sales", (string)database.Attribute("name"));
@@ -196,6 +217,23 @@ namespace Brivitro.Tests
             Assert.True(export.Export(new DBTreeNode { Id = databaseId, DatabaseId = databaseId, Name = "Tables", ObjectType = ObjectType.Folder_Database }, Path.Combine(folder, "archive.xls")));
             Assert.Equal(new[] { "Tables", "a b.c", "history.orders_of_the_year_by_m", "history.orders_of_the_year_ (2)" }, export.SheetNames.Select(x => x.SheetName));
             Assert.Equal("orders_of_the_year_by_month_2024", export.SheetNames.Last().Name);
+        }
+
+        [Fact]
+        public void CancellingTheSaveDialogExportsNothing()
+        {
+            InEditor(ObjectType.Table, sales.BuyersId, editor =>
+            {
+                List<string> dialogs = new List<string>();
+                using (Timer timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(x => x.Text == "Save As").ToList().ForEach(x => { dialogs.Add(x.Text); x.Close(); });
+                    timer.Start();
+                    Assert.Empty(MessageBoxes.During(editor.ExportToExcel));
+                }
+                Assert.Equal(new[] { "Save As" }, dialogs);
+            });
+            Assert.Empty(Directory.GetFileSystemEntries(folder));
         }
 
         [Fact]

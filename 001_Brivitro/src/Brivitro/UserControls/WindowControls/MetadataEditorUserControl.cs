@@ -1207,8 +1207,11 @@ namespace Brivitro.UserControls.WindowControls
 
       XmlExport xmlExport = new XmlExport();
       List<DBTreeNode> listOfDBTreeNodes = new List<DBTreeNode>();
-      // Only the focused node is exported. The elapsed time goes to the console.
-      listOfDBTreeNodes.Add(GetFocusedNode());
+      // The focused node's database is exported. The elapsed time goes to the console.
+      DBTreeNode databaseNode = GetFocusedNode();
+      while (databaseNode.ParentNode != null)
+        databaseNode = databaseNode.ParentNode;
+      listOfDBTreeNodes.Add(databaseNode);
       xmlExport.Export(listOfDBTreeNodes);
 
       stopwatch.Stop();
