@@ -27,7 +27,7 @@ namespace Brivitro
         private readonly string CONF_PATH = Environment.GetEnvironmentVariable("appdata") + @"\Brivitro\BrivitroConnectionInfo.xml";
 
         /// <summary>
-        /// Builds the main window in the background meanwhile; joined before the real one is made.
+        /// The main window's warm-up, run meanwhile; joined before the real window is made.
         /// </summary>
         private readonly Thread mainFormThread;
 
