@@ -15,11 +15,17 @@ namespace Brivitro.Common
 
         public LinkUserControl()
         {
-            descriptionLinkLabel = new LinkLabel { Name = "descriptionLinkLabel", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, Padding = new Padding(8, 0, 0, 0) };
+            descriptionLinkLabel = new LinkLabel { Name = "descriptionLinkLabel", AutoSize = true, Location = new Point(8, 10) };
             descriptionLinkLabel.LinkClicked += descriptionLinkLabel_LinkClicked;
             Controls.Add(descriptionLinkLabel);
             BackColor = Colors.ColorOfDisabledFunctionalities;
             Size = new Size(600, 36);
+        }
+
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            descriptionLinkLabel.Top = Math.Max(0, (ClientSize.Height - descriptionLinkLabel.Height) / 2);
         }
 
         public string Description
