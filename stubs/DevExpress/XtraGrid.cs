@@ -643,11 +643,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (SortInfo.Count > 0) rows.Sort(CompareRows);
             if (grid.ColumnCount == 0) return;
             if (grid.IsCurrentCellInEditMode) grid.CancelEdit();
-            if (grid.RowCount != rows.Count)
-            {
-                grid.RowCount = 0;
-                grid.RowCount = rows.Count;
-            }
+            // The focused cell stays where it was while that row still exists.
+            int focusedRowIndex = grid.CurrentCell != null ? grid.CurrentCell.RowIndex : -1;
+            int focusedColumnIndex = grid.CurrentCell != null ? grid.CurrentCell.ColumnIndex : 0;
+            if (grid.RowCount != rows.Count) grid.RowCount = rows.Count;
+            if (focusedRowIndex >= 0 && focusedRowIndex < rows.Count && (grid.CurrentCell == null || grid.CurrentCell.RowIndex != focusedRowIndex))
+                grid.CurrentCell = grid[focusedColumnIndex, focusedRowIndex];
             grid.Invalidate();
             OnFocusChanged();
         }
