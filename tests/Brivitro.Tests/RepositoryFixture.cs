@@ -83,7 +83,7 @@ namespace Brivitro.Tests
         {
             Sql("insert into " + table + " (database_id, [schema], name, object_type, status) values (" + DatabaseId + ", 'dbo', '" + name + "', '" + objectType + "', 'NEW')");
             string key = table == "tables" ? "table_id" : "procedure_id";
-            return Convert.ToInt32(Sql("select " + key + " from " + table + " where name = '" + name + "'"));
+            return Convert.ToInt32(Sql("select " + key + " from " + table + " where database_id = " + DatabaseId + " and name = '" + name + "'"));
         }
     }
 
