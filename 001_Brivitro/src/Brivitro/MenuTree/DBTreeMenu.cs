@@ -27,6 +27,8 @@ namespace Brivitro.MenuTree
         /// </summary>
         private static DBTreeMenu current;
 
+        public static DBTreeMenu Current { get { return current; } }
+
         private readonly TreeList treeList;
         private readonly DBTreeList treeData = new DBTreeList();
 

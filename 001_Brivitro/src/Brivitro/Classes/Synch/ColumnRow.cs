@@ -9,6 +9,11 @@ namespace Brivitro.Classes.Synch
     /// </summary>
     public class ColumnRow : BasicRow
     {
+        /// <summary>
+        /// The table (and its schema) a column read from the source belongs to.
+        /// </summary>
+        public string TableName { get; set; }
+        public string TableSchema { get; set; }
         public string Title { get; set; }
         public int Position { get; set; }
         public string DataType { get; set; }
@@ -47,6 +52,8 @@ namespace Brivitro.Classes.Synch
     /// </summary>
     public class ParameterRow : BasicRow
     {
+        public string ProcedureName { get; set; }
+        public string ProcedureSchema { get; set; }
         public int Position { get; set; }
         public string DataType { get; set; }
         public string DataLength { get; set; }

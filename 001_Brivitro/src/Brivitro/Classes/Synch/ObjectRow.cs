@@ -18,6 +18,23 @@ namespace Brivitro.Classes.Synch
         public ObjectTypeEnum.ObjectType? Type { get; set; }
         public string TypeAsString { get { return ObjectTypeEnum.TypeToString(Type); } }
         public string DisplayedName { get { return PrepareValue.CreateNameDisplayed(Name, Title); } }
+        public string NameWithType { get { return ObjectTypeEnum.TypeToString(Type) + " " + (string.IsNullOrEmpty(Schema) ? "" : Schema + ".") + Name; } }
+        /// <summary>
+        /// Read from the source while synchronizing: the script of a view, procedure or function,
+        /// a function's kind, the dates, and the state against the repository.
+        /// </summary>
+        public string Definition { get; set; }
+        public string FunctionType { get; set; }
+        public DateTime? CreateDate { get; set; }
+        public DateTime? ModifyDate { get; set; }
+        public DateTime? SynchronizationDate { get; set; }
+        public SynchronizeStateEnum.SynchronizeState SynchronizeState { get; set; }
+        /// <summary>
+        /// Ticked to be imported; Exists: found in the source; IsIgnored: listed in ignored_objects.
+        /// </summary>
+        public bool IsChecked { get; set; }
+        public bool Exists { get; set; }
+        public bool IsIgnored { get; set; }
 
         public ObjectRow() { }
 
@@ -33,6 +50,8 @@ namespace Brivitro.Classes.Synch
             Title = RowValue.Get(row, "title") as string;
             Description = RowValue.Get(row, "description") as string;
             Type = ObjectTypeEnum.StringToType(PrepareValue.ToString(row["object_type"]));
+            ModifyDate = RowValue.Get(row, "dbms_last_modification_date") as DateTime?;
+            SynchronizationDate = RowValue.Get(row, "synchronization_date") as DateTime?;
         }
 
         /// <summary>

@@ -34,6 +34,15 @@ namespace Brivitro.Classes.Synch
 
         public RelationRow(DataRowView row) : this(row, Licence.IsTableAddingUserRelationsEnabled) { }
 
+        /// <summary>
+        /// A relation read from the DBMS.
+        /// </summary>
+        public RelationRow()
+        {
+            Source = UserTypeEnum.UserType.DBMS;
+            Columns = new BindingList<RelationColumnRow>();
+        }
+
         public RelationRow(DataRowView row, bool isEditingUserObjectsEnabled) : base(row, isEditingUserObjectsEnabled)
         {
             Id = Convert.ToInt32(row["table_relation_id"]);

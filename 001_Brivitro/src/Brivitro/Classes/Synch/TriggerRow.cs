@@ -7,6 +7,8 @@ namespace Brivitro.Classes.Synch
 {
     public class TriggerRow : BasicRow
     {
+        public string TableName { get; set; }
+        public string TableSchema { get; set; }
         public bool Before { get; set; }
         public bool After { get; set; }
         public bool InsteadOf { get; set; }

@@ -15,6 +15,8 @@ namespace Brivitro.Classes.Synch
     public class UniqueConstraintRow : RelationContraintRow
     {
         public int TableId { get; set; }
+        public string TableName { get; set; }
+        public string TableSchema { get; set; }
         public bool IsPK { get; set; }
         public bool Disabled { get; set; }
         public string Description { get; set; }
@@ -47,6 +49,15 @@ namespace Brivitro.Classes.Synch
                 .Select(x => new UniqueConstraintColumnRow(x)).ToList());
             if (IsEditable)
                 AddEmptyColumn();
+        }
+
+        /// <summary>
+        /// A key read from the DBMS.
+        /// </summary>
+        public UniqueConstraintRow()
+        {
+            Source = UserTypeEnum.UserType.DBMS;
+            Columns = new BindingList<UniqueConstraintColumnRow>();
         }
 
         private UniqueConstraintRow(int tableId) : base(Licence.IsTableAddingUserConstraintsEnabled)

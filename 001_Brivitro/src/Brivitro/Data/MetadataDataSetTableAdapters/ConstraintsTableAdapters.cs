@@ -63,6 +63,32 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
                 }
             }, ref result, ref message);
         }
+
+        /// <summary>
+        /// The table's keys from the DBMS become those in "constraints": new ones are NEW, those still
+        /// there SYNCHRONIZED, the others DELETED; a description already stored is kept.
+        /// </summary>
+        public void synch_unique_constraints(DataTable constraints, string tableName, string schema, int databaseId,
+            ref int? result, ref string message)
+        {
+            Write(() =>
+            {
+                int tableId = TableId(databaseId, schema, tableName);
+                List<string> names = new List<string>();
+                foreach (DataRow row in Rows(constraints))
+                {
+                    names.Add((string)row["name"]);
+                    object[] values = { tableId, row["name"], Flag(Value(row, "primary_key")), Flag(Value(row, "disabled")), Value(row, "description") };
+                    if (Execute(@"update unique_constraints set primary_key = @p2, disabled = @p3, description = coalesce(description, @p4),
+                            status = 'SYNCHRONIZED' where table_id = @p0 and name = @p1 and source = 'DBMS'", values) == 0)
+                        Execute(@"insert into unique_constraints (table_id, name, primary_key, disabled, description, source, status)
+                            values (@p0, @p1, @p2, @p3, @p4, 'DBMS', 'NEW')", values);
+                }
+                foreach (DataRow row in Query("select unique_constraint_id, name from unique_constraints where table_id = @p0 and source = 'DBMS'", tableId).Rows)
+                    if (!names.Contains((string)row["name"]))
+                        Execute("update unique_constraints set status = 'DELETED' where unique_constraint_id = @p0", row["unique_constraint_id"]);
+            }, ref result, ref message);
+        }
     }
 
     public class unique_constraints_columnsTableAdapter : TableAdapterBase
@@ -132,6 +158,35 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
             {
                 foreach (int id in Ids(ids))
                     Execute("delete from triggers where trigger_id = @p0", id);
+            }, ref result, ref message);
+        }
+
+        /// <summary>
+        /// The table's triggers become those in "triggers": new ones are NEW, those still there
+        /// SYNCHRONIZED with the source's script and events, the others DELETED; a description already
+        /// stored is kept.
+        /// </summary>
+        public void synch_triggers(DataTable triggers, string tableName, string schema, int databaseId, ref int? result, ref string message)
+        {
+            Write(() =>
+            {
+                int tableId = TableId(databaseId, schema, tableName);
+                List<string> names = new List<string>();
+                foreach (DataRow row in Rows(triggers))
+                {
+                    names.Add((string)row["name"]);
+                    object[] values = { tableId, row["name"], Flag(Value(row, "before")), Flag(Value(row, "after")), Flag(Value(row, "instead_of")),
+                        Flag(Value(row, "on_insert")), Flag(Value(row, "on_update")), Flag(Value(row, "on_delete")), Flag(Value(row, "disabled")),
+                        Value(row, "definition"), Value(row, "description") };
+                    if (Execute(@"update triggers set [before] = @p2, [after] = @p3, instead_of = @p4, on_insert = @p5, on_update = @p6, on_delete = @p7,
+                            disabled = @p8, definition = @p9, description = coalesce(description, @p10), status = 'SYNCHRONIZED'
+                            where table_id = @p0 and name = @p1", values) == 0)
+                        Execute(@"insert into triggers (table_id, name, [before], [after], instead_of, on_insert, on_update, on_delete, disabled, definition,
+                            description, status) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, 'NEW')", values);
+                }
+                foreach (DataRow row in Query("select trigger_id, name from triggers where table_id = @p0", tableId).Rows)
+                    if (!names.Contains((string)row["name"]))
+                        Execute("update triggers set status = 'DELETED' where trigger_id = @p0", row["trigger_id"]);
             }, ref result, ref message);
         }
     }

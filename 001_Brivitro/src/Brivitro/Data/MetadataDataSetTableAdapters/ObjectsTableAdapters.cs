@@ -119,6 +119,37 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
                     Execute("insert into " + links + " (module_id, " + key + ") values (@p0, @p1)", int.Parse(moduleId), id);
             }, ref result, ref message);
         }
+
+        /// <summary>
+        /// Writes an object read from its DBMS: a new one is inserted as NEW; one already stored gets
+        /// the source's kind, script and dates and becomes SYNCHRONIZED, keeping its title, and its
+        /// description unless it has none; a deleted one is marked DELETED. objectId gets its id.
+        /// </summary>
+        public void synch_object(int databaseId, string schema, string name, string objectType, string definition, string functionType,
+            string description, DateTime? modifyDate, DateTime? synchronizationDate, bool deleted, ref int? objectId, ref int? result, ref string message)
+        {
+            int? id = null;
+            Write(() =>
+            {
+                object found = Scalar("select " + key + " from " + table + " where database_id = @p0 and coalesce([schema], '') = @p1 and name = @p2",
+                    databaseId, schema ?? string.Empty, name);
+                id = found == null ? (int?)null : Convert.ToInt32(found);
+                bool routine = table == "procedures";
+                object[] values = { databaseId, schema, name, objectType, definition, description, modifyDate, synchronizationDate, functionType, id };
+                if (deleted)
+                    Execute("update " + table + " set status = 'DELETED' where " + key + " = @p9", values);
+                else if (id == null)
+                    id = Insert("insert into " + table + " (database_id, [schema], name, object_type, definition, description, dbms_last_modification_date, "
+                        + "synchronization_date, status" + (routine ? ", function_type" : "") + ") values (@p0, @p1, @p2, @p3, nullif(@p4, ''), nullif(@p5, ''), "
+                        + "@p6, @p7, 'NEW'" + (routine ? ", @p8" : "") + ")", values);
+                else
+                    Execute("update " + table + " set object_type = @p3, definition = coalesce(nullif(@p4, ''), definition), "
+                        + "description = coalesce(description, nullif(@p5, '')), dbms_last_modification_date = @p6, synchronization_date = @p7, "
+                        + "status = 'SYNCHRONIZED'" + (routine ? ", function_type = @p8" : "") + " where " + key + " = @p9", values);
+            }, ref result, ref message);
+            if (result == 0)
+                objectId = id;
+        }
     }
 
     public class tablesTableAdapter : ObjectsTableAdapter
@@ -221,6 +252,11 @@ namespace Brivitro.Data.MetadataDataSetTableAdapters
     public class ignored_objectsTableAdapter : TableAdapterBase
     {
         private const string where = " where database_id = @p0 and coalesce([schema], '') = coalesce(@p1, '') and name = @p2 and object_type = @p3";
+
+        public DataTable GetDataByDatabase(int databaseId)
+        {
+            return Query("select database_id, [schema], name, object_type from ignored_objects where database_id = @p0", databaseId);
+        }
 
         public void ignored_objects_insert(DataTable objects, ref int? result, ref string message)
         {

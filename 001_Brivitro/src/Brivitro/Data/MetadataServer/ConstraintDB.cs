@@ -62,5 +62,11 @@ namespace Brivitro.Data.MetadataServer
             return WriteCall.Run("Error while deleting the unique constraints: ", (ref int? r, ref string m) =>
                 unique_constraintsAdapter.unique_constraints_delete(ids, ref r, ref m));
         }
+
+        public int Synchronize(DataTable constraints, string tableName, string schema, int databaseId)
+        {
+            return WriteCall.Run("Error while synchronizing the unique constraints: ", (ref int? r, ref string m) =>
+                unique_constraintsAdapter.synch_unique_constraints(constraints, tableName, schema, databaseId, ref r, ref m));
+        }
     }
 }

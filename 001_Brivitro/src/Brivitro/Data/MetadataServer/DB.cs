@@ -135,6 +135,11 @@ namespace Brivitro.Data.MetadataServer
             ignored_objectsAdapter.Connection.ConnectionString = Settings.Default.MetadataConnection;
         }
 
+        public DataTable GetDataByDatabase(int databaseId)
+        {
+            return ignored_objectsAdapter.GetDataByDatabase(databaseId);
+        }
+
         public int Insert(DataTable objects)
         {
             int? returnValue = 0;

@@ -1,4 +1,7 @@
+using System;
 using System.Data;
+using Brivitro.Classes;
+using Brivitro.Classes.Synch;
 using Brivitro.Data.MetadataDataSetTableAdapters;
 using Brivitro.Properties;
 
@@ -44,6 +47,19 @@ namespace Brivitro.Data.MetadataServer
             return WriteCall.Run("Error while updating the table: ", (ref int? r, ref string m) =>
                 tablesAdapter.object_update(tableId, title, description, moduleIds, ref r, ref m));
         }
+
+        /// <summary>
+        /// Writes the table as read from its DBMS (see synch_object); objectId gets its id.
+        /// </summary>
+        public int Synchronize(ObjectRow row, int databaseId, DateTime? synchronizationDate, ref int? objectId)
+        {
+            int? id = null;
+            int result = WriteCall.Run("Error while synchronizing the table: ", (ref int? r, ref string m) =>
+                tablesAdapter.synch_object(databaseId, row.Schema, row.Name, row.TypeAsString, row.Definition, row.FunctionType, row.Description,
+                    row.ModifyDate, synchronizationDate, row.SynchronizeState == SynchronizeStateEnum.SynchronizeState.Deleted, ref id, ref r, ref m));
+            objectId = id;
+            return result;
+        }
     }
 
     class ProcedureDB
@@ -81,6 +97,19 @@ namespace Brivitro.Data.MetadataServer
         {
             return WriteCall.Run("Error while updating the procedure: ", (ref int? r, ref string m) =>
                 proceduresAdapter.object_update(procedureId, title, description, moduleIds, ref r, ref m));
+        }
+
+        /// <summary>
+        /// Writes the procedure as read from its DBMS (see synch_object); objectId gets its id.
+        /// </summary>
+        public int Synchronize(ObjectRow row, int databaseId, DateTime? synchronizationDate, ref int? objectId)
+        {
+            int? id = null;
+            int result = WriteCall.Run("Error while synchronizing the procedure: ", (ref int? r, ref string m) =>
+                proceduresAdapter.synch_object(databaseId, row.Schema, row.Name, row.TypeAsString, row.Definition, row.FunctionType, row.Description,
+                    row.ModifyDate, synchronizationDate, row.SynchronizeState == SynchronizeStateEnum.SynchronizeState.Deleted, ref id, ref r, ref m));
+            objectId = id;
+            return result;
         }
     }
 }

@@ -53,5 +53,11 @@ namespace Brivitro.Data.MetadataServer
             return WriteCall.Run("Error while deleting the triggers: ", (ref int? r, ref string m) =>
                 triggersAdapter.triggers_delete(ids, ref r, ref m));
         }
+
+        public int Synchronize(DataTable triggers, string tableName, string schema, int databaseId)
+        {
+            return WriteCall.Run("Error while synchronizing the triggers: ", (ref int? r, ref string m) =>
+                triggersAdapter.synch_triggers(triggers, tableName, schema, databaseId, ref r, ref m));
+        }
     }
 }

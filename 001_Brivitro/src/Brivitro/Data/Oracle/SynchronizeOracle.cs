@@ -392,7 +392,7 @@ namespace Brivitro.Data.Oracle
                                    AND col.table_name = cols_cols.table_name(+)
                                    AND col.column_name = cols_cols.column_name(+)
                                    AND col.owner = cols_cols.owner(+)
-                                   AND col.owner = :owner" + RestrictionsForQueries.CreateRestrictionForNames("and", RestrictionsForTables, "col.table_name", synchronizeParameters.databaseRow.Filter);
+                                   AND col.owner = :owner " + RestrictionsForQueries.CreateRestrictionForNames("and", RestrictionsForTables, "col.table_name", synchronizeParameters.databaseRow.Filter);
                 using (OracleConnection dbConnection = new OracleConnection(synchronizeParameters.databaseRow.ConnectionString))
                 {
                     dbConnection.Open();
@@ -482,7 +482,7 @@ namespace Brivitro.Data.Oracle
                                           null as definition,
                                           null as description
                                           from ALL_TRIGGERS tr 
-                                          where tr.owner = :owner" + RestrictionsForQueries.CreateRestrictionForNames("and", RestrictionsForTables, "tr.table_name", synchronizeParameters.databaseRow.Filter);
+                                          where tr.owner = :owner " + RestrictionsForQueries.CreateRestrictionForNames("and", RestrictionsForTables, "tr.table_name", synchronizeParameters.databaseRow.Filter);
                 using (OracleConnection dbConnection = new OracleConnection(synchronizeParameters.databaseRow.ConnectionString))
                 {
                     dbConnection.Open();
