@@ -211,6 +211,7 @@ static class TSql
                     if (T(1).Is("LOGIN")) { CreateLogin(); return st; }
                     if (T(1).Is("USER")) { CreateUser(); return st; }
                     if (T(1).Is("ROLE")) { Call("sys.create_role", Literal(T(2).Name)); return st; }
+                    if (T(1).Is("PROC") || T(1).Is("PROCEDURE") || T(1).Is("FUNCTION") || T(1).Is("TRIGGER")) { Routine(); return st; }
                     break;
                 case "DROP":
                     if (T(1).Is("LOGIN")) { Call("sys.drop_login", Literal(T(2).Name)); return st; }
@@ -326,6 +327,63 @@ static class TSql
             }
             if (last.StartsWith("sp_")) Call("sys." + last, args.ToArray());
             else st.Sql = "SELECT * FROM " + name + "(" + string.Join(", ", args) + ")";
+        }
+
+        string Part(int a, int b) { int m = sb.Length; Emit(a, b); var s = sb.ToString(m, sb.Length - m).Trim(); sb.Length = m; return s; }
+
+        /// <summary>
+        /// CREATE PROCEDURE name @p type, ... AS statements; CREATE FUNCTION name(@p type, ...) RETURNS type AS [BEGIN] RETURN
+        /// expression [END]: LANGUAGE sql routines, the parameters read as $1, $2... CREATE TRIGGER name ON table AFTER|FOR|INSTEAD
+        /// OF events AS statements: a trigger (per statement; per row for INSTEAD OF) that runs them from a trigger function of
+        /// its name (the inserted and deleted tables are not emulated).
+        /// </summary>
+        void Routine()
+        {
+            string kind = T(1).Is("TRIGGER") ? "TRIGGER" : T(1).Is("FUNCTION") ? "FUNCTION" : "PROCEDURE";
+            int i = 2;
+            while (T(i + 1).IsSym(".")) i += 2;
+            string name = Part(2, i + 1), shortName = Ident(T(i).Text);
+            i++;
+            if (kind == "TRIGGER")
+            {
+                int on = ++i;
+                while (T(i + 1).IsSym(".")) i += 2;
+                string table = Part(on, i + 1);
+                bool insteadOf = T(++i).Is("INSTEAD");
+                var events = new List<string>();
+                for (i += insteadOf ? 2 : 1; i < t.Count && !T(i).Is("AS"); i++)
+                    if (T(i).IsName) events.Add(T(i).U);
+                st.Sql = $"DO $trg$BEGIN CREATE FUNCTION {name}() RETURNS trigger LANGUAGE plpgsql AS $tds$BEGIN {Part(i + 1, t.Count)}; RETURN NULL; END$tds$; "
+                    + $"CREATE TRIGGER {shortName} {(insteadOf ? "INSTEAD OF" : "AFTER")} {string.Join(" OR ", events)} ON {table} "
+                    + $"FOR EACH {(insteadOf ? "ROW" : "STATEMENT")} EXECUTE FUNCTION {name}(); END$trg$";
+                return;
+            }
+            bool parens = T(i).IsSym("(");
+            if (parens) i++;
+            var declared = new List<string>();
+            while (T(i).Kind == TokKind.Var)
+            {
+                st.Params.Add(T(i).Name);
+                int e = i + 1, d = 0;
+                for (; e < t.Count && !(d == 0 && (T(e).IsSym(",") || T(e).IsSym(")") || T(e).Is("AS") || T(e).Is("RETURNS"))); e++)
+                    d += T(e).IsSym("(") ? 1 : T(e).IsSym(")") ? -1 : 0;
+                declared.Add(Ident(T(i).Text) + " " + Part(i + 1, e));
+                i = T(e).IsSym(",") ? e + 1 : e;
+            }
+            if (parens && T(i).IsSym(")")) i++;
+            string returns = "";
+            if (T(i).Is("RETURNS"))
+            {
+                int e = i + 1;
+                while (e < t.Count && !T(e).Is("AS")) e++;
+                returns = " RETURNS " + Part(i + 1, e);
+                i = e;
+            }
+            int a = i + 1, b = t.Count;
+            if (kind == "FUNCTION" && T(a).Is("BEGIN") && T(b - 1).Is("END")) { a++; b--; }
+            string body = kind == "FUNCTION" && T(a).Is("RETURN") ? "SELECT " + Part(a + 1, b) : Part(a, b);
+            st.Sql = $"CREATE {kind} {name}({string.Join(", ", declared)}){returns} LANGUAGE sql AS $tds${body}$tds$";
+            st.Params.Clear();
         }
 
         void Out(string s, bool space) { if (space && sb.Length > 0) sb.Append(' '); sb.Append(s); }

@@ -205,7 +205,7 @@ CREATE VIEW sys.sysobjects AS
   UNION ALL
   SELECT p.proname::text, p.oid::int, t.x, t.x, p.pronamespace::int, 0, NULL
     FROM pg_proc p, LATERAL (SELECT CASE WHEN p.prokind = 'p' THEN 'P' WHEN p.proretset THEN 'TF' ELSE 'FN' END::text AS x) t
-   WHERE p.prokind IN ('f', 'p') AND NOT sys.is_system_ns(p.pronamespace)
+   WHERE p.prokind IN ('f', 'p') AND p.prorettype <> 'trigger'::regtype AND NOT sys.is_system_ns(p.pronamespace)
   UNION ALL
   SELECT g.tgname::text, g.oid::int, 'TR', 'TR', c.relnamespace::int, g.tgrelid::int, NULL
     FROM pg_trigger g JOIN pg_class c ON c.oid = g.tgrelid
@@ -249,7 +249,8 @@ CREATE FUNCTION sys.objectproperty(id int, property text) RETURNS int STABLE LAN
 CREATE VIEW sys_is.routines AS
   SELECT r.routine_catalog AS specific_catalog, r.routine_schema AS specific_schema, r.routine_name AS specific_name,
          r.routine_catalog, r.routine_schema, r.routine_name, r.routine_type, r.data_type, r.routine_definition
-    FROM information_schema.routines r WHERE NOT sys.is_system_schema(r.routine_schema::text) AND r.routine_type IS NOT NULL;
+    FROM information_schema.routines r WHERE NOT sys.is_system_schema(r.routine_schema::text) AND r.routine_type IS NOT NULL
+     AND r.data_type IS DISTINCT FROM 'trigger';
 CREATE VIEW sys_is.parameters AS
   SELECT p.specific_catalog, p.specific_schema, r.routine_name AS specific_name, p.ordinal_position, p.parameter_mode,
          '@' || coalesce(p.parameter_name, 'p' || p.ordinal_position) AS parameter_name, p.data_type,
@@ -259,6 +260,9 @@ CREATE VIEW sys_is.parameters AS
    WHERE NOT sys.is_system_schema(p.specific_schema::text);
 
 -- Functions
+-- T-SQL's + joins text.
+CREATE FUNCTION sys.textplus(text, text) RETURNS text IMMUTABLE LANGUAGE sql AS 'SELECT $1 || $2';
+CREATE OPERATOR sys.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = sys.textplus);
 CREATE FUNCTION sys.isnull(anycompatible, anycompatible) RETURNS anycompatible IMMUTABLE LANGUAGE sql AS 'SELECT coalesce($1, $2)';
 CREATE FUNCTION sys.len(text) RETURNS int IMMUTABLE LANGUAGE sql AS 'SELECT length(rtrim($1))';
 CREATE FUNCTION sys.getdate() RETURNS timestamp(3) STABLE LANGUAGE sql AS 'SELECT localtimestamp(3)';

@@ -54,8 +54,7 @@ namespace Brivitro.Forms
             this.filterTextEdit = new TextEdit { Name = "filterTextEdit", Text = "%", Location = new Point(100, 12), Size = new Size(200, 22) };
             this.refreshButton = new SimpleButton { Name = "refreshButton", Text = "Refresh", Location = new Point(306, 11), Size = new Size(80, 25) };
             this.showIgnoredCheckEdit = new CheckEdit { Name = "showIgnoredCheckEdit", Text = "Show ignored objects", Location = new Point(400, 12), Size = new Size(190, 22) };
-            this.objectsGridControl = new GridControl { Name = "objectsGridControl", Location = new Point(12, 42), Size = new Size(576, 190),
-                Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
+            this.objectsGridControl = new GridControl { Name = "objectsGridControl", Location = new Point(12, 42), Size = new Size(576, 190) };
             this.objectsGridView = new GridView();
             this.checkRepositoryItem = new RepositoryItemCheckEdit();
             this.ignoreButton = new SimpleButton { Name = "ignoreButton", Text = "Ignore", Location = new Point(12, 238), Size = new Size(100, 25) };
@@ -116,9 +115,6 @@ namespace Brivitro.Forms
             this.objectsPanel.Controls.Add(new Label { Text = "Name filter:", Location = new Point(12, 15), Size = new Size(85, 20) });
             this.objectsPanel.Controls.AddRange(new Control[] { this.filterTextEdit, this.refreshButton, this.showIgnoredCheckEdit, this.objectsGridControl,
                 this.ignoreButton, this.stopIgnoringButton, this.progressBarControl, this.progressLabelControl, this.importButton, this.closeButton });
-            foreach (Control control in new Control[] { this.ignoreButton, this.stopIgnoringButton, this.progressBarControl, this.progressLabelControl,
-                this.importButton, this.closeButton })
-                control.Anchor = AnchorStyles.Bottom | (control == this.importButton || control == this.closeButton ? AnchorStyles.Right : AnchorStyles.Left);
             this.refreshButton.Click += new System.EventHandler(this.refreshButton_Click);
             this.showIgnoredCheckEdit.EditValueChanged += new System.EventHandler(this.showIgnoredCheckEdit_EditValueChanged);
             this.ignoreButton.Click += new System.EventHandler(this.ignoreButton_Click);

@@ -102,15 +102,17 @@ namespace Brivitro.Forms
         #region objects page
 
         /// <summary>
-        /// Reads the objects the name filter matches (a LIKE pattern; empty is all) in the background.
+        /// Reads the objects the name filter matches (a LIKE pattern; empty is all) in the background;
+        /// the message, when given, is shown afterwards instead of their number.
         /// </summary>
-        private void LoadObjects()
+        private void LoadObjects(string message = null)
         {
+            synchronizeParameters.dbSynchLocker.IsCanceled = false;
             synchronizeParameters.databaseRow.Filter = string.IsNullOrWhiteSpace(filterTextEdit.Text) ? "%" : filterTextEdit.Text.Trim().ToUpper();
             synchronizeDatabase = SynchronizeDatabase.Create(synchronizeParameters);
             objectsGridControl.DataSource = null;
             RunInBackground(() => synchronizeDatabase.CountObjects(backgroundWorkerManager) && Max(synchronizeDatabase.AllObjectsCount + 2)
-                && synchronizeDatabase.GetObjects(backgroundWorkerManager), ShowObjects);
+                && synchronizeDatabase.GetObjects(backgroundWorkerManager), read => ShowObjects(read, message));
         }
 
         private bool Max(int max)
@@ -119,9 +121,9 @@ namespace Brivitro.Forms
             return true;
         }
 
-        private void ShowObjects(bool read)
+        private void ShowObjects(bool read, string message = null)
         {
-            progressLabelControl.Text = read ? synchronizeParameters.databaseRow.tableRows.Count + " objects" : "Objects could not be read.";
+            progressLabelControl.Text = !read ? (synchronizeParameters.dbSynchLocker.IsCanceled ? "Reading canceled." : "Objects could not be read.") : message ?? synchronizeParameters.databaseRow.tableRows.Count + " objects";
             objectsGridControl.DataSource = new BindingList<ObjectRow>(synchronizeParameters.databaseRow.tableRows
                 .Where(x => showIgnoredCheckEdit.Checked || !x.IsIgnored).ToList());
         }
@@ -189,8 +191,7 @@ namespace Brivitro.Forms
             RefreshTree();
             if (SynchFinishedEvent != null)
                 SynchFinishedEvent(this, EventArgs.Empty);
-            progressLabelControl.Text = imported ? "Import finished." : canceled ? "Import canceled." : "Import failed.";
-            LoadObjects();
+            LoadObjects(imported ? "Import finished." : canceled ? "Import canceled." : "Import failed.");
         }
 
         /// <summary>
