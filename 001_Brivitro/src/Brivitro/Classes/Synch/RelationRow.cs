@@ -37,7 +37,7 @@ namespace Brivitro.Classes.Synch
         /// <summary>
         /// A relation read from the DBMS.
         /// </summary>
-        public RelationRow()
+        internal RelationRow()
         {
             Source = UserTypeEnum.UserType.DBMS;
             Columns = new BindingList<RelationColumnRow>();

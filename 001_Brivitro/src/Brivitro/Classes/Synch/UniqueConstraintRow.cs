@@ -54,7 +54,7 @@ namespace Brivitro.Classes.Synch
         /// <summary>
         /// A key read from the DBMS.
         /// </summary>
-        public UniqueConstraintRow()
+        internal UniqueConstraintRow()
         {
             Source = UserTypeEnum.UserType.DBMS;
             Columns = new BindingList<UniqueConstraintColumnRow>();
