@@ -38,14 +38,14 @@ SELECT 'CREATE ROLE hr LOGIN PASSWORD ''hr''' WHERE NOT EXISTS (SELECT 1 FROM pg
 SELECT 'CREATE DATABASE orcl TEMPLATE template0' WHERE NOT EXISTS (SELECT 1 FROM pg_database WHERE datname = 'orcl') \gexec
 ALTER DATABASE orcl SET search_path = "$user", public, ora_sys;
 SQL
-psql -d orcl -f "$here/oracle_dictionary.sql"
-psql -d orcl -v "sample=$here/sample_schema.sql" <<'SQL'
+# The files go in on standard input: the cluster's owner may not read this folder.
+psql -d orcl < "$here/oracle_dictionary.sql"
+{ cat <<'SQL'
 SELECT NOT EXISTS (SELECT 1 FROM pg_namespace WHERE nspname = 'hr') AS fresh \gset
 \if :fresh
 CREATE SCHEMA hr AUTHORIZATION hr;
 SET ROLE hr;
 SET search_path = hr;
-\i :sample
-\endif
 SQL
+  cat "$here/sample_schema.sql"; echo '\endif'; } | psql -d orcl
 echo "Oracle stand-in: database orcl, user hr/hr, on 127.0.0.1:$port"

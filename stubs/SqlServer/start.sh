@@ -26,10 +26,10 @@ fi
 if ! answers "$SQLSERVER_PORT"; then
   # The emulated system views and procedures go into template1 (so every new database has them) and again into
   # every database that has them (others' databases made from template0 are left alone).
-  psql_admin -d template1 -f "$here/catalog.sql"
+  psql_admin -d template1 < "$here/catalog.sql"
   psql_admin -d template1 -Atc "select datname from pg_database where not datistemplate" | while read -r db; do
     if [ "$(psql_admin -d "$db" -Atc "select to_regclass('sys.principals_t') is not null")" = t ]; then
-      psql_admin -d "$db" -f "$here/catalog.sql"
+      psql_admin -d "$db" < "$here/catalog.sql"
     fi
   done
   psql_admin -d template1 -Atc "select 1 from pg_database where datname = 'master'" | grep -q 1 ||
