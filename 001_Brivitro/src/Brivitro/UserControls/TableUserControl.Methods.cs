@@ -128,12 +128,15 @@ namespace Brivitro.UserControls
         }
 
         /// <summary>
-        /// Closing the PK table dropdown discards all column pairs. Pairs chosen against the
-        /// previous PK table would not match the new table's columns.
+        /// Choosing another PK table discards all column pairs and marks the relation modified.
+        /// Pairs chosen against the previous PK table would not match the new table's columns.
         /// </summary>
         private void tableRelationsPrimaryKeyTableLookUpEdit_CloseUp(object sender, DevExpress.XtraEditors.Controls.CloseUpEventArgs e)
         {
-            RelationRow row = GetFocusedRelationRow();
+            if (!e.AcceptValue || PrepareValue.ToInt(e.Value) == PrepareValue.ToInt(tableRelationsPrimaryKeyTableLookUpEdit.EditValue)
+                || GetFocusedRelationRow() == null)
+                return;
+            RelationRow row = SetWholePageAndFocusedRelationAsModified();
             row.ClearColumn();
             tableRelationsColumnsGrid.DataSource = row.Columns;
         }

@@ -67,6 +67,9 @@ namespace Brivitro.UserControls
         {
             InitializeComponent();
             Edit = new Edit();
+            // The page's own binding context: one made later for the window (Mono makes it when the
+            // first list editor opens) would rebind the page's grids and move their focused rows.
+            BindingContext = new BindingContext();
         }
 
         private void TableUserControl_Load(object sender, EventArgs e)
