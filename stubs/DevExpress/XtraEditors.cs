@@ -500,6 +500,7 @@ namespace DevExpress.XtraEditors
     {
         private int splitterPosition = -1;
         private SplitFixedPanel fixedPanel = SplitFixedPanel.Panel1;
+        private bool dragging;
 
         public SplitContainerControl()
         {
@@ -548,10 +549,23 @@ namespace DevExpress.XtraEditors
             ApplySplitterPosition();
         }
 
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            dragging = e.Button == MouseButtons.Left;
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            dragging = false;
+        }
+
+        /// <summary>Follows the user's drags only, not the moves made while laying out.</summary>
         private void KeepSplitterPosition(object sender, SplitterEventArgs e)
         {
             int size = Orientation == Orientation.Vertical ? Width : Height;
-            if (splitterPosition >= 0)
+            if (dragging && splitterPosition >= 0)
                 splitterPosition = fixedPanel == SplitFixedPanel.Panel2 ? size - SplitterWidth - SplitterDistance : SplitterDistance;
         }
 
