@@ -467,6 +467,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (grid.IsCurrentCellDirty && !(grid.CurrentCell is DataGridViewTextBoxCell)) grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
             };
+            grid.EditingControlShowing += (s, e) =>
+            {
+                // Mono marks a list cell dirty only when its text is typed: an item the user picks is committed here.
+                ComboBox box = e.Control as ComboBox;
+                if (box == null || box.Tag == this) return;
+                box.Tag = this;
+                box.SelectionChangeCommitted += delegate { if (Grid != null && grid.EditingControl == box) grid.CommitEdit(DataGridViewDataErrorContexts.Commit); };
+            };
             grid.DoubleClick += delegate { if (Grid != null && DoubleClick != null) DoubleClick(this, EventArgs.Empty); };
             grid.MouseMove += (s, e) => { if (Grid != null && MouseMove != null) MouseMove(this, control.Translate(e)); };
             grid.MouseDown += (s, e) =>
@@ -764,6 +772,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             PropertyDescriptor property = column != null ? Field(row, column.FieldName) : null;
             if (property == null || property.IsReadOnly) return;
             object value = e.Value;
+            RepositoryItemLookUpEdit lookUp = column.ColumnEdit as RepositoryItemLookUpEdit;
+            // Mono commits a list cell's text or item: the value is the chosen item's ValueMember.
+            ComboBox box = Grid.EditingControl as ComboBox;
+            if (lookUp != null && box != null && Grid.CurrentCell != null && Grid.CurrentCell.RowIndex == e.RowIndex && Grid.CurrentCell.ColumnIndex == e.ColumnIndex)
+                value = box.SelectedValue ?? DBNull.Value;
             if (value is string && ((string)value).Length == 0 && row is DataRowView && property.PropertyType != typeof(string)) value = DBNull.Value;
             pushing = true;
             try
@@ -807,6 +820,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (column == null) return;
             RepositoryItemImageComboBox imageCombo = column.ColumnEdit as RepositoryItemImageComboBox;
             RepositoryItemCheckedComboBoxEdit checkedCombo = column.ColumnEdit as RepositoryItemCheckedComboBoxEdit;
+            RepositoryItemLookUpEdit lookUp = column.ColumnEdit as RepositoryItemLookUpEdit;
             if (imageCombo != null)
             {
                 e.Value = imageCombo.GetImage(e.Value);
@@ -815,6 +829,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             else if (checkedCombo != null)
             {
                 e.Value = checkedCombo.GetDisplayText(e.Value);
+                e.FormattingApplied = true;
+            }
+            else if (lookUp != null)
+            {
+                e.Value = lookUp.GetDisplayText(e.Value);
                 e.FormattingApplied = true;
             }
             foreach (StyleFormatCondition condition in FormatConditions)
