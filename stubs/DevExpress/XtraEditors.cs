@@ -602,7 +602,7 @@ namespace DevExpress.XtraEditors
             FillPopup(popupWindow);
             ToolStripControlHost host = new ToolStripControlHost(popupWindow) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = popupWindow.Size };
             if (dropDown != null) dropDown.Dispose();
-            dropDown = new ToolStripDropDown { Padding = Padding.Empty };
+            dropDown = new PopupDropDown { Padding = Padding.Empty };
             dropDown.Items.Add(host);
             dropDown.Closed += (s, e) =>
             {
@@ -655,6 +655,16 @@ namespace DevExpress.XtraEditors
         {
             if (disposing && dropDown != null) dropDown.Dispose();
             base.Dispose(disposing);
+        }
+
+        /// <summary>Mono leaves a drop-down closed by Close() holding the keyboard capture; a strip's item click releases it.</summary>
+        private class PopupDropDown : ToolStripDropDown
+        {
+            protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
+            {
+                if (Items.Count > 0) OnItemClicked(new ToolStripItemClickedEventArgs(Items[0]));
+                base.OnClosed(e);
+            }
         }
 
         internal static IEnumerable<object> Rows(object dataSource)
@@ -713,7 +723,7 @@ namespace DevExpress.XtraEditors
 
         protected override void FillPopup(Control window)
         {
-            list = new ListBox { Dock = DockStyle.Fill, BorderStyle = BorderStyle.None, IntegralHeight = false };
+            list = new ListBox { Font = Font, Dock = DockStyle.Fill, BorderStyle = BorderStyle.None, IntegralHeight = false };
             foreach (object row in Rows(Properties.DataSource))
             {
                 int index = list.Items.Add(new Choice(Field(row, Properties.ValueMember), Convert.ToString(Field(row, Properties.DisplayMember))));
@@ -774,7 +784,7 @@ namespace DevExpress.XtraEditors
         {
             List<string> values = RepositoryItemCheckedComboBoxEdit.Split(editValue);
             itemValues.Clear();
-            list = new CheckedListBox { CheckOnClick = true, BorderStyle = BorderStyle.None, IntegralHeight = false };
+            list = new CheckedListBox { Font = Font, CheckOnClick = true, BorderStyle = BorderStyle.None, IntegralHeight = false };
             foreach (object row in Rows(Properties.DataSource))
             {
                 object value = Field(row, Properties.ValueMember);

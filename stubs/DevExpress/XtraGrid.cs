@@ -403,7 +403,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private readonly List<object> rows = new List<object>();
         private int focusedRow = GridControl.InvalidRowHandle;
-        private bool pushing;
+        private bool pushing, initializing;
 
         public GridView()
         {
@@ -486,8 +486,15 @@ namespace DevExpress.XtraGrid.Views.Grid
             };
         }
 
+        /// <summary>The grid's columns are made at EndInit, once the designer has set up their editors.</summary>
+        public override void BeginInit()
+        {
+            initializing = true;
+        }
+
         public override void EndInit()
         {
+            initializing = false;
             RefreshData();
         }
 
@@ -636,7 +643,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void RefreshData()
         {
             DataGridView grid = Grid;
-            if (grid == null) return;
+            if (grid == null || initializing) return;
             if (pushing)
             {
                 // A row list changed by a handler while a value is written: refresh once the write is done.
@@ -704,16 +711,39 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 DataGridViewComboBoxColumn choices = new DataGridViewComboBoxColumn
                 {
+                    CellTemplate = new LookUpCell(),
                     DisplayStyle = DataGridViewComboBoxDisplayStyle.Nothing,
                     FlatStyle = FlatStyle.Flat,
                     ValueMember = lookUp.ValueMember,
                     DisplayMember = lookUp.DisplayMember,
                     DataSource = lookUp.DataSource
                 };
-                lookUp.DataSourceChanged += delegate { if (choices.DataGridView != null) choices.DataSource = lookUp.DataSource; };
+                lookUp.DataSourceChanged += delegate
+                {
+                    // Mono keeps DataGridView on a column cleared from its grid.
+                    if (choices.DataGridView == null || !choices.DataGridView.Columns.Contains(choices)) return;
+                    choices.DataSource = lookUp.DataSource;
+                    // Mono gives the new list to the column's template only: the rows' cells take it here.
+                    foreach (DataGridViewRow row in choices.DataGridView.Rows) ((DataGridViewComboBoxCell)row.Cells[choices.Index]).DataSource = lookUp.DataSource;
+                };
                 return choices;
             }
             return new DataGridViewTextBoxColumn();
+        }
+
+        /// <summary>A lookup's list cell: Mono parses the picked text by the value's type, this gives the chosen row's ValueMember.</summary>
+        private class LookUpCell : DataGridViewComboBoxCell
+        {
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                RepositoryItemLookUpEdit lookUp = (RepositoryItemLookUpEdit)((GridColumn)OwningColumn.Tag).ColumnEdit;
+                ComboBox box = IsInEditMode ? DataGridView.EditingControl as ComboBox : null;
+                if (box != null && box.SelectedIndex >= 0) return box.SelectedValue;
+                foreach (object row in DevExpress.XtraEditors.PopupBaseEdit.Rows(lookUp.DataSource))
+                    if (Convert.ToString(DevExpress.XtraEditors.PopupBaseEdit.Field(row, lookUp.DisplayMember)) == Convert.ToString(formattedValue))
+                        return DevExpress.XtraEditors.PopupBaseEdit.Field(row, lookUp.ValueMember);
+                return DBNull.Value;
+            }
         }
 
         private object GetCellValue(int rowHandle, GridColumn column)
@@ -772,11 +802,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             PropertyDescriptor property = column != null ? Field(row, column.FieldName) : null;
             if (property == null || property.IsReadOnly) return;
             object value = e.Value;
-            RepositoryItemLookUpEdit lookUp = column.ColumnEdit as RepositoryItemLookUpEdit;
-            // Mono commits a list cell's text or item: the value is the chosen item's ValueMember.
-            ComboBox box = Grid.EditingControl as ComboBox;
-            if (lookUp != null && box != null && Grid.CurrentCell != null && Grid.CurrentCell.RowIndex == e.RowIndex && Grid.CurrentCell.ColumnIndex == e.ColumnIndex)
-                value = box.SelectedValue ?? DBNull.Value;
             if (value is string && ((string)value).Length == 0 && row is DataRowView && property.PropertyType != typeof(string)) value = DBNull.Value;
             pushing = true;
             try

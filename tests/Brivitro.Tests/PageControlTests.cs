@@ -146,17 +146,13 @@ namespace Brivitro.Tests
             cells.CurrentCell = cells[ColumnIndex(grid, fieldName), row];
             if (!cells.BeginEdit(true))
                 return false;
-            // A choice from a list is written to the cell as the list gives it; text is typed.
-            if (cells.EditingControl is ComboBox)
-            {
-                cells.CancelEdit();
-                cells.CurrentCell.Value = value;
-            }
+            // A choice is picked from the list; text is typed.
+            ComboBox list = cells.EditingControl as ComboBox;
+            if (list != null)
+                list.SelectedValue = value;
             else
-            {
                 cells.EditingControl.Text = Convert.ToString(value);
-                cells.EndEdit();
-            }
+            cells.EndEdit();
             Ui.Pump();
             return true;
         }
