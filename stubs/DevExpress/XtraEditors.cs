@@ -811,6 +811,9 @@ namespace DevExpress.XtraEditors
                 List<string> values = new List<string>();
                 for (int i = 0; i < list.Items.Count; i++)
                     if (list.GetItemChecked(i)) values.Add(Convert.ToString(itemValues[i]));
+                // The same items ticked give back the value as it was.
+                List<string> old = RepositoryItemCheckedComboBoxEdit.Split(editValue);
+                if (values.Count == old.Count && values.TrueForAll(old.Contains)) return editValue;
                 return values.Count > 0 ? string.Join(", ", values.ToArray()) : null;
             }
         }

@@ -279,9 +279,10 @@ namespace Brivitro.Tests
                 TreeList tree = Ui.Find<TreeList>(form, "metadataTreeList");
                 Func<TreeListNode, DBTreeNode> record = x => (DBTreeNode)tree.GetDataRecordByNode(x);
                 TreeListNode database = tree.Nodes.Single(x => record(x).Id == databaseId && record(x).ObjectType == ObjectType.Database);
-                tree.FocusedNode = database.Nodes.Single(x => record(x).Name == "Tables").Nodes.Single(x => record(x).Name == "dbo.orders");
+                tree.FocusedNode = database.Nodes.Single(x => record(x).Name == "Tables").Nodes.Single(x => record(x).Name == "dbo.customers");
                 Ui.Pump();
-                ClickAddModule(Ui.Find<CheckedComboBoxEditWithButtons>(form, "tableModuleCheckedCommoBoxEdit"));
+                // The list opened on a table in no module changes nothing: nothing asks to save.
+                Assert.Empty(MessageBoxes.During(() => ClickAddModule(Ui.Find<CheckedComboBoxEditWithButtons>(form, "tableModuleCheckedCommoBoxEdit"))));
 
                 Assert.Equal(ObjectType.Module, record(tree.FocusedNode).ObjectType);
                 Assert.Equal(databaseId, record(tree.FocusedNode).DatabaseId);
