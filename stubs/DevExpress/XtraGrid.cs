@@ -404,6 +404,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private readonly List<object> rows = new List<object>();
         private int focusedRow = GridControl.InvalidRowHandle;
         private bool pushing, initializing;
+        private static readonly Bitmap NoImage = new Bitmap(1, 1);
 
         public GridView()
         {
@@ -859,6 +860,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             else if (lookUp != null)
             {
                 e.Value = lookUp.GetDisplayText(e.Value);
+                e.FormattingApplied = true;
+            }
+            if (Grid.Columns[e.ColumnIndex] is DataGridViewImageColumn && (e.Value == null || e.Value is DBNull))
+            {
+                // Mono draws a red cross in a picture cell that has no picture.
+                e.Value = NoImage;
                 e.FormattingApplied = true;
             }
             foreach (StyleFormatCondition condition in FormatConditions)

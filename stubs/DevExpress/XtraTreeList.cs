@@ -475,10 +475,11 @@ namespace DevExpress.XtraTreeList
 
         #region Drag and drop
 
-        public override bool AllowDrop
+        /// <summary>Dragged nodes are dropped on the tree: Mono makes a window a drop target only through the AllowDrop setter.</summary>
+        protected override void OnHandleCreated(EventArgs e)
         {
-            get { return base.AllowDrop || OptionsBehavior.DragNodes; }
-            set { base.AllowDrop = value; }
+            base.OnHandleCreated(e);
+            if (OptionsBehavior.DragNodes) AllowDrop = true;
         }
 
         protected override void OnItemDrag(ItemDragEventArgs e)
