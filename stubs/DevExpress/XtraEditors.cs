@@ -578,6 +578,7 @@ namespace DevExpress.XtraEditors
     {
         private ToolStripDropDown dropDown;
         private Panel popupWindow;
+        private object editValue;
 
         protected PopupBaseEdit()
         {
@@ -622,8 +623,24 @@ namespace DevExpress.XtraEditors
             if (dropDown != null) dropDown.Close(ToolStripDropDownCloseReason.CloseCalled);
         }
 
+        /// <summary>The value; the text shows the display field of its rows.</summary>
+        public override object EditValue
+        {
+            get { return editValue; }
+            set
+            {
+                bool changed = !SameValue(value, editValue);
+                editValue = value;
+                RefreshText();
+                if (changed) OnEditValueChanged();
+            }
+        }
+
         /// <summary>Shows the text of the value.</summary>
-        internal abstract void RefreshText();
+        internal void RefreshText()
+        {
+            Text = ((RepositoryItemLookUpEdit)Properties).GetDisplayText(editValue);
+        }
 
         /// <summary>Puts the value's choices into the drop-down.</summary>
         protected abstract void FillPopup(Control window);
@@ -694,7 +711,6 @@ namespace DevExpress.XtraEditors
     /// <summary>Picks one row of Properties.DataSource: EditValue is its ValueMember, the text its DisplayMember.</summary>
     public class LookUpEdit : PopupBaseEdit
     {
-        private object editValue;
         private ListBox list;
 
         protected override RepositoryItemTextEdit CreateProperties()
@@ -704,30 +720,13 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemLookUpEdit Properties { get { return (RepositoryItemLookUpEdit)base.Properties; } }
 
-        public override object EditValue
-        {
-            get { return editValue; }
-            set
-            {
-                bool changed = !SameValue(value, editValue);
-                editValue = value;
-                RefreshText();
-                if (changed) OnEditValueChanged();
-            }
-        }
-
-        internal override void RefreshText()
-        {
-            Text = Properties.GetDisplayText(editValue);
-        }
-
         protected override void FillPopup(Control window)
         {
             list = new ListBox { Font = Font, Dock = DockStyle.Fill, BorderStyle = BorderStyle.None, IntegralHeight = false };
             foreach (object row in Rows(Properties.DataSource))
             {
                 int index = list.Items.Add(new Choice(Field(row, Properties.ValueMember), Convert.ToString(Field(row, Properties.DisplayMember))));
-                if (SameValue(((Choice)list.Items[index]).Value, editValue)) list.SelectedIndex = index;
+                if (SameValue(((Choice)list.Items[index]).Value, EditValue)) list.SelectedIndex = index;
             }
             window.Height = Math.Min(Math.Max(list.Items.Count, 1), Properties.DropDownRows > 0 ? Properties.DropDownRows : 7) * list.ItemHeight + 4;
             list.Click += delegate { ClosePopup(); };
@@ -737,7 +736,7 @@ namespace DevExpress.XtraEditors
 
         protected override object PopupValue
         {
-            get { return list != null && list.SelectedItem != null ? ((Choice)list.SelectedItem).Value : editValue; }
+            get { return list != null && list.SelectedItem != null ? ((Choice)list.SelectedItem).Value : EditValue; }
         }
 
         private class Choice
@@ -752,7 +751,6 @@ namespace DevExpress.XtraEditors
     /// <summary>Ticks rows of Properties.DataSource: EditValue is their ValueMember values joined by ", ".</summary>
     public class CheckedComboBoxEdit : PopupBaseEdit
     {
-        private object editValue;
         private CheckedListBox list;
 
         protected override RepositoryItemTextEdit CreateProperties()
@@ -762,27 +760,10 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemCheckedComboBoxEdit Properties { get { return (RepositoryItemCheckedComboBoxEdit)base.Properties; } }
 
-        public override object EditValue
-        {
-            get { return editValue; }
-            set
-            {
-                bool changed = !SameValue(value, editValue);
-                editValue = value;
-                RefreshText();
-                if (changed) OnEditValueChanged();
-            }
-        }
-
-        internal override void RefreshText()
-        {
-            Text = Properties.GetDisplayText(editValue);
-        }
-
         /// <summary>The checked list fills the drop-down above a footer, which comes first in its controls.</summary>
         protected override void FillPopup(Control window)
         {
-            List<string> values = RepositoryItemCheckedComboBoxEdit.Split(editValue);
+            List<string> values = RepositoryItemCheckedComboBoxEdit.Split(EditValue);
             itemValues.Clear();
             list = new CheckedListBox { Font = Font, CheckOnClick = true, BorderStyle = BorderStyle.None, IntegralHeight = false };
             foreach (object row in Rows(Properties.DataSource))
@@ -807,13 +788,13 @@ namespace DevExpress.XtraEditors
         {
             get
             {
-                if (list == null) return editValue;
+                if (list == null) return EditValue;
                 List<string> values = new List<string>();
                 for (int i = 0; i < list.Items.Count; i++)
                     if (list.GetItemChecked(i)) values.Add(Convert.ToString(itemValues[i]));
                 // The same items ticked give back the value as it was.
-                List<string> old = RepositoryItemCheckedComboBoxEdit.Split(editValue);
-                if (values.Count == old.Count && values.TrueForAll(old.Contains)) return editValue;
+                List<string> old = RepositoryItemCheckedComboBoxEdit.Split(EditValue);
+                if (values.Count == old.Count && values.TrueForAll(old.Contains)) return EditValue;
                 return values.Count > 0 ? string.Join(", ", values.ToArray()) : null;
             }
         }
@@ -915,7 +896,7 @@ namespace DevExpress.XtraEditors.Repository
         internal event EventHandler DataSourceChanged;
 
         /// <summary>The display field of the row whose value field holds the value; NullText when none does.</summary>
-        public string GetDisplayText(object value)
+        public virtual string GetDisplayText(object value)
         {
             foreach (object row in PopupBaseEdit.Rows(dataSource))
                 if (PopupBaseEdit.SameValue(PopupBaseEdit.Field(row, ValueMember), value))
@@ -945,7 +926,7 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         /// <summary>The display texts of the rows whose values are listed, joined by ", ".</summary>
-        public new string GetDisplayText(object value)
+        public override string GetDisplayText(object value)
         {
             List<string> texts = new List<string>();
             foreach (string part in Split(value)) texts.Add(base.GetDisplayText(part));

@@ -12,6 +12,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -740,9 +741,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 RepositoryItemLookUpEdit lookUp = (RepositoryItemLookUpEdit)((GridColumn)OwningColumn.Tag).ColumnEdit;
                 ComboBox box = IsInEditMode ? DataGridView.EditingControl as ComboBox : null;
                 if (box != null && box.SelectedIndex >= 0) return box.SelectedValue;
-                foreach (object row in DevExpress.XtraEditors.PopupBaseEdit.Rows(lookUp.DataSource))
-                    if (Convert.ToString(DevExpress.XtraEditors.PopupBaseEdit.Field(row, lookUp.DisplayMember)) == Convert.ToString(formattedValue))
-                        return DevExpress.XtraEditors.PopupBaseEdit.Field(row, lookUp.ValueMember);
+                foreach (object row in PopupBaseEdit.Rows(lookUp.DataSource))
+                    if (Convert.ToString(PopupBaseEdit.Field(row, lookUp.DisplayMember)) == Convert.ToString(formattedValue))
+                        return PopupBaseEdit.Field(row, lookUp.ValueMember);
                 return DBNull.Value;
             }
         }
