@@ -197,7 +197,7 @@ sealed class Session
             if (e is PostgresException { SqlState: "3D000" })
                 throw atLogin ? new SqlError(4060, $"Cannot open database \"{db}\" requested by the login. The login failed.", 11)
                     : new SqlError(911, $"Database '{db}' does not exist. Make sure that the name is entered correctly.");
-            if (e is PostgresException { SqlState: "28P01" or "28000" }) throw new SqlError(18456, $"Login failed for user '{login}'.", 14);
+            if (e is PostgresException { SqlState: "28P01" or "28000" } || password.Length == 0) throw new SqlError(18456, $"Login failed for user '{login}'.", 14);
             throw new SqlError(4060, e.Message, 11);
         }
         pg?.Dispose();

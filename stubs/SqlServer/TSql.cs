@@ -448,7 +448,7 @@ static class TSql
                     case "TEXTIMAGE_ON": i++; continue;
                     case "ON" when next.Is("PRIMARY") || next.Kind == TokKind.Quoted && next.Text.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase):
                         i++; continue;
-                    case "INFORMATION_SCHEMA" when next.IsSym(".") && (T(i + 2).Is("ROUTINES") || T(i + 2).Is("PARAMETERS")):
+                    case "INFORMATION_SCHEMA" when next.IsSym(".") && (T(i + 2).Is("ROUTINES") || T(i + 2).Is("PARAMETERS") || T(i + 2).Is("TABLE_CONSTRAINTS")):
                         Out("sys_is", k.Sp); continue;
                     case "TOP" when prev.Is("SELECT") || prev.Is("DISTINCT"):
                         {

@@ -244,8 +244,9 @@ CREATE FUNCTION sys.objectproperty(id int, property text) RETURNS int STABLE LAN
     WHEN 'execisinsteadoftrigger' THEN (SELECT (tgtype & 64 <> 0)::int FROM pg_trigger WHERE oid = $1)
   END$$;
 
--- INFORMATION_SCHEMA is PostgreSQL's own; ROUTINES and PARAMETERS are read from these two, which name a routine by
--- its name (PostgreSQL's specific_name carries the oid) and a parameter with its @.
+-- INFORMATION_SCHEMA is PostgreSQL's own; ROUTINES, PARAMETERS and TABLE_CONSTRAINTS are read from these three, which
+-- name a routine by its name (PostgreSQL's specific_name carries the oid), a parameter with its @, and compare a
+-- constraint's type without case, as under SQL Server's default collation.
 CREATE VIEW sys_is.routines AS
   SELECT r.routine_catalog AS specific_catalog, r.routine_schema AS specific_schema, r.routine_name AS specific_name,
          r.routine_catalog, r.routine_schema, r.routine_name, r.routine_type, r.data_type, r.routine_definition
@@ -258,6 +259,10 @@ CREATE VIEW sys_is.parameters AS
     FROM information_schema.parameters p
     JOIN information_schema.routines r ON r.specific_schema = p.specific_schema AND r.specific_name = p.specific_name
    WHERE NOT sys.is_system_schema(p.specific_schema::text);
+CREATE VIEW sys_is.table_constraints AS
+  SELECT c.constraint_catalog, c.constraint_schema, c.constraint_name, c.table_catalog, c.table_schema, c.table_name,
+         c.constraint_type::text::sys.citext AS constraint_type, c.is_deferrable, c.initially_deferred
+    FROM information_schema.table_constraints c;
 
 -- Functions
 -- T-SQL's + joins text.

@@ -132,6 +132,7 @@ namespace AdministratorPanel.Tests
                     };
                     Assert.Equal("User " + user + " is not an admin", logIn(user, Password).Single());
                     Assert.StartsWith("Unable to connect to repository!\nCheck login and password", logIn("sa", "wrong").Single());
+                    Assert.StartsWith("Unable to connect to repository!\nCheck login and password", logIn("sa", "").Single());
 
                     MainForm opened = null;
                     bool listed = false;

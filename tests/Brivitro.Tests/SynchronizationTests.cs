@@ -179,6 +179,8 @@ namespace Brivitro.Tests
             Assert.Equal("10,2", Column(databaseId, "orders", "total", "data_length"));
             Assert.Equal("uq_customers_code", Scalar("select u.name from unique_constraints u join tables t on t.table_id = u.table_id" + where
                 + " and t.name = 'customers' and u.primary_key = 0"));
+            Assert.Equal(1, Convert.ToInt32(Scalar("select count(*) from unique_constraints u join tables t on t.table_id = u.table_id" + where
+                + " and t.name = 'customers' and u.primary_key = 1")));
             Assert.Equal(2, Convert.ToInt32(Scalar("select count(*) from tables_relations_columns c join tables_relations r on r.table_relation_id = c.table_relation_id"
                 + " where r.name = 'fk_notes_orders' and r.fk_table_id in (select table_id from tables" + where + ")")));
 

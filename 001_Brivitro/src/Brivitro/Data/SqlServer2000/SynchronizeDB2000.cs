@@ -459,7 +459,7 @@ namespace Brivitro.Data.SqlServer2000
                                         null as [disabled]
                                         from information_schema.table_constraints TC
                                         inner join information_schema.constraint_column_usage CC on TC.Constraint_Name = CC.Constraint_Name
-                                        where TC.constraint_type in ('UNIQUE', 'PRIMARY KEY') " + RestrictionsForQueries.CreateRestrictionForNames("and", this.RestrictionsForTables, "TC.TABLE_NAME", this.synchronizeParameters.databaseRow.Filter);
+                                        where TC.constraint_type in ('Unique', 'PRIMARY KEY') " + RestrictionsForQueries.CreateRestrictionForNames("and", this.RestrictionsForTables, "TC.TABLE_NAME", this.synchronizeParameters.databaseRow.Filter);
 
                 using (SqlConnection connection = new SqlConnection(this.synchronizeParameters.databaseRow.ConnectionString))
                 {
