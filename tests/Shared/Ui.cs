@@ -30,9 +30,9 @@ namespace Brivitro.TestSupport
 
         /// <summary>
         /// Runs the action; every message box opened meanwhile is read and closed with the answer.
-        /// Returns the texts of the message boxes, in order.
+        /// Returns the texts of the message boxes, in order; look, when given, sees each box before it closes.
         /// </summary>
-        public static List<string> AnswerMessages(Action action, DialogResult answer = DialogResult.OK)
+        public static List<string> AnswerMessages(Action action, DialogResult answer = DialogResult.OK, Action<CustomMessageBoxForm> look = null)
         {
             List<string> messages = new List<string>();
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
@@ -42,6 +42,8 @@ namespace Brivitro.TestSupport
                     foreach (CustomMessageBoxForm box in Application.OpenForms.OfType<CustomMessageBoxForm>().Where(f => f.Visible).ToList())
                     {
                         messages.Add(Find<Label>(box, "messageLabel").Text);
+                        if (look != null)
+                            look(box);
                         box.DialogResult = answer;
                     }
                 };

@@ -132,7 +132,7 @@ namespace Brivitro
             }
             catch (Exception)
             {
-                // A login without a licence row (as in a test behind the licence check) shows its login.
+                // A login without a licence row shows its login.
             }
             userBarButtonItem.Caption = "User: " + user;
             licenceBarButtonItem.Caption = "Licence: " + LicenseTypeEnum.ConvertToString(Licence.LicenseType);

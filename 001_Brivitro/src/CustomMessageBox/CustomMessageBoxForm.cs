@@ -137,12 +137,12 @@ namespace CustomMessageBox
     }
 
     /// <summary>
-    /// A message with bold parts marked by &lt;b&gt;...&lt;/b&gt;; its Text keeps the markup, other tags are
-    /// not shown. Words wrap at the width the label is measured for.
+    /// A message with bold parts marked by &lt;b&gt;...&lt;/b&gt;; its Text keeps the markup, other text shows
+    /// as it is. Words wrap at the width the label is measured for.
     /// </summary>
     internal class MarkupLabel : Label
     {
-        private static readonly Regex Token = new Regex(@"</?b>|<[^>]*>|\n|[^\S\n]+|[^<\s]+|<", RegexOptions.IgnoreCase);
+        private static readonly Regex Token = new Regex(@"</?b>|\n|[^\S\n]+|[^<\s]+|<", RegexOptions.IgnoreCase);
 
         public Size Measure(int maxWidth)
         {
@@ -164,13 +164,12 @@ namespace CustomMessageBox
             {
                 Font font = Font;
                 int x = 0, y = 0, lineHeight = Font.Height;
-                TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding;
+                TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.NoPadding | TextFormatFlags.NoClipping;
                 foreach (Match token in Token.Matches(Text ?? string.Empty))
                 {
                     string value = token.Value;
                     if (value.Equals("<b>", StringComparison.OrdinalIgnoreCase)) { font = bold; continue; }
                     if (value.Equals("</b>", StringComparison.OrdinalIgnoreCase)) { font = Font; continue; }
-                    if (value.Length > 1 && value[0] == '<') continue;
                     if (value == "\n") { x = 0; y += lineHeight; continue; }
                     int width = TextRenderer.MeasureText(value, font, Size.Empty, flags).Width;
                     if (char.IsWhiteSpace(value[0]))
