@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -14,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraLayout;
 using DevExpress.XtraWizard;
-using Microsoft.CSharp;
 using RepositoryCreator.Data;
 using RepositoryCreator.Forms;
 using Xunit;
@@ -338,36 +336,56 @@ namespace RepositoryCreator.Tests
         [Fact]
         public void FinishWritesTheConnectionFileAndStartsBrivitro()
         {
-            string database = NewName(), user = NewName(), folder = Path.Combine(Path.GetTempPath(), NewName());
-            string directory = Environment.CurrentDirectory;
+            string database = NewName(), user = NewName(), appData = Path.Combine(Path.GetTempPath(), NewName());
+            // The build puts Brivitro.exe, with all it needs, beside the wizard; the wizard starts it from there.
+            string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar), directory = Environment.CurrentDirectory;
             MainForm form = null;
+            int started = 0;
             try
             {
-                // Brivitro.exe beside the wizard: here a program that leaves a file when started.
-                Directory.CreateDirectory(folder);
-                CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(
-                    new CompilerParameters { GenerateExecutable = true, OutputAssembly = Path.Combine(folder, "Brivitro.exe") },
-                    "class Brivitro { static void Main() { System.IO.File.WriteAllText(\"started\", \"\"); } }");
-                Assert.False(compiled.Errors.HasErrors);
-                Environment.SetEnvironmentVariable("appdata", folder);
+                Environment.SetEnvironmentVariable("appdata", appData);
                 form = CreateRepository(database, user);
                 Environment.CurrentDirectory = folder;
                 Assert.Empty(ClickNext(form));
 
-                XElement info = XDocument.Load(Path.Combine(folder, "Brivitro", "BrivitroConnectionInfo.xml")).Root;
+                XElement info = XDocument.Load(Path.Combine(appData, "Brivitro", "BrivitroConnectionInfo.xml")).Root;
                 Assert.Equal(new[] { "127.0.0.1", database, "sa" }, info.Element("admin_panel").Elements().Select(e => e.Value));
                 Assert.Equal(new[] { "127.0.0.1", database, user }, info.Element("brivitro").Elements().Select(e => e.Value));
-                for (int i = 0; i < 100 && !File.Exists(Path.Combine(folder, "started")); i++)
-                    Thread.Sleep(100);
-                Assert.True(File.Exists(Path.Combine(folder, "started")));
+                // Started: a Brivitro.exe process that has loaded the editor's libraries from that folder.
+                for (int i = 0; i < 150 && started == 0; i++, Thread.Sleep(100))
+                    foreach (string process in Directory.GetDirectories("/proc"))
+                    {
+                        int id;
+                        if (int.TryParse(Path.GetFileName(process), out id) && id != System.Diagnostics.Process.GetCurrentProcess().Id
+                            && Read(Path.Combine(process, "cmdline")).Contains("Brivitro.exe")
+                            && Read(Path.Combine(process, "maps")).Contains(Path.Combine(folder, "DevExpress.dll")))
+                            started = id;
+                    }
+                Assert.NotEqual(0, started);
             }
             finally
             {
+                if (started != 0)
+                    System.Diagnostics.Process.GetProcessById(started).Kill();
                 Environment.CurrentDirectory = directory;
                 if (form != null)
                     Close(form);
                 Drop(database, user);
-                Directory.Delete(folder, true);
+                if (Directory.Exists(appData))
+                    Directory.Delete(appData, true);
+            }
+        }
+
+        /// <summary>A file of /proc, empty when the process has ended meanwhile.</summary>
+        private static string Read(string file)
+        {
+            try
+            {
+                return File.ReadAllText(file);
+            }
+            catch (Exception)
+            {
+                return string.Empty;
             }
         }
 

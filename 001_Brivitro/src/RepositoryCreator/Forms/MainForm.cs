@@ -822,7 +822,7 @@ namespace RepositoryCreator.Forms
                     // The executable is resolved against the current directory, not the assembly
                     // location.
                     sb.Append(Environment.CurrentDirectory);
-                    sb.Append('\\');
+                    sb.Append(Path.DirectorySeparatorChar);
                     sb.Append(Brivitro.Properties.Settings.Default.brivitroExename);
 
                     var process = new Process();
