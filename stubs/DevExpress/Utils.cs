@@ -43,7 +43,6 @@ namespace DevExpress.Utils
     public class AppearanceOptions
     {
         public bool UseBackColor { get; set; }
-        public bool UseForeColor { get; set; }
         public bool UseFont { get; set; }
         public bool UseTextOptions { get; set; }
     }
@@ -263,11 +262,6 @@ namespace DevExpress.Utils
             Images.Insert(index, image, name);
         }
 
-        public void AddImage(Image image)
-        {
-            Images.Add(image);
-        }
-
         public void BeginInit() { }
         public void EndInit() { }
 
@@ -303,6 +297,7 @@ namespace DevExpress.Utils.Win
 
 namespace DevExpress.Utils.Drawing
 {
+    // TableUserControl.Designer.cs names this namespace in a using; a namespace exists only through a type of its own.
     public enum ObjectState { Normal, Hot, Pressed, Disabled, Selected }
 }
 

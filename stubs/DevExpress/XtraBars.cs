@@ -124,9 +124,6 @@ namespace DevExpress.XtraBars
         public bool ShowCaption { get; set; }
         public string Name { get; set; }
 
-        /// <summary>The menu on screen, while it is shown.</summary>
-        public ContextMenuStrip Strip { get { return strip != null && strip.Visible ? strip : null; } }
-
         public void AddItem(BarItem item) { ItemLinks.Add(item); }
 
         public void AddItems(BarItem[] items) { ItemLinks.AddRange(items); }
@@ -148,11 +145,6 @@ namespace DevExpress.XtraBars
                 strip.Items.Add(menuItem);
             }
             strip.Show(point);
-        }
-
-        public void HidePopup()
-        {
-            if (strip != null) strip.Close();
         }
 
         public void BeginInit() { }

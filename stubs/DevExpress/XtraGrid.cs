@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
@@ -59,7 +60,7 @@ namespace DevExpress.XtraGrid
 
         public GridControl()
         {
-            Grid = new DataGridView
+            Grid = new ScrollingGrid
             {
                 Dock = DockStyle.Fill,
                 VirtualMode = true,
@@ -157,6 +158,32 @@ namespace DevExpress.XtraGrid
 
         public void BeginInit() { }
         public void EndInit() { RefreshDataSource(); }
+
+        /// <summary>
+        /// Mono draws whole columns from the one its horizontal scroll position falls in, so a last column wider than what
+        /// is left to scroll was never reached: here the position is rounded up to the start of a column.
+        /// </summary>
+        private class ScrollingGrid : DataGridView
+        {
+            // Mono's first drawn column; other runtimes scroll by pixels and have no such field.
+            private static readonly FieldInfo FirstColumn = typeof(DataGridView).GetField("first_col_index", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            public ScrollingGrid()
+            {
+                if (FirstColumn == null) return;
+                HorizontalScrollBar.ValueChanged += delegate { ShowFrom(HorizontalScrollBar.Value); };
+                Scroll += (s, e) => { if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll) ShowFrom(e.NewValue); };
+            }
+
+            private void ShowFrom(int offset)
+            {
+                int left = 0, first = 0;
+                while (first < ColumnCount - 1 && left < offset) left += Columns[first++].Width;
+                if ((int)FirstColumn.GetValue(this) == first) return;
+                FirstColumn.SetValue(this, first);
+                Invalidate();
+            }
+        }
     }
 }
 
@@ -271,7 +298,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int ListSourceRowIndex { get; private set; }
         public object Row { get; private set; }
         public bool IsGetData { get; private set; }
-        public bool IsSetData { get { return !IsGetData; } }
         public object Value { get; set; }
     }
 
@@ -590,11 +616,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (handles.Count == 0 && FocusedRowHandle >= 0) handles.Add(FocusedRowHandle);
             handles.Sort();
             return handles.ToArray();
-        }
-
-        public void SelectRow(int rowHandle)
-        {
-            if (Grid != null && rowHandle >= 0 && rowHandle < Grid.RowCount) Grid.Rows[rowHandle].Selected = true;
         }
 
         public void ClearSelection()

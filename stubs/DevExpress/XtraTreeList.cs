@@ -482,10 +482,19 @@ namespace DevExpress.XtraTreeList
             if (OptionsBehavior.DragNodes) AllowDrop = true;
         }
 
+        private TreeNode pressedItem;
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            pressedItem = GetNodeAt(e.Location);
+            base.OnMouseDown(e);
+        }
+
+        /// <summary>Drags the node the mouse was pressed on: Mono names the node under the mouse once it has moved.</summary>
         protected override void OnItemDrag(ItemDragEventArgs e)
         {
             base.OnItemDrag(e);
-            TreeNode item = e.Item as TreeNode;
+            TreeNode item = pressedItem ?? e.Item as TreeNode;
             if (OptionsBehavior.DragNodes && item != null)
                 DoDragDrop(new DataObject(item.Tag), DragDropEffects.Copy | DragDropEffects.Move);
         }
@@ -569,7 +578,6 @@ namespace DevExpress.XtraTreeList.Nodes
         public int Count { get { return items.Count; } }
         public TreeListNode this[int index] { get { return (TreeListNode)items[index].Tag; } }
         public TreeListNode FirstNode { get { return Count > 0 ? this[0] : null; } }
-        public TreeListNode LastNode { get { return Count > 0 ? this[Count - 1] : null; } }
 
         /// <summary>Deletes the node, as TreeList.DeleteNode does.</summary>
         public void Remove(TreeListNode node)

@@ -1,5 +1,5 @@
 // SQL Server stand-in: a small server that answers Microsoft SQL Server's TDS protocol on 127.0.0.1 and hands every
-// statement to PostgreSQL (see README.md). Settings come from settings.conf beside it; environment variables of
+// statement to PostgreSQL (see the README at the root). Settings come from settings.conf beside it; environment variables of
 // the same names win.
 using System.Net;
 using System.Net.Sockets;

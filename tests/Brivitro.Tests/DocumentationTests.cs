@@ -180,6 +180,10 @@ namespace Brivitro.Tests
 
                 Assert.True(form.Save(Path.Combine(folder, "sales.odt")));
                 Assert.All(Everything.Concat(new[] { Trigger }), x => Assert.Contains(x, Text(Path.Combine(folder, "sales.odt"))));
+                // OpenDocument: the package's first entry is its mimetype, stored (method 0) and without extra fields.
+                byte[] odt = File.ReadAllBytes(Path.Combine(folder, "sales.odt"));
+                Assert.Equal(0, BitConverter.ToUInt16(odt, 8) + BitConverter.ToUInt16(odt, 28));
+                Assert.Equal("mimetypeapplication/vnd.oasis.opendocument.text", Encoding.ASCII.GetString(odt, 30, 47));
                 bool saved = true;
                 Assert.Contains("Choose one of the formats offered: .pdf, .rtf, .doc, .docx, .odt.",
                     MessageBoxes.During(() => saved = form.Save(Path.Combine(folder, "sales.txt"))).Single());

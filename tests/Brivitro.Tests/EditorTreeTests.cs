@@ -253,8 +253,9 @@ namespace Brivitro.Tests
             Raise(tree, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, point.X, point.Y, 0));
             PopupMenu menu = (PopupMenu)typeof(UserControls.WindowControls.MetadataEditorUserControl)
                 .GetField("treePopupMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Ui.Find<Control>(form, "metadataEditorUserControl"));
-            Assert.NotNull(menu.Strip);
-            Ui.AnswerMessages(() => menu.Strip.Items.Cast<ToolStripItem>().Single(x => x.Text == item).PerformClick(), DialogResult.Yes);
+            ContextMenuStrip strip = (ContextMenuStrip)typeof(PopupMenu).GetField("strip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
+            Assert.True(strip != null && strip.Visible);
+            Ui.AnswerMessages(() => strip.Items.Cast<ToolStripItem>().Single(x => x.Text == item).PerformClick(), DialogResult.Yes);
             Ui.Pump();
         }
     }
