@@ -340,7 +340,7 @@ namespace RepositoryCreator.Tests
             // The build puts Brivitro.exe, with all it needs, beside the wizard; the wizard starts it from there.
             string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar), directory = Environment.CurrentDirectory;
             MainForm form = null;
-            int started = 0;
+            int started = 0, self = System.Diagnostics.Process.GetCurrentProcess().Id;
             try
             {
                 Environment.SetEnvironmentVariable("appdata", appData);
@@ -356,7 +356,7 @@ namespace RepositoryCreator.Tests
                     foreach (string process in Directory.GetDirectories("/proc"))
                     {
                         int id;
-                        if (int.TryParse(Path.GetFileName(process), out id) && id != System.Diagnostics.Process.GetCurrentProcess().Id
+                        if (int.TryParse(Path.GetFileName(process), out id) && id != self
                             && Read(Path.Combine(process, "cmdline")).Contains("Brivitro.exe")
                             && Read(Path.Combine(process, "maps")).Contains(Path.Combine(folder, "DevExpress.dll")))
                             started = id;
