@@ -184,7 +184,12 @@ namespace Brivitro.Tests
                 byte[] odt = File.ReadAllBytes(Path.Combine(folder, "sales.odt"));
                 Assert.Equal(0, BitConverter.ToUInt16(odt, 8) + BitConverter.ToUInt16(odt, 28));
                 Assert.Equal("mimetypeapplication/vnd.oasis.opendocument.text", Encoding.ASCII.GetString(odt, 30, 47));
-                bool saved = true;
+                bool saved = false;
+                // An extension in capitals is the same format.
+                Assert.Empty(MessageBoxes.During(() => saved = form.Save(Path.Combine(folder, "sales.PDF"))));
+                Assert.True(saved);
+                Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(folder, "sales.PDF")), 0, 4));
+                saved = true;
                 Assert.Contains("Choose one of the formats offered: .pdf, .rtf, .doc, .docx, .odt.",
                     MessageBoxes.During(() => saved = form.Save(Path.Combine(folder, "sales.txt"))).Single());
                 Assert.False(saved);

@@ -359,6 +359,12 @@ namespace Brivitro.Tests
             Ui.Find<XtraTabControl>(page, "tableXtraTabControl").SelectedTabPageIndex = 2;
             GridControl relations = Ui.Find<GridControl>(page, "tableRelationsGrid");
             Focus(relations, 0);
+            // Delete leaves the pairs of a relation read from the DBMS as they are.
+            GridControl pairs = Ui.Find<GridControl>(page, "tableRelationsColumnsGrid");
+            Focus(pairs, 0);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Cells(pairs), new object[] { new KeyEventArgs(Keys.Delete) });
+            Assert.Equal(1, Cells(pairs).RowCount);
+            Assert.False(page.Edit.IsEdited);
             relations.ContextMenuStrip.Items[0].PerformClick();
             Assert.Equal(3, Cells(relations).RowCount);
             Focus(relations, 1);
@@ -367,6 +373,27 @@ namespace Brivitro.Tests
             Assert.True(page.Save());
             Assert.Null(Sql("select name from tables_relations where table_relation_id = " + userRelationId));
             Assert.Equal(1, Sql("select count(*) from tables_relations where fk_table_id = " + ordersId));
+        }
+
+        [Fact]
+        public void ATableWhoseTriggersCannotBeStoredIsNotSaved()
+        {
+            Sql("alter table triggers add constraint ck_triggers_test check (description <> 'Refused')");
+            try
+            {
+                TableUserControl page = Show(new TableUserControl());
+                page.SetParameters(Node(ordersId, ObjectType.Table));
+                Ui.Find<XtraTabControl>(page, "tableXtraTabControl").SelectedTabPageIndex = 4;
+                Assert.True(Edit(Ui.Find<GridControl>(page, "tableTriggerGrid"), 0, "Description", "Refused"));
+                bool saved = true;
+                Assert.Contains("Error while updating the triggers", MessageBoxes.During(() => saved = page.Save()).Single());
+                Assert.False(saved);
+                Assert.True(page.Edit.IsEdited);
+            }
+            finally
+            {
+                Sql("alter table triggers drop constraint ck_triggers_test");
+            }
         }
 
         [Fact]

@@ -277,6 +277,40 @@ namespace Brivitro.Tests
             Assert.True(synchronizer.UniqueConstraintRows.Single(x => x.Name == "JHIST_ID_PK").IsPK);
         }
 
+        private SynchronizeDatabase ReadOracle(DatabaseRow databaseRow)
+        {
+            AddDatabase(databaseRow);
+            SynchronizeDatabase synchronizer = SynchronizeDatabase.Create(new SynchronizeParameters { databaseRow = databaseRow, dbSynchLocker = new Locker() });
+            BackgroundWorkerManager manager = new BackgroundWorkerManager(new BackgroundWorker { WorkerReportsProgress = true });
+            Assert.True(synchronizer.CountObjects(manager) && synchronizer.GetObjects(manager) && synchronizer.GetRelations());
+            return synchronizer;
+        }
+
+        /// <summary>
+        /// A filter on table names: the table is dated by its newest unique index whatever the
+        /// index's name, and the relation reaching it from another table is read.
+        /// </summary>
+        [Fact]
+        public void AFilteredOracleReadDatesATableByItsIndexesAndKeepsTheRelationsReachingIt()
+        {
+            DatabaseRow all = new DatabaseRow(DatabaseTypeEnum.DatabasetType.Oracle, "hr", "hr", "127.0.0.1", "hr", "hr", "15433", "orcl", null, false);
+            DatabaseRow regions = new DatabaseRow(DatabaseTypeEnum.DatabasetType.Oracle, "hr", "hr", "127.0.0.1", "hr", "hr", "15433", "orcl", null, false) { Filter = "REGIONS" };
+            System.Threading.Thread.Sleep(1100);
+            OracleDdl("CREATE UNIQUE INDEX reg_name_lower_uk ON regions (lower(region_name))");
+            try
+            {
+                ReadOracle(all);
+                SynchronizeDatabase synchronizer = ReadOracle(regions);
+                Assert.Equal("REGIONS", regions.tableRows.Single().Name);
+                Assert.Equal(Row(all.tableRows.ToList(), "REGIONS").ModifyDate, regions.tableRows.Single().ModifyDate);
+                Assert.Equal("DEPARTMENTS", synchronizer.RelationRows.Single(x => x.Name == "DEPT_REG_FK").FKTable);
+            }
+            finally
+            {
+                OracleDdl("DROP INDEX reg_name_lower_uk");
+            }
+        }
+
         private static void OracleDdl(string sql)
         {
             using (OracleConnection connection = new OracleConnection(Oracle))

@@ -37,9 +37,9 @@ namespace Brivitro.Documentation
         {
             string extension = System.IO.Path.GetExtension(fileName);
             List<ExportDocTypesElem> exportTypes = GetExportTypes();
-            // Matching is exact and case-sensitive, so the name must end in a listed extension as
-            // written here, e.g. ".docx".
-            ExportDocTypesElem elem = exportTypes.SingleOrDefault(x => x.Extension.Equals(extension));
+            // Matching ignores case, so ".DOCX" is taken as ".docx"; the name must end in a listed
+            // extension.
+            ExportDocTypesElem elem = exportTypes.SingleOrDefault(x => x.Extension.Equals(extension, StringComparison.OrdinalIgnoreCase));
             return elem.DocumentFormat;
         }
 

@@ -39,7 +39,7 @@ namespace Brivitro.Forms
         /// </summary>
         public bool Save(string fileName)
         {
-            if (!ExportDocTypes.GetExportTypes().Any(x => x.Extension.Equals(Path.GetExtension(fileName))))
+            if (!ExportDocTypes.GetExportTypes().Any(x => x.Extension.Equals(Path.GetExtension(fileName), StringComparison.OrdinalIgnoreCase)))
             {
                 CustomMessageBoxForm.Show("Choose one of the formats offered: " + string.Join(", ", ExportDocTypes.GetExportTypes().Select(x => x.Extension)) + ".",
                     "Documentation", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -29,12 +29,12 @@ namespace Brivitro.Overriden_controls
             // Guards against adding the button twice.
             if (!popupFormControlCollection.Contains(addModuleButton))
                 popupFormControlCollection.Add(addModuleButton);
-            // Index 0 is taken as the checked list; the button is appended after it.
+            // Index 0 is the popup's footer, below the checked list; the button takes its place.
             var checkedListControl = popupFormControlCollection[0];
             int x = checkedListControl.Location.X - 20;
             int y = checkedListControl.Location.Y;
 
-            // Hides the list so the popup shows only the button.
+            // Hides the footer, so the button shows under the list instead.
             checkedListControl.Visible = false;
             addModuleButton.Location = new System.Drawing.Point(x, y);                                 
         }

@@ -73,8 +73,8 @@ namespace Brivitro.Synchronization_Tools
             string fieldName1, string fieldName2, string endingString,
             string filter)
         {
-            // The IN branch matches either field (OR), but the LIKE branch requires both fields to
-            // match (AND). endingString follows directly, with no space before it.
+            // Both branches match either field (OR). endingString follows directly, with no space
+            // before it.
             return restrictions != null ?
                 new StringBuilder().Append(joinWord).Append(" ")
                 .Append(fieldName1).Append(" in (")
@@ -86,7 +86,7 @@ namespace Brivitro.Synchronization_Tools
                 new StringBuilder().Append(joinWord).Append(" UPPER(")
                 .Append(fieldName1).Append(") like '")
                 .Append(EscapeLiteral(filter)).Append("'")
-                .Append(" and UPPER(")
+                .Append(" or UPPER(")
                 .Append(fieldName2).Append(") like '")
                 .Append(EscapeLiteral(filter)).Append("'")
                 .Append(endingString).Append(" ")

@@ -115,7 +115,7 @@ namespace Brivitro.Data.Oracle
                                       WHERE tabInd.object_type IN ('INDEX')
                                       AND i.uniqueness          = 'UNIQUE'
                                       AND tabInd.OWNER          = :owner
-                                      AND UPPER(tabInd.object_name) LIKE :filter
+                                      AND UPPER(i.table_name) LIKE :filter
                                       GROUP BY i.table_name
                                       ) ind
                                     WHERE all_objects.object_name = com.table_name(+)

@@ -908,7 +908,7 @@ namespace Brivitro.UserControls.WindowControls
 
     /// <summary>
     /// Saves a placeholder module (Id -1) under its current name when focus leaves before it was
-    /// stored. AlreadyInserted is the only state that stops this insert.
+    /// stored. A stored module has its new id, so a second call inserts nothing.
     /// </summary>
     private void InsertModuleIfNotAlreadyInserted()
     {
