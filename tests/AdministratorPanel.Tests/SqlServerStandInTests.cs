@@ -123,6 +123,8 @@ namespace AdministratorPanel.Tests
                 Assert.Equal("Ann O'Neil", row.Name);
                 Assert.True(row.IsActive);
                 Assert.False(rows.Single(x => x.Login == "sa").IsActive);
+                // A record of the same login is the same user, in a set too.
+                Assert.Contains(new LicenseDB(login, "Ann", null, null, false, false, false), new HashSet<LicenseDB>(rows));
             }
         }
 

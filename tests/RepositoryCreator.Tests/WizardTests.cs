@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -242,6 +243,69 @@ namespace RepositoryCreator.Tests
             {
                 Close(form);
                 Drop(database);
+            }
+        }
+
+        [Fact]
+        public void AServerLostAsTheScriptStartsLeadsToTheErrorPage()
+        {
+            string database = NewName();
+            MainForm form = Open();
+            try
+            {
+                // The run's connection is made for a port where no server answers.
+                BackgroundWorker worker = Field<BackgroundWorker>(form, "scriptBackgroundWorker");
+                DoWorkEventHandler run = (DoWorkEventHandler)Delegate.CreateDelegate(typeof(DoWorkEventHandler), form,
+                    typeof(MainForm).GetMethod("scriptBackgroundWorker_DoWork", BindingFlags.NonPublic | BindingFlags.Instance));
+                worker.DoWork -= run;
+                worker.DoWork += (s, e) => Field<SqlConnectionStringBuilder>(form, "connectionStringBuilder").DataSource = "127.0.0.1,1";
+                worker.DoWork += run;
+
+                Assert.Empty(Connect(form, database));
+                Assert.Equal(3, AfterProgress(form));
+                Assert.NotEmpty(Ui.Find<TextBox>(form, "exceptionsTextBox").Text);
+            }
+            finally
+            {
+                Close(form);
+                Drop(database);
+            }
+        }
+
+        /// <summary>
+        /// The upgrade script's last batch has no GO after it, and fails while its table is missing;
+        /// the user goes back to the upgrade page and runs it again.
+        /// </summary>
+        [Fact]
+        public void AFailedUpgradeRunsAgainFromItsPage()
+        {
+            string database = NewName(), user = NewName(), folder = Path.Combine(Path.GetTempPath(), NewName()), directory = Environment.CurrentDirectory;
+            MainForm form = null;
+            try
+            {
+                Close(CreateRepository(database, user));
+                Sql(database, "UPDATE [version] SET [version] = 2");
+                Directory.CreateDirectory(Path.Combine(folder, "Scripts"));
+                File.WriteAllText(Path.Combine(folder, "Scripts", "upgrade_repository_2_1.sql"), "SELECT COUNT(*) FROM upgrade_notes");
+                Environment.CurrentDirectory = folder;
+                form = Open();
+                Assert.Empty(Connect(form, database));
+                Assert.Empty(ClickNext(form));
+                Assert.Equal(3, AfterProgress(form));
+
+                Sql(database, "CREATE TABLE upgrade_notes (note nvarchar(50))");
+                ((Button)typeof(WizardControl).GetField("btnBack", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Wizard(form))).PerformClick();
+                Assert.Equal(1, Wizard(form).SelectedPageIndex);
+                Assert.Empty(ClickNext(form));
+                Assert.Equal(4, AfterProgress(form));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = directory;
+                if (form != null)
+                    Close(form);
+                Drop(database, user);
+                Directory.Delete(folder, true);
             }
         }
 

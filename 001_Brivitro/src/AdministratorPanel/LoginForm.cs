@@ -116,10 +116,11 @@ namespace AdministratorPanel
                     loginInfo.AdminLogin = this.loginTextEdit.Text;
                     ConfigurationFileHelper.CreateConfFile(loginInfo);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // If the settings cannot be written, the method stops silently, so the main
-                    // window opens only after the last server, database and login have been saved.
+                    // If the settings cannot be written, the method stops after its message, so the
+                    // main window opens only after the last server, database and login have been saved.
+                    CustomMessageBox.CustomMessageBoxForm.Show("Unable to save login values\n" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
 

@@ -111,7 +111,7 @@ namespace AdministratorPanel.DataClasses
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Login == null ? 0 : Login.GetHashCode();
         }
         #endregion
     }

@@ -47,7 +47,7 @@ namespace AdministratorPanel.Helpers
                 // The removal opens its own connection; conn is used only by the insert and update
                 // below.
                 if (!license.IsActive && LicenseHelper.CheckIfUserHasLicense(connectionString, license.Login))
-                    RemoveUserFromDatabase(connectionString, license.Login);
+                    return RemoveUserFromDatabase(connectionString, license.Login);
                 else
                 {
                     // With maxLicenseCount 5 and five rows already under key, an unlicensed login

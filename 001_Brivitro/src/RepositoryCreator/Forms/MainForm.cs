@@ -226,10 +226,12 @@ namespace RepositoryCreator.Forms
 
                     }
                 }
-                catch (Exception)
+                catch (Exception exception)
                 {
                     // Any failure while listing, parsing or reading upgrade scripts cancels the
-                    // move to the progress page without a message.
+                    // move to the progress page after its message.
+                    CustomMessageBox.CustomMessageBoxForm.Show("Unable to load upgrade scripts\n" + exception.Message,
+                        "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
@@ -250,6 +252,8 @@ namespace RepositoryCreator.Forms
         /// <param name="index">Index of new page</param>
         private void ChangeWizardPage(int index)
         {
+            // Pages after the current position, left there by Previous, are dropped first.
+            this.visitedPages.RemoveRange(this.actualPageIndex + 1, this.visitedPages.Count - this.actualPageIndex - 1);
             if (!this.visitedPages.Contains(index))
                 this.visitedPages.Add(index);
 
@@ -271,6 +275,8 @@ namespace RepositoryCreator.Forms
             // Both branches give the full instruction count, so create and upgrade run the same
             // list.
             int instructionCount = upgrade ? this.instructions.Count : this.instructions.Count;
+            // Each run starts with no messages, so only its own failure routes to the error page.
+            this.exceptions.Clear();
             using (SqlConnection connection = new SqlConnection(this.connectionStringBuilder.ConnectionString))
             {
                 connection.Open();
@@ -322,9 +328,8 @@ namespace RepositoryCreator.Forms
                     // Collects lines until one that is exactly "GO", so that batch separator never
                     // reaches SqlCommand, which cannot run it. The match is case-sensitive and
                     // ignores nothing, so "go" or "GO " with a trailing space stays inside the
-                    // batch. If the file ends without a final GO, the index runs past the array.
-                    // The catch then reports it and that last batch is dropped.
-                    while (!file[i].Equals("GO"))
+                    // batch. The lines after the last GO form the last batch.
+                    while (i < count && !file[i].Equals("GO"))
                     {
                         procedureBuilder.AppendLine(file[i]);
                         i++;
@@ -590,9 +595,7 @@ namespace RepositoryCreator.Forms
                 {
                     // From here on every helper call and the script run use the repository
                     // database as the initial catalog.
-                    this.connectionStringBuilder.ConnectionString = new StringBuilder(
-                        this.connectionStringBuilder.ConnectionString).Append(";Initial Catalog=").Append(
-                        this.databaseTextEdit.Text).ToString();
+                    this.connectionStringBuilder.InitialCatalog = this.databaseTextEdit.Text;
 
                     int hasLicense = DatabaseHelper.CheckIfUserHasLicense(
                         this.connectionStringBuilder.ConnectionString,
@@ -716,6 +719,9 @@ namespace RepositoryCreator.Forms
                     if (DatabaseHelper.CheckIfLoginExists(this.connectionStringBuilder.ConnectionString, this.newUserLoginTextEdit.Text) && !DatabaseHelper.ChangeUserPassword(
                         this.connectionStringBuilder.ConnectionString, this.newUserLoginTextEdit.Text, this.newUserPasswordTextEdit.Text))
                     {
+                        // The history had moved on to the last page; it steps back with the page.
+                        if (licenseAdded)
+                            this.actualPageIndex--;
                         this.wizardControl.SelectedPageIndex = 4;
                         e.Handled = true;
                     }
@@ -785,6 +791,10 @@ namespace RepositoryCreator.Forms
 
         private void scriptBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A run stopped by an error outside its batches, such as a connection that does not
+            // open, fails as a batch does.
+            if (e.Error != null)
+                this.exceptions.AppendLine(e.Error.Message);
             this.exceptionsErrorLayoutControlItem.ContentVisible = exceptions.Length > 0;
             this.exceptionsTextBox.Text = this.exceptions.ToString();
             // Any recorded exception sends the run to the error page. Otherwise the wizard goes on
@@ -828,12 +838,11 @@ namespace RepositoryCreator.Forms
                     var process = new Process();
                     process.StartInfo.FileName = sb.ToString();
                     process.Start();
-                    // Process.Handle is a process handle, not a window handle.
-                    IntPtr handle = process.Handle;
 
-                    // USER32 exists on Windows only; under Mono Brivitro just starts.
-                    if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-                        SetForegroundWindow(handle);
+                    // USER32 exists on Windows only; under Mono Brivitro just starts. Its window
+                    // handle is known once it waits for input.
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT && process.WaitForInputIdle())
+                        SetForegroundWindow(process.MainWindowHandle);
                 }
                 catch (Exception exception)
                 {
