@@ -2,6 +2,7 @@ namespace Brivitro.ADKit.Tests;
 
 using Brivitro.Stubs.WebCatalog;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
 
 /// <summary>
 /// A seeded web catalog stand-in on a free loopback port, and the shipped ADKit.conf (edited at
@@ -11,9 +12,24 @@ public sealed class CatalogRun : IAsyncDisposable
 {
     private readonly WebApplication app;
 
-    private CatalogRun(Func<string, string> editConfig)
+    private CatalogRun(Func<string, string> editConfig, string refusedPath)
     {
         this.app = CatalogServer.Build(this.Store, "http://127.0.0.1:0", "brivitro-catalog-token");
+        if (refusedPath != null)
+        {
+            // This request fails as a server error.
+            this.app.Use(async (context, next) =>
+            {
+                if (context.Request.Path == refusedPath)
+                {
+                    context.Response.StatusCode = StatusCodes.Status500InternalServerError;
+                    return;
+                }
+
+                await next(context);
+            });
+        }
+
         this.app.StartAsync().GetAwaiter().GetResult();
         this.ConfigPath = WriteConfig(x => editConfig(x.Replace("URL=http://127.0.0.1:18089/", $"URL={this.app.Urls.First()}/")));
     }
@@ -22,7 +38,7 @@ public sealed class CatalogRun : IAsyncDisposable
 
     public string ConfigPath { get; }
 
-    public static CatalogRun Start(Func<string, string> editConfig = null) => new(editConfig ?? (x => x));
+    public static CatalogRun Start(Func<string, string> editConfig = null, string refusedPath = null) => new(editConfig ?? (x => x), refusedPath);
 
     /// <summary>
     /// A copy of the shipped ADKit.conf, edited.

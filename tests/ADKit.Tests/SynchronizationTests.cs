@@ -77,6 +77,20 @@ public class SynchronizationTests
         Assert.Equal(snapshot, catalog.Snapshot());
     }
 
+    [Theory]
+    [InlineData("/api/usergroupswrite/create", "Added user corp\\JSMITH to web catalog group ADKit Users")]
+    [InlineData("/api/userswrite/3/delete", "Deleted user: CORP\\gone")]
+    public async Task ARefusedWrite_EndsTheRunWithItsStatus(string path, string notDone)
+    {
+        await using var catalog = CatalogRun.Start(refusedPath: path);
+
+        var (exitCode, output, error) = await catalog.RunAdKitAsync();
+
+        Assert.Equal(1, exitCode);
+        Assert.Contains("500", error);
+        Assert.DoesNotContain(notDone, output);
+    }
+
     [Fact]
     public async Task MissingConfigFile_EndsWithItsMessage_DetailsOnlyWithDebug()
     {

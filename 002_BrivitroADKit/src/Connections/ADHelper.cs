@@ -17,7 +17,11 @@ public class ADHelper
 			{
 				throw new ADKitException("Can't load properties from AD");
 			}
-			dirEntryConfig = dirEntryConfig.Parent;
+			// Each parent is a new entry; those passed on the way are released.
+			var parentEntry = dirEntryConfig.Parent;
+			if (dirEntryConfig != dirEntry)
+				dirEntryConfig.Dispose();
+			dirEntryConfig = parentEntry;
 			tries++;
 		}
 

@@ -168,7 +168,7 @@ public sealed class WebCatalogConnection : IDisposable
             formContent.Add(new StringContent(webUser.Id.ToString()), "userId");
             formContent.Add(new StringContent(group.Id.ToString()), "groupId");
 
-            await this.PostAsync("/api/usergroupswrite/create", formContent);
+            (await this.PostAsync("/api/usergroupswrite/create", formContent)).EnsureSuccessStatusCode();
         }
 
         outputs.Print($"Added user {webUser.Login} to web catalog group {group.Name}");
@@ -184,7 +184,7 @@ public sealed class WebCatalogConnection : IDisposable
             formContent.Add(new StringContent(webUser.Id.ToString()), "userId");
             formContent.Add(new StringContent(group.Id.ToString()), "groupId");
 
-            await this.PostAsync("/api/usergroupswrite/delete", formContent);
+            (await this.PostAsync("/api/usergroupswrite/delete", formContent)).EnsureSuccessStatusCode();
         }
 
         outputs.Print($"Removed user {webUser.Login} from web catalog group {group.Name}");
@@ -205,7 +205,7 @@ public sealed class WebCatalogConnection : IDisposable
     {
         if (!simulation)
         {
-            await this.PostAsync($"/api/userswrite/{webUser.Id}/delete");
+            (await this.PostAsync($"/api/userswrite/{webUser.Id}/delete")).EnsureSuccessStatusCode();
         }
 
         outputs.Print($"Deleted user: {webUser.Login}");
