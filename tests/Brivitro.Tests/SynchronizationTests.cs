@@ -252,18 +252,26 @@ namespace Brivitro.Tests
         }
 
         /// <summary>
+        /// Adds the schema to the repository and reads its objects, as the import window does.
+        /// </summary>
+        private SynchronizeDatabase ReadOracle(DatabaseRow databaseRow)
+        {
+            AddDatabase(databaseRow);
+            SynchronizeDatabase synchronizer = SynchronizeDatabase.Create(new SynchronizeParameters { databaseRow = databaseRow, dbSynchLocker = new Locker() });
+            BackgroundWorkerManager manager = new BackgroundWorkerManager(new BackgroundWorker { WorkerReportsProgress = true });
+            Assert.True(synchronizer.CountObjects(manager) && synchronizer.GetObjects(manager));
+            return synchronizer;
+        }
+
+        /// <summary>
         /// The Oracle stand-in's HR schema: 5 tables, a view, a function and a procedure.
         /// </summary>
         [Fact]
         public void OracleSchemaIsReadWithItsKeysRelationsTriggersAndSources()
         {
             DatabaseRow databaseRow = new DatabaseRow(DatabaseTypeEnum.DatabasetType.Oracle, "hr", "hr", "127.0.0.1", "hr", "hr", "15433", "orcl", null, false);
-            AddDatabase(databaseRow);
+            SynchronizeDatabase synchronizer = ReadOracle(databaseRow);
             Assert.Equal(DatabaseTypeEnum.DatabasetType.Oracle, databaseRow.GetVersion());
-            SynchronizeParameters parameters = new SynchronizeParameters { databaseRow = databaseRow, dbSynchLocker = new Locker() };
-            BackgroundWorkerManager manager = new BackgroundWorkerManager(new BackgroundWorker { WorkerReportsProgress = true });
-            SynchronizeDatabase synchronizer = SynchronizeDatabase.Create(parameters);
-            Assert.True(synchronizer.CountObjects(manager) && synchronizer.GetObjects(manager));
             Assert.Equal(new[] { 1, 1, 5, 1 }, new[] { ObjectTypeEnum.ObjectType.Function, ObjectTypeEnum.ObjectType.Procedure, ObjectTypeEnum.ObjectType.Table,
                 ObjectTypeEnum.ObjectType.View }.Select(t => synchronizer.ObjectsCounter.Where(x => x.ObjectType == t).Sum(x => x.Counter)));
             Assert.Equal(8, databaseRow.tableRows.Count);
@@ -275,15 +283,6 @@ namespace Brivitro.Tests
             Assert.Equal(new[] { 1, 2 }, relation.Columns.Select(x => x.OrdinalPosition).OrderBy(x => x));
             Assert.Contains("add_job_history", synchronizer.TriggerRows.Single(x => x.Name == "UPDATE_JOB_HISTORY").Definition);
             Assert.True(synchronizer.UniqueConstraintRows.Single(x => x.Name == "JHIST_ID_PK").IsPK);
-        }
-
-        private SynchronizeDatabase ReadOracle(DatabaseRow databaseRow)
-        {
-            AddDatabase(databaseRow);
-            SynchronizeDatabase synchronizer = SynchronizeDatabase.Create(new SynchronizeParameters { databaseRow = databaseRow, dbSynchLocker = new Locker() });
-            BackgroundWorkerManager manager = new BackgroundWorkerManager(new BackgroundWorker { WorkerReportsProgress = true });
-            Assert.True(synchronizer.CountObjects(manager) && synchronizer.GetObjects(manager) && synchronizer.GetRelations());
-            return synchronizer;
         }
 
         /// <summary>
@@ -301,6 +300,7 @@ namespace Brivitro.Tests
             {
                 ReadOracle(all);
                 SynchronizeDatabase synchronizer = ReadOracle(regions);
+                Assert.True(synchronizer.GetRelations());
                 Assert.Equal("REGIONS", regions.tableRows.Single().Name);
                 Assert.Equal(Row(all.tableRows.ToList(), "REGIONS").ModifyDate, regions.tableRows.Single().ModifyDate);
                 Assert.Equal("DEPARTMENTS", synchronizer.RelationRows.Single(x => x.Name == "DEPT_REG_FK").FKTable);
