@@ -28,9 +28,9 @@ public class ADHelper
 		return dirEntryConfig;
 	}
 
-	public static string CreateLDAPPath(string host, string configurationNamingContext)
+	public static string CreateLDAPPath(string host, string distinguishedName)
 	{
-		return $"LDAP://{host.Trim('/')}/{configurationNamingContext.Trim('/')}";
+		return $"LDAP://{host.Trim('/')}/{distinguishedName.Trim('/')}";
 	}
 
 	public static string GetPossibleValue(DirectoryEntry dirEntry, string fieldName, bool required = true)

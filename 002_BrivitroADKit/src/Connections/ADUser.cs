@@ -16,10 +16,10 @@ public class ADUser
     public ADUser(System.DirectoryServices.AccountManagement.UserPrincipal userPrincipal, ADConnection adConnection, Configuration configuration)
     {
         // Display name is required: a missing setting or an empty attribute throws.
-        this.DisplayName = GetValue(userPrincipal, configuration.Settings.AdDisplayName, "AD_DISPLAY_NAME");
+        this.DisplayName = GetValue(userPrincipal, configuration.Settings.AdDisplayName, SettingsConfiguration.KEY_NAME_AD_DISPLAY_NAME);
         
         // Email is optional: an unset AdEmail setting gives null instead of throwing.
-        this.EmailAddress = GetPossibleValue(userPrincipal, configuration.Settings.AdEmail, "AD_EMAIL", false);
+        this.EmailAddress = GetPossibleValue(userPrincipal, configuration.Settings.AdEmail, SettingsConfiguration.KEY_NAME_AD_EMAIL, false);
 
         this.Login = GetSamAccountWithDomain(userPrincipal, adConnection, configuration);
         this.Guid = userPrincipal.Guid;

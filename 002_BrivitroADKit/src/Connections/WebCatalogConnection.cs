@@ -57,7 +57,7 @@ public sealed class WebCatalogConnection : IDisposable
 
         // A null body or a null array gives an empty list, so callers can always enumerate the
         // result.
-        var webCatalogUsers = deletedUsersCollection?.Objects?.ToList() ?? new List<WebCatalogUser>();;
+        var webCatalogUsers = deletedUsersCollection?.Objects?.ToList() ?? new List<WebCatalogUser>();
 
         // The deleted flag is set locally because the payload does not carry it.
         webCatalogUsers.ForEach(x => x.IsDeleted = true);
