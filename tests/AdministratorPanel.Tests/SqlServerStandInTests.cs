@@ -25,11 +25,11 @@ namespace AdministratorPanel.Tests
         public StandInRepository()
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "001_Brivitro")))
+            while (!Directory.Exists(Path.Combine(root, "src/RepositoryCreator")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             List<string> batches = new List<string> { "USE [master]\nCREATE DATABASE [" + Database + "]\n", "USE [" + Database + "]\n" };
             StringBuilder batch = new StringBuilder();
-            foreach (string line in File.ReadAllLines(Path.Combine(root, "001_Brivitro/src/RepositoryCreator/Scripts/create_repository.sql")))
+            foreach (string line in File.ReadAllLines(Path.Combine(root, "src/RepositoryCreator/Scripts/create_repository.sql")))
             {
                 if (line.Equals("GO"))
                 {
