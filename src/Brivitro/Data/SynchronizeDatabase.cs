@@ -11,7 +11,6 @@ using Brivitro.Data.MetadataServer;
 using Brivitro.Data.Oracle;
 using Brivitro.Data.SqlServer2000;
 using Brivitro.Synchronization.Tools;
-using Brivitro.Synchronization_Tools;
 using Brivitro.Tools;
 using ObjectType = Brivitro.Classes.ObjectTypeEnum.ObjectType;
 using SynchronizeState = Brivitro.Classes.SynchronizeStateEnum.SynchronizeState;

@@ -2,7 +2,7 @@ using CustomMessageBox;
 using Brivitro.Classes;
 using Brivitro.Classes.Synch;
 using Brivitro.Data.General;
-using Brivitro.Synchronization_Tools;
+using Brivitro.Synchronization.Tools;
 using Brivitro.Tools;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,7 @@ using Brivitro.Classes;
 using Brivitro.Classes.Synch;
 using Brivitro.Data.General;
 using Brivitro.Data.QueryTools;
-using Brivitro.Synchronization_Tools;
+using Brivitro.Synchronization.Tools;
 using Brivitro.Tools;
 
 using System.Windows.Forms;

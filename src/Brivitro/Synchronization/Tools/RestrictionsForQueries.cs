@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-namespace Brivitro.Synchronization_Tools
+namespace Brivitro.Synchronization.Tools
 {
     public class RestrictionsForQueries
     {
