@@ -54,11 +54,10 @@ namespace Brivitro.Tools
         {
             XNamespace xsi = "http://www.w3.org/2001/XMLSchema-instance";
 
-            var document = new XDocument(
+            return new XDocument(
                         new XProcessingInstruction("xml-stylesheet", "type='text/xsl' href='index.xsl'"),
-                        new XElement((XName)"DataDocumenter",
+                        new XElement("DataDocumenter",
                             new XAttribute(XNamespace.Xmlns + "xsi", xsi)));
-            return document;
         }
 
         /// <summary>
@@ -71,21 +70,21 @@ namespace Brivitro.Tools
             var indexDocument = CreateXmlDocWithHeader();
             
             indexDocument.Root.Add(
-                new XElement((XName)"Global",
-                            new XElement((XName)"Product", "Brivitro",
-                                new XAttribute((XName)src, "http://brivitro.example")),
-                            new XElement((XName)"Generated", PrepareValue.SetDateWithFormatting(DateTime.Today))),
-                        new XElement((XName)"Databases",
+                new XElement("Global",
+                            new XElement("Product", "Brivitro",
+                                new XAttribute(src, "http://brivitro.example")),
+                            new XElement("Generated", PrepareValue.SetDateWithFormatting(DateTime.Today))),
+                        new XElement("Databases",
                             from database in databaseNodes
-                            select new XElement((XName)"Database",
-                                        new XAttribute((XName)name, database.Name),
-                                        new XAttribute((XName)src, CreateLink(ObjectTypeEnum.ObjectType.Database, database.Id)),
-                                        new XElement((XName)"Modules",
-                                            new XAttribute((XName)src, CreateLinkForList(ObjectTypeEnum.ObjectType.Module, database.Id, isInDatabase:true)),
+                            select new XElement("Database",
+                                        new XAttribute(name, database.Name),
+                                        new XAttribute(src, CreateLink(ObjectTypeEnum.ObjectType.Database, database.Id)),
+                                        new XElement("Modules",
+                                            new XAttribute(src, CreateLinkForList(ObjectTypeEnum.ObjectType.Module, database.Id, isInDatabase:true)),
                                             from module in database.Nodes.Where(x => x.ObjectType == ObjectTypeEnum.ObjectType.Folder_Module_In_Database).FirstOrDefault().Nodes
-                                            select new XElement((XName)"Module",
-                                                            new XAttribute((XName)name, module.Name),
-                                                            new XAttribute((XName)src, CreateLink(ObjectTypeEnum.ObjectType.Module, module.Id)), 
+                                            select new XElement("Module",
+                                                            new XAttribute(name, module.Name),
+                                                            new XAttribute(src, CreateLink(ObjectTypeEnum.ObjectType.Module, module.Id)), 
                                                             CreateNode(module, ObjectTypeEnum.ObjectType.Table, module.Id),
                                                             CreateNode(module, ObjectTypeEnum.ObjectType.View, module.Id),
                                                             CreateNode(module, ObjectTypeEnum.ObjectType.Procedure, module.Id),
@@ -117,13 +116,13 @@ namespace Brivitro.Tools
             // "View".
             string nameSingle = nameInTree.Substring(0, nameInTree.Length - 1);
             return
-                new XElement((XName)nameInTree,
-                    new XAttribute((XName)src, CreateLinkForList(objectType, ownerNode.Id, moduleId == null)),
+                new XElement(nameInTree,
+                    new XAttribute(src, CreateLinkForList(objectType, ownerNode.Id, moduleId == null)),
                     from objectRow in (ownerNode.Nodes.Where(x => x.Name == nameInTree).FirstOrDefault().Nodes)
                     select
-                        new XElement((XName)nameSingle,
-                                new XAttribute((XName)name, objectRow.Name),
-                                new XAttribute((XName)src, CreateLink(objectType, objectRow.Id, moduleId))
+                        new XElement(nameSingle,
+                                new XAttribute(name, objectRow.Name),
+                                new XAttribute(src, CreateLink(objectType, objectRow.Id, moduleId))
                             )
                         );
         }
@@ -134,7 +133,7 @@ namespace Brivitro.Tools
         /// </summary>
         private XElement CreateBoolNode(string elementName, bool value)
         {
-            return value ? new XElement((XName)elementName) : null;
+            return value ? new XElement(elementName) : null;
         }
 
         /// <summary>
@@ -143,8 +142,8 @@ namespace Brivitro.Tools
         /// </summary>
         private XElement CreateStringNode(string elementName, string value)
         {
-            return !String.IsNullOrEmpty(value) ? new XElement((XName)"Row",
-                new XAttribute((XName)name, elementName), value) : null;
+            return !String.IsNullOrEmpty(value) ? new XElement("Row",
+                new XAttribute(name, elementName), value) : null;
         }
 
         #region Breadcrumb
@@ -155,7 +154,7 @@ namespace Brivitro.Tools
         /// </summary>
         private XElement AddBreadcrumbs(ObjectTypeEnum.ObjectType objectType, DatabaseRow databaseRow, ObjectRow objectRow, ModuleRow moduleRow = null)
         {
-            var list = new XElement((XName)breadcrumbs, 
+            var list = new XElement(breadcrumbs, 
                                     CreateBreadcrumb(ObjectTypeEnum.ObjectType.Database, databaseRow.Id, databaseRow.Title, isInDatabase: true));
 
             if (moduleRow != null)
@@ -196,9 +195,9 @@ namespace Brivitro.Tools
                 nodeType = ObjectTypeEnum.TypeToStringForSingle(objectType);
                 link = CreateLink(objectType, id);
             }
-            return new XElement((XName)breadcrumb,
-                                    new XAttribute((XName)type, nodeType),
-                                    new XAttribute((XName)src, link),
+            return new XElement(breadcrumb,
+                                    new XAttribute(type, nodeType),
+                                    new XAttribute(src, link),
                                     name);
         }
         #endregion
@@ -217,7 +216,7 @@ namespace Brivitro.Tools
                 moduleId = null;
             }
             return tableId == tableInRelationId ? null :
-                                new XAttribute((XName)src, CreateLink(ObjectTypeEnum.ObjectType.Table, tableInRelationId, moduleId));
+                                new XAttribute(src, CreateLink(ObjectTypeEnum.ObjectType.Table, tableInRelationId, moduleId));
         }
 
         /// <summary>
@@ -248,7 +247,7 @@ namespace Brivitro.Tools
                 linkPath = Path.Combine(
                                 moduleLinkPart,
                                 ObjectTypeEnum.TypeToStringLower(objectType)
-                            ).ToString();
+                            );
                 linkName = id.ToString();
             }
             // Creating the directory is a side effect of building a link. Because every page is
@@ -257,7 +256,7 @@ namespace Brivitro.Tools
             CreateDirIfNotExists(linkPath);
             // Backslashes become forward slashes, so the same string works as a Windows save path
             // and as a link inside the XML.
-            return Path.Combine(linkPath, linkName).ToString().Replace("\\", "/");
+            return Path.Combine(linkPath, linkName).Replace("\\", "/");
         }
 
         /// <summary>
@@ -276,7 +275,7 @@ namespace Brivitro.Tools
             CreateDirIfNotExists(linkPath);
 
             string linkName = ObjectTypeEnum.TypeToStringLower(objectType);
-            return Path.Combine(linkPath, linkName).ToString().Replace("\\", "/");
+            return Path.Combine(linkPath, linkName).Replace("\\", "/");
         }
 
         private void CreateDirIfNotExists(string dir)
@@ -307,35 +306,35 @@ namespace Brivitro.Tools
             var databaseDocument = CreateXmlDocWithHeader();
             XElement databaseRoot = databaseDocument.Root;
             databaseRoot.Add(
-                new XElement((XName)breadcrumbs,
+                new XElement(breadcrumbs,
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Database, databaseRow.Id, databaseRow.Title, isInDatabase: true)
                 ),
-                new XElement((XName)"Informations",
-                    new XElement((XName)"Name", databaseRow.Title),
-                    new XElement((XName)"TableData",
-                        new XElement((XName)"Row",
-                            new XAttribute((XName)name, "Host"), databaseRow.Host),
-                        new XElement((XName)"Row",
-                            new XAttribute((XName)name, "Database"), databaseRow.Name),
-                        new XElement((XName)"Row",
-                            new XAttribute((XName)name, "DBMS"), DatabaseTypeEnum.TypeToStringForDisplay(databaseRow.TypeGeneral))
+                new XElement("Informations",
+                    new XElement("Name", databaseRow.Title),
+                    new XElement("TableData",
+                        new XElement("Row",
+                            new XAttribute(name, "Host"), databaseRow.Host),
+                        new XElement("Row",
+                            new XAttribute(name, "Database"), databaseRow.Name),
+                        new XElement("Row",
+                            new XAttribute(name, "DBMS"), DatabaseTypeEnum.TypeToStringForDisplay(databaseRow.TypeGeneral))
                     ),
-                    new XElement((XName)"Description", PrepareValue.HtmlTextToXml(databaseRow.Description))
+                    new XElement("Description", PrepareValue.HtmlTextToXml(databaseRow.Description))
                 ),
-                new XElement((XName)"Modules",
+                new XElement("Modules",
                     from moduleRow in moduleList
                     select
-                        new XElement((XName)"Module",
-                            new XAttribute((XName)src, CreateLink(ObjectTypeEnum.ObjectType.Module, moduleRow.Id)),
+                        new XElement("Module",
+                            new XAttribute(src, CreateLink(ObjectTypeEnum.ObjectType.Module, moduleRow.Id)),
                             moduleRow.Title
                         )
                 ),
-                new XElement((XName)"DatabaseObjects",
+                new XElement("DatabaseObjects",
                     from count in databaseRow.ObjectsCount
                     select
-                        new XElement((XName)"Object",
-                            new XAttribute((XName)src, CreateLinkForList(count.ObjectType, databaseRow.Id)),
-                            new XAttribute((XName)"count", count.Counter), 
+                        new XElement("Object",
+                            new XAttribute(src, CreateLinkForList(count.ObjectType, databaseRow.Id)),
+                            new XAttribute("count", count.Counter), 
                             ObjectTypeEnum.TypeToStringForMenu(count.ObjectType)
                         )
                 )
@@ -374,16 +373,16 @@ namespace Brivitro.Tools
         {
             var modulesListDocument = CreateXmlDocWithHeader();
             modulesListDocument.Root.Add(
-                new XElement((XName)breadcrumbs,
+                new XElement(breadcrumbs,
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Database, databaseRow.Id, databaseRow.Title, isInDatabase: true),
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Module, databaseRow.Id, isInDatabase: true)
                 ),
-                new XElement((XName)"Modules",
+                new XElement("Modules",
                     from DataRowView module in DB.module.GetDataByDatabaseWithoutDescription(databaseRow.Id.Value)
                     let moduleRow = new ModuleRow(module)
                     select
-                        new XElement((XName)"Module",
-                            new XAttribute((XName)src, CreateLink(ObjectTypeEnum.ObjectType.Module, moduleRow.Id)),
+                        new XElement("Module",
+                            new XAttribute(src, CreateLink(ObjectTypeEnum.ObjectType.Module, moduleRow.Id)),
                             moduleRow.Title
                         )
                 )
@@ -409,7 +408,7 @@ namespace Brivitro.Tools
 
             var databaseListDocument = CreateXmlDocWithHeader();
             databaseListDocument.Root.Add(
-                new XElement((XName)breadcrumbs,
+                new XElement(breadcrumbs,
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Database, databaseRow.Id, databaseRow.Title, isInDatabase: true),
                         CreateBreadcrumb(objectType, databaseRow.Id, isInDatabase: true)
                 ),
@@ -436,7 +435,7 @@ namespace Brivitro.Tools
             }
             var moduleListDocument = CreateXmlDocWithHeader();
             moduleListDocument.Root.Add(
-                new XElement((XName)breadcrumbs,
+                new XElement(breadcrumbs,
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Database, databaseRow.Id, databaseRow.Title, isInDatabase: true),
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Module, databaseRow.Id, isInDatabase: true),
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Module, moduleRow.Id, moduleRow.Title, isInDatabase: true),
@@ -455,15 +454,15 @@ namespace Brivitro.Tools
         private XElement CreateList(ObjectTypeEnum.ObjectType objectType, DataView source, int? moduleId = null)
         {
             int elementOrder = 1;
-            return new XElement((XName)ObjectTypeEnum.TypeToStringForMenu(objectType),
+            return new XElement(ObjectTypeEnum.TypeToStringForMenu(objectType),
                             from DataRowView objectsRow in source
                             let objectRow = new ObjectRow(objectsRow)
-                            select new XElement((XName)ObjectTypeEnum.TypeToStringForSingle(objectType),
-                                new XElement((XName)"Id", elementOrder++),
-                                new XElement((XName)"Schema", objectRow.Schema),
-                                new XElement((XName)"Name", objectRow.Name,
-                                              new XAttribute((XName)src, CreateLink(objectType, objectRow.ObjectId, moduleId))),
-                                new XElement((XName)"Title", objectRow.Title)
+                            select new XElement(ObjectTypeEnum.TypeToStringForSingle(objectType),
+                                new XElement("Id", elementOrder++),
+                                new XElement("Schema", objectRow.Schema),
+                                new XElement("Name", objectRow.Name,
+                                              new XAttribute(src, CreateLink(objectType, objectRow.ObjectId, moduleId))),
+                                new XElement("Title", objectRow.Title)
                         ));
         }
 
@@ -487,14 +486,14 @@ namespace Brivitro.Tools
                 var moduleDocument = CreateXmlDocWithHeader();
                 XElement moduleRoot = moduleDocument.Root;
                 moduleRoot.Add(
-                    new XElement((XName)breadcrumbs,
+                    new XElement(breadcrumbs,
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Database, databaseRow.Id, databaseRow.Title, isInDatabase: true),
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Module, databaseRow.Id, isInDatabase: true),
                         CreateBreadcrumb(ObjectTypeEnum.ObjectType.Module, module.Id, module.Title, isInDatabase: true)
                     ),
-                    new XElement((XName)"Informations",
-                        new XElement((XName)"Name", module.Title),
-                        new XElement((XName)"Description", PrepareValue.HtmlTextToXml(module.Description))
+                    new XElement("Informations",
+                        new XElement("Name", module.Title),
+                        new XElement("Description", PrepareValue.HtmlTextToXml(module.Description))
                     ),
                     CreateModuleObjectNode(module.Id, ObjectTypeEnum.ObjectType.Table),
                     CreateModuleObjectNode(module.Id, ObjectTypeEnum.ObjectType.View),
@@ -522,15 +521,15 @@ namespace Brivitro.Tools
             }
 
             int elementOrder = 1;
-            return new XElement((XName)ObjectTypeEnum.TypeToStringForMenu(objectType),
+            return new XElement(ObjectTypeEnum.TypeToStringForMenu(objectType),
                             from DataRowView selectedObject in sourceData
                             let objectData = new ObjectRow(selectedObject)
                             select
-                                new XElement((XName)"Row",
-                                    new XElement((XName)"Id", elementOrder++),
-                                    new XElement((XName)"Name", objectData.Name,
-                                                  new XAttribute((XName)src, CreateLink(objectType, objectData.ObjectId))),
-                                    new XElement((XName)"Title", objectData.Title)
+                                new XElement("Row",
+                                    new XElement("Id", elementOrder++),
+                                    new XElement("Name", objectData.Name,
+                                                  new XAttribute(src, CreateLink(objectType, objectData.ObjectId))),
+                                    new XElement("Title", objectData.Title)
                         ));
         }
         #endregion
@@ -553,7 +552,7 @@ namespace Brivitro.Tools
 
             // The module id is also passed to relation links, so related tables in the same module
             // link to the module's copy.
-            int? moduleId = moduleRow == null ? null : new int?(moduleRow.Id);
+            int? moduleId = moduleRow == null ? null : (int?) moduleRow.Id;
 
             tableList.ToList().ForEach(table =>
             {
@@ -563,64 +562,64 @@ namespace Brivitro.Tools
                 XElement tableRoot = tableDocument.Root;
                 tableRoot.Add(
                     AddBreadcrumbs(ObjectTypeEnum.ObjectType.Table, databaseRow, table, moduleRow),
-                    new XElement((XName)"Informations",
-                        new XElement((XName)"Name", table.DisplayedName),
-                        new XElement((XName)"TableData",
-                            new XElement((XName)"Row",
-                                new XAttribute((XName)name, "Schema"), table.Schema),
-                            new XElement((XName)"Row",
-                                new XAttribute((XName)name, "Name"), table.Name),
+                    new XElement("Informations",
+                        new XElement("Name", table.DisplayedName),
+                        new XElement("TableData",
+                            new XElement("Row",
+                                new XAttribute(name, "Schema"), table.Schema),
+                            new XElement("Row",
+                                new XAttribute(name, "Name"), table.Name),
                             CreateStringNode("Title", table.Title)
                         ),
-                        new XElement((XName)"Description", PrepareValue.HtmlTextToXml(table.Description))
+                        new XElement("Description", PrepareValue.HtmlTextToXml(table.Description))
                     ),
-                    new XElement((XName)"Columns",
+                    new XElement("Columns",
                         from DataRowView column in DB.column.GetDataByTable(table.ObjectId)
                         let columnRow = new ColumnRow(column)
                         select
-                            new XElement((XName)"Column",
-                                new XElement((XName)"Id", columnOrder++),
+                            new XElement("Column",
+                                new XElement("Id", columnOrder++),
                                 CreateBoolNode("PK", columnRow.IsPk),
-                                new XElement((XName)"Name", columnRow.Name),
-                                new XElement((XName)"Title", columnRow.Title),
-                                new XElement((XName)"DataType", columnRow.DataType),
-                                new XElement((XName)"Description", columnRow.Description)
+                                new XElement("Name", columnRow.Name),
+                                new XElement("Title", columnRow.Title),
+                                new XElement("DataType", columnRow.DataType),
+                                new XElement("Description", columnRow.Description)
                             )
                     ),
-                    new XElement((XName)"Relations",
+                    new XElement("Relations",
                         from DataRowView relation in DB.relation.GetDataByTable(table.ObjectId)
                         let relationRow = new RelationRow(relation, true)
                         select
-                            new XElement((XName)"Relation",
-                                new XElement((XName)"Id", relationOrder++),
-                                new XElement((XName)"ForeignTable", relationRow.FKTable,
+                            new XElement("Relation",
+                                new XElement("Id", relationOrder++),
+                                new XElement("ForeignTable", relationRow.FKTable,
                                         CreateLinkForTableRelation(relationRow.FKTableId, table.ObjectId, moduleId)),
-                                new XElement((XName)"PrimaryTable", relationRow.PKTable,
+                                new XElement("PrimaryTable", relationRow.PKTable,
                                         CreateLinkForTableRelation(relationRow.PKTableId, table.ObjectId, moduleId)),
-                                new XElement((XName)"Join", relationRow.JoinCondition),
-                                new XElement((XName)"FK", relationRow.Name),
-                                new XElement((XName)"Description", relationRow.Description)
+                                new XElement("Join", relationRow.JoinCondition),
+                                new XElement("FK", relationRow.Name),
+                                new XElement("Description", relationRow.Description)
                             )
                     ),
-                    new XElement((XName)"UniqueKeys",
+                    new XElement("UniqueKeys",
                         from DataRowView uniqueConstraint in DB.constraint.GetDataByTable(table.ObjectId)
                         let uniqueConstraintRow = new UniqueConstraintRow(uniqueConstraint, true)
-                        select new XElement((XName)"UniqueKey",
-                                new XElement((XName)"Id", uniqueKeysOrder++),
+                        select new XElement("UniqueKey",
+                                new XElement("Id", uniqueKeysOrder++),
                                 CreateBoolNode("PKUK", uniqueConstraintRow.IsPK),
-                                new XElement((XName)"KeyName", uniqueConstraintRow.Name),
-                                new XElement((XName)"Description", uniqueConstraintRow.Description)
+                                new XElement("KeyName", uniqueConstraintRow.Name),
+                                new XElement("Description", uniqueConstraintRow.Description)
                             )
                     ),
-                    new XElement((XName)"Triggers",
+                    new XElement("Triggers",
                         from DataRowView trigger in DB.trigger.GetDataByTable(table.ObjectId)
                         let triggerRow = new TriggerRow(trigger, true)
-                        select new XElement((XName)"Trigger",
-                            new XElement((XName)"Id", triggerOrder++),
+                        select new XElement("Trigger",
+                            new XElement("Id", triggerOrder++),
                             CreateBoolNode("Active", !triggerRow.Disabled),
-                            new XElement((XName)"Name", triggerRow.Name),
-                            new XElement((XName)"When", triggerRow.WhenRun),
-                            new XElement((XName)"Description", triggerRow.Description)
+                            new XElement("Name", triggerRow.Name),
+                            new XElement("When", triggerRow.WhenRun),
+                            new XElement("Description", triggerRow.Description)
                         )
                     )
                 );
@@ -652,27 +651,27 @@ namespace Brivitro.Tools
                 XElement viewRoot = viewDocument.Root;
                 viewRoot.Add(
                     AddBreadcrumbs(ObjectTypeEnum.ObjectType.View, databaseRow, view, moduleRow),
-                    new XElement((XName)"Informations",
-                        new XElement((XName)"Name", view.DisplayedName),
-                        new XElement((XName)"TableData",
-                            new XElement((XName)"Row",
-                                new XAttribute((XName)name, "Schema"), view.Schema),
-                            new XElement((XName)"Row",
-                                new XAttribute((XName)name, "Name"), view.Name),
+                    new XElement("Informations",
+                        new XElement("Name", view.DisplayedName),
+                        new XElement("TableData",
+                            new XElement("Row",
+                                new XAttribute(name, "Schema"), view.Schema),
+                            new XElement("Row",
+                                new XAttribute(name, "Name"), view.Name),
                             CreateStringNode("Title", view.Title)
                         ),
-                        new XElement((XName)"Description", PrepareValue.HtmlTextToXml(view.Description))
+                        new XElement("Description", PrepareValue.HtmlTextToXml(view.Description))
                     ),
-                    new XElement((XName)"Columns",
+                    new XElement("Columns",
                         from DataRowView column in DB.column.GetDataByTable(view.ObjectId)
                         let columnRow = new ColumnRow(column)
                         select
-                            new XElement((XName)"Column",
-                                new XElement((XName)"Id", columnOrder++),
-                                new XElement((XName)"Name", columnRow.Name),
-                                new XElement((XName)"Title", columnRow.Title),
-                                new XElement((XName)"DataType", columnRow.DataType),
-                                new XElement((XName)"Description", columnRow.Description)
+                            new XElement("Column",
+                                new XElement("Id", columnOrder++),
+                                new XElement("Name", columnRow.Name),
+                                new XElement("Title", columnRow.Title),
+                                new XElement("DataType", columnRow.DataType),
+                                new XElement("Description", columnRow.Description)
                             )
                     )
                 );
@@ -726,26 +725,26 @@ namespace Brivitro.Tools
                         XElement procedureRoot = procedureDocument.Root;
                         procedureRoot.Add(
                             AddBreadcrumbs(objectType, databaseRow, procedure, moduleRow),
-                            new XElement((XName)"Informations",
-                                new XElement((XName)"Name", procedure.DisplayedName),
-                                new XElement((XName)"TableData",
-                                    new XElement((XName)"Row",
-                                        new XAttribute((XName)name, "Schema"), procedure.Schema),
-                                    new XElement((XName)"Row",
-                                        new XAttribute((XName)name, "Name"), procedure.Name)
+                            new XElement("Informations",
+                                new XElement("Name", procedure.DisplayedName),
+                                new XElement("TableData",
+                                    new XElement("Row",
+                                        new XAttribute(name, "Schema"), procedure.Schema),
+                                    new XElement("Row",
+                                        new XAttribute(name, "Name"), procedure.Name)
                                 ),
-                                new XElement((XName)"Description", PrepareValue.HtmlTextToXml(procedure.Description))
+                                new XElement("Description", PrepareValue.HtmlTextToXml(procedure.Description))
                             ),
-                            new XElement((XName)"Parameters",
+                            new XElement("Parameters",
                                 from DataRowView parameter in DB.parameter.GetDataByProcedure(procedure.ObjectId)
                                 let parameterRow = new ParameterRow(parameter)
                                 select
-                                new XElement((XName)"Parameter",
-                                    new XElement((XName)"Id", parameterOrder++),
-                                    new XElement((XName)"Mode", parameterRow.ParameterMode),
-                                    new XElement((XName)"Name", parameterRow.Name),
-                                    new XElement((XName)"DataType", parameterRow.DataType),
-                                    new XElement((XName)"Description", parameterRow.Description)
+                                new XElement("Parameter",
+                                    new XElement("Id", parameterOrder++),
+                                    new XElement("Mode", parameterRow.ParameterMode),
+                                    new XElement("Name", parameterRow.Name),
+                                    new XElement("DataType", parameterRow.DataType),
+                                    new XElement("Description", parameterRow.Description)
                                 )
                             )
 
