@@ -10,13 +10,13 @@ namespace Brivitro.MenuTree
         /// level. A null child list counts as a leaf. The child links must not form a cycle, or the
         /// walk never ends.
         /// </summary>
-        public static IEnumerable<DBTreeNode> Flatten<DBTreeNode>(this IEnumerable<DBTreeNode> sequence, Func<DBTreeNode, IEnumerable<DBTreeNode>> childFetcher)
+        public static IEnumerable<T> Flatten<T>(this IEnumerable<T> sequence, Func<T, IEnumerable<T>> childFetcher)
         {
-            var queue = new Queue<DBTreeNode>(sequence);
+            var queue = new Queue<T>(sequence);
 
             while (queue.Count > 0)
             {
-                DBTreeNode item = queue.Dequeue();
+                T item = queue.Dequeue();
                 yield return item;
 
                 var children = childFetcher(item);

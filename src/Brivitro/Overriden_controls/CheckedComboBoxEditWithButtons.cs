@@ -30,12 +30,12 @@ namespace Brivitro.Overriden_controls
             if (!popupFormControlCollection.Contains(addModuleButton))
                 popupFormControlCollection.Add(addModuleButton);
             // Index 0 is the popup's footer, below the checked list; the button takes its place.
-            var checkedListControl = popupFormControlCollection[0];
-            int x = checkedListControl.Location.X - 20;
-            int y = checkedListControl.Location.Y;
+            var footerControl = popupFormControlCollection[0];
+            int x = footerControl.Location.X - 20;
+            int y = footerControl.Location.Y;
 
             // Hides the footer, so the button shows under the list instead.
-            checkedListControl.Visible = false;
+            footerControl.Visible = false;
             addModuleButton.Location = new System.Drawing.Point(x, y);                                 
         }
 

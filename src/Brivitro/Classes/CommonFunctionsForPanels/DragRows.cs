@@ -19,11 +19,11 @@ namespace Brivitro.Classes.CommonFunctionsForPanels
         GridHitInfo hitInfo;
         GridControl grid;
         GridView gridView;
-        List<DataRow> hd;
+        List<DataRow> draggedRows;
         public List<DataRow> DraggedRows
         {
-            get { return hd; }
-            set { hd = value; }
+            get { return draggedRows; }
+            set { draggedRows = value; }
         }
         public DragRows(GridView gridView)
         {

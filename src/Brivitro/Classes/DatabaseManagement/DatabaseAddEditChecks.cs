@@ -258,30 +258,30 @@ namespace Brivitro.Classes.DatabaseManagement
         {
             // True means valid. No check short-circuits, so every empty required field is marked
             // in one pass.
-            bool errors = true;
+            bool isValid = true;
 
             //host is required always
-            if (!ValidateFields.IsTextEditNotEmptyRaiseError(hostTextEdit, addDBErrorProvider, "host")) errors = false;
+            if (!ValidateFields.IsTextEditNotEmptyRaiseError(hostTextEdit, addDBErrorProvider, "host")) isValid = false;
 
             // dbms only required on adding
             if (isDBAdded)
             {
-                if (!ValidateFields.IsTextEditNotEmptyRaiseError(dbmsLookUpEdit, addDBErrorProvider, "dbms")) errors = false;
+                if (!ValidateFields.IsTextEditNotEmptyRaiseError(dbmsLookUpEdit, addDBErrorProvider, "dbms")) isValid = false;
             }
 
             //check only selected type
             if (selectedDatabaseType == DatabaseTypeEnum.DatabasetType.SqlServer)
             {
-                if (!ValidateFields.IsTextEditNotEmptyRaiseError(authenticationLookUpEdit, addDBErrorProvider, "authentication")) errors = false;
-                if (!ValidateFields.IsTextEditNotEmptyRaiseError(databaseNameTextEdit, addDBErrorProvider, "database")) errors = false;
+                if (!ValidateFields.IsTextEditNotEmptyRaiseError(authenticationLookUpEdit, addDBErrorProvider, "authentication")) isValid = false;
+                if (!ValidateFields.IsTextEditNotEmptyRaiseError(databaseNameTextEdit, addDBErrorProvider, "database")) isValid = false;
             }
             else if(selectedDatabaseType == DatabaseTypeEnum.DatabasetType.Oracle)
             {
-                if (!ValidateFields.IsTextEditNotEmptyRaiseError(serviceNameTextEdit, addDBErrorProvider, "service name")) errors = false;
-                if (!ValidateFields.IsTextEditNotEmptyRaiseError(portTextEdit, addDBErrorProvider, "port")) errors = false;
+                if (!ValidateFields.IsTextEditNotEmptyRaiseError(serviceNameTextEdit, addDBErrorProvider, "service name")) isValid = false;
+                if (!ValidateFields.IsTextEditNotEmptyRaiseError(portTextEdit, addDBErrorProvider, "port")) isValid = false;
             }
 
-            return errors;
+            return isValid;
         }
         #endregion
 

@@ -52,9 +52,9 @@ namespace Brivitro.Classes.Documentation
         {
             try
             {
-                var dataTable = DB.parameter.GetDataByProcedureDoc(procedureId);
+                var parameters = DB.parameter.GetDataByProcedureDoc(procedureId);
                 var enumerationResult =
-                    (from parameter in dataTable.Table.AsEnumerable()
+                    (from parameter in parameters.Table.AsEnumerable()
                      select new ParameterDoc(parameter));
                 // The query is lazy, so building the list is what runs each constructor. A bad row
                 // therefore throws inside the try and is reported here instead of failing later

@@ -7,13 +7,13 @@ namespace Brivitro.Data.EventArgsDef
     /// </summary>
     public class ConnectionStatusEventArgs : EventArgs
     {
-        private bool IsSuccessfulp;
+        private bool isSuccessful;
 
         public ConnectionStatusEventArgs(bool isSuccessful)
         {
             IsSuccessful = isSuccessful;
         }
 
-        public bool IsSuccessful { get => IsSuccessfulp; set => IsSuccessfulp = value; }
+        public bool IsSuccessful { get => isSuccessful; set => isSuccessful = value; }
     }
 }

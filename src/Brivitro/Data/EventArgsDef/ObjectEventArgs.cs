@@ -8,7 +8,7 @@ namespace Brivitro.Data.EventArgsDef
     public class ObjectEventArgs : EventArgs
     {
         int _databaseId;
-        int _tableId;
+        int _objectId;
         int? _moduleId;
         string _moduleName;
 
@@ -40,8 +40,8 @@ namespace Brivitro.Data.EventArgsDef
         /// </summary>
         public int ObjectId
         {
-            get { return _tableId; }
-            set { _tableId = value; }
+            get { return _objectId; }
+            set { _objectId = value; }
         }
 
         /// <summary>

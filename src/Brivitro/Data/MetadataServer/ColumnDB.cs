@@ -41,21 +41,21 @@ namespace Brivitro.Data.MetadataServer
         public int Update(DataTable dataTable)
         {
             int? result = 0;
-            string sqlCommand = string.Empty;
+            string message = string.Empty;
 
             if (dataTable != null)
             {
                 try
                 {
-                    this.columnAdapter.columns_update(dataTable, ref result, ref sqlCommand);
+                    this.columnAdapter.columns_update(dataTable, ref result, ref message);
                 }
                 catch (Exception ex)
                 {
-                    sqlCommand = ex.Message;
+                    message = ex.Message;
                     result = -1;
                 }
             }
-            Messages.CheckAndShowErrorMessage("Error while updating columns: " + sqlCommand, result);
+            Messages.CheckAndShowErrorMessage("Error while updating columns: " + message, result);
             // A null result from the adapter is returned as 0.
             return Convert.ToInt32(result);
         }
@@ -63,21 +63,21 @@ namespace Brivitro.Data.MetadataServer
         public int Delete(DataTable dataTable)
         {
             int? result = 0;
-            string sqlCommand = string.Empty;
+            string message = string.Empty;
 
             if (dataTable != null)
             {
                 try
                 {
-                    this.columnAdapter.columns_delete(dataTable, ref result, ref sqlCommand);
+                    this.columnAdapter.columns_delete(dataTable, ref result, ref message);
                 }
                 catch (Exception ex)
                 {
-                    sqlCommand = ex.Message;
+                    message = ex.Message;
                     result = -1;
                 }
             }
-            Messages.CheckAndShowErrorMessage("Error while updating columns: " + sqlCommand, result);
+            Messages.CheckAndShowErrorMessage("Error while updating columns: " + message, result);
             return Convert.ToInt32(result);
         }
 
@@ -88,18 +88,18 @@ namespace Brivitro.Data.MetadataServer
         public int Synchronize(DataTable columns, string tableName, string schema, int databaseId)
         {
             int? result = 0;
-            string sqlCommand = string.Empty;
+            string message = string.Empty;
             try
             {
-                this.columnAdapter.synch_columns(columns, tableName, schema, databaseId, ref result, ref sqlCommand);
+                this.columnAdapter.synch_columns(columns, tableName, schema, databaseId, ref result, ref message);
             }
             catch (Exception ex)
             {
-                sqlCommand = ex.Message;
+                message = ex.Message;
                 result = -1;
             }
             
-            Messages.CheckAndShowErrorMessage("Error while synchronizing the columns: " + sqlCommand, result);
+            Messages.CheckAndShowErrorMessage("Error while synchronizing the columns: " + message, result);
             return Convert.ToInt32(result);
         }
     }
