@@ -12,7 +12,7 @@ namespace Brivitro
             // MainForm is built on its own thread while the login window runs, so it can be
             // prepared in the background. Not under Mono: a window built on a second thread breaks
             // its font library for the whole process, which then crashes at random.
-            Thread thread = new Thread(new ThreadStart(() => { if (Type.GetType("Mono.Runtime") == null) { var x = new MainForm(false); } }));
+            Thread thread = new Thread(new ThreadStart(() => { if (Type.GetType("Mono.Runtime") == null) { new MainForm(false); } }));
 
             // WinForms controls need an STA thread.
             thread.SetApartmentState(ApartmentState.STA);

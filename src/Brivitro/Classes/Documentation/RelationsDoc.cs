@@ -43,8 +43,7 @@ namespace Brivitro.Classes.Documentation
                 // The deferred query runs here, inside the try, so any per-row error is caught
                 // below.
                 List<RelationsDoc> lista = new List<RelationsDoc>(relations);
-                BindingList<RelationsDoc> relationList = new BindingList<RelationsDoc>(lista);
-                return relationList;
+                return new BindingList<RelationsDoc>(lista);
             }
             catch (Exception ex)
             {

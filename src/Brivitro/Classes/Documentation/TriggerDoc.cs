@@ -46,9 +46,7 @@ namespace Brivitro.Classes.Documentation {
 
                 // ToList runs the lazy Select here inside the try, so a row that fails to convert
                 // is reported as a load error.
-                BindingList<TriggerDoc> triggersList = new BindingList<TriggerDoc>(shortTriggers.ToList());
-
-                return triggersList;
+                return new BindingList<TriggerDoc>(shortTriggers.ToList());
             }
             catch (Exception e) {
                 CustomMessageBoxForm.Show("Error while getting triggers from the table. Details: " + e.Message, "Error");

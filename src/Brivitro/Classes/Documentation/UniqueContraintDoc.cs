@@ -54,10 +54,7 @@ namespace Brivitro.Classes.Documentation {
                 var shortConstraints =
                     constraints.Table.AsEnumerable().Select(constraint => new UniqueContraintDoc(constraint));
 
-                BindingList<UniqueContraintDoc> constraintsList =
-                    new BindingList<UniqueContraintDoc>(shortConstraints.ToList());
-
-                return constraintsList;
+                return new BindingList<UniqueContraintDoc>(shortConstraints.ToList());
             }
             catch (Exception e) {
                 CustomMessageBoxForm.Show("Error while getting unique constraints from the table. Details: " + e.Message, "Error");

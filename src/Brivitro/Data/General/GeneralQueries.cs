@@ -91,7 +91,7 @@ namespace Brivitro.Data.General {
 							else {
 								// Every year from 2001 to 2014 maps to SqlServer. For example,
 								// 2008 gives SqlServer.
-								return (DatabasetType)((versionInt == 2000) ? DatabasetType.SqlServer_2000 : DatabasetType.SqlServer);
+								return (versionInt == 2000) ? DatabasetType.SqlServer_2000 : DatabasetType.SqlServer;
 							}
 						}
 					}

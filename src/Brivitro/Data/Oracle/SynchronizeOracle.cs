@@ -28,7 +28,6 @@ namespace Brivitro.Data.Oracle
         public override bool CountObjects(BackgroundWorkerManager backgroundWorkerManager)
         {
             backgroundWorkerManager.ReportProgress("Connecting to database and retrieving objects");
-            ObservableCollection<ObjectRow> rows = new ObservableCollection<ObjectRow>();
             ObjectsCounter = new ObjectsCounter();
 
             try

@@ -143,7 +143,7 @@ namespace Brivitro.Data.SqlServer2000
                         SqlCommand command = new SqlCommand(sqlTables, connection);
                         // A parameter whose value is null is not sent at all and the query then
                         // fails, so a null filter is sent as an empty string.
-                        command.Parameters.AddWithValue("@filter", (object)this.synchronizeParameters.databaseRow.Filter ?? string.Empty);
+                        command.Parameters.AddWithValue("@filter", this.synchronizeParameters.databaseRow.Filter ?? string.Empty);
                         SqlDataReader reader = command.ExecuteReader(CommandBehavior.CloseConnection);
                         while (reader.Read())
                         {
@@ -168,7 +168,7 @@ namespace Brivitro.Data.SqlServer2000
 
                 // The sort order is state, type, schema, name. Because a new collection is built,
                 // anything holding the old instance does not see the sorted one.
-                this.synchronizeParameters.databaseRow.tableRows = new ObservableCollection<Brivitro.Classes.Synch.ObjectRow>(((IEnumerable<ObjectRow>)this.synchronizeParameters.databaseRow.tableRows).OrderBy(i => i.SynchronizeState).ThenBy(i => i.Type).ThenBy(i => i.Schema).ThenBy(i => i.Name));
+                this.synchronizeParameters.databaseRow.tableRows = new ObservableCollection<Brivitro.Classes.Synch.ObjectRow>(this.synchronizeParameters.databaseRow.tableRows.OrderBy(i => i.SynchronizeState).ThenBy(i => i.Type).ThenBy(i => i.Schema).ThenBy(i => i.Name));
             }
 
             return true;
@@ -181,8 +181,6 @@ namespace Brivitro.Data.SqlServer2000
         public override bool CountObjects(BackgroundWorkerManager backgroundWorkerManager)
         {
             backgroundWorkerManager.ReportProgress("Connecting to database and retrieving objects");
-
-            ObservableCollection<Brivitro.Classes.Synch.ObjectRow> tableRows = new ObservableCollection<Brivitro.Classes.Synch.ObjectRow>();
 
             this.ObjectsCounter = new ObjectsCounter();
 
@@ -246,7 +244,7 @@ namespace Brivitro.Data.SqlServer2000
                 {
                     connection.Open();
                     SqlCommand command = new SqlCommand(sqlTables, connection);
-                    command.Parameters.AddWithValue("@filter", (object)this.synchronizeParameters.databaseRow.Filter ?? string.Empty);
+                    command.Parameters.AddWithValue("@filter", this.synchronizeParameters.databaseRow.Filter ?? string.Empty);
                     SqlDataReader reader = command.ExecuteReader(CommandBehavior.CloseConnection);
                     while (reader.Read())
                     {
@@ -303,7 +301,7 @@ namespace Brivitro.Data.SqlServer2000
                                             AND C2.CONSTRAINT_NAME = RC.UNIQUE_CONSTRAINT_NAME 
                                             AND C2.ORDINAL_POSITION = C1.ORDINAL_POSITION 
 	                                        AND C2.TABLE_CATALOG = C1.TABLE_CATALOG
-                                        WHERE " + RestrictionsForQueries.CreateRestrictionForNames(this.RestrictionsForTables, "C1.TABLE_NAME", "C2.TABLE_NAME", (string)null, this.synchronizeParameters.databaseRow.Filter);
+                                        WHERE " + RestrictionsForQueries.CreateRestrictionForNames(this.RestrictionsForTables, "C1.TABLE_NAME", "C2.TABLE_NAME", null, this.synchronizeParameters.databaseRow.Filter);
 
                 using (SqlConnection connection = new SqlConnection(this.synchronizeParameters.databaseRow.ConnectionString))
                 {

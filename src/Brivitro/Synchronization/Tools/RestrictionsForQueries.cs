@@ -58,7 +58,7 @@ namespace Brivitro.Synchronization.Tools
                 new StringBuilder().Append(joinWord).Append(" UPPER(")
                 .Append(fieldName).Append(") like '")
                 .Append(EscapeLiteral(filter)).Append("' ")
-                .ToString(); ;
+                .ToString();
         }
 
         public static string CreateRestrictionForNames(string restrictions,

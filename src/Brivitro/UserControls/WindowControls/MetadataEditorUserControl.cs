@@ -530,8 +530,7 @@ namespace Brivitro.UserControls.WindowControls
 
     private DBTreeNode GetNode(TreeListNode treeListNode)
     {
-      var node = (DBTreeNode)metadataTreeList.GetDataRecordByNode(treeListNode);
-      return node;
+      return (DBTreeNode)metadataTreeList.GetDataRecordByNode(treeListNode);
     }
 
     private DBTreeNode FindNodeAndFocus(ObjectType objectType, ObjectEventArgs databaseEventArgs)
@@ -770,7 +769,7 @@ namespace Brivitro.UserControls.WindowControls
       // Only a node with a positive DatabaseId opens the report form, and that form is modeless.
       if (databaseId > 0)
       {
-        DocGeneratingForm form = new DocGeneratingForm((int) databaseId);
+        DocGeneratingForm form = new DocGeneratingForm(databaseId);
         form.Show();
 
       }
@@ -787,7 +786,7 @@ namespace Brivitro.UserControls.WindowControls
 
       if (dbTreeNode != null)
       {
-        DocWizardForm form = new DocWizardForm((int)dbTreeNode.DatabaseId);
+        DocWizardForm form = new DocWizardForm(dbTreeNode.DatabaseId);
         form.ShowDialog();
       }
       else
