@@ -124,7 +124,7 @@ namespace AdministratorPanel
                     return;
                 }
 
-                mainform = new MainForm(connectionString.ToString(), this.databaseTextEdit.Text);
+                mainform = new MainForm(connectionString, this.databaseTextEdit.Text);
                 // ShowDialog blocks until the main window closes. This form stays hidden after
                 // that.
                 this.Hide();

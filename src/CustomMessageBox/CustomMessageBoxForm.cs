@@ -34,8 +34,8 @@ namespace CustomMessageBox
                 left = 56;
             }
 
-            Label messageLabel = new MarkupLabel { Name = "messageLabel", Text = text, UseMnemonic = false };
-            Size textSize = ((MarkupLabel)messageLabel).Measure(MaxTextWidth);
+            MarkupLabel messageLabel = new MarkupLabel { Name = "messageLabel", Text = text, UseMnemonic = false };
+            Size textSize = messageLabel.Measure(MaxTextWidth);
             messageLabel.Bounds = new Rectangle(left, 16, textSize.Width + 4, textSize.Height + 4);
             Controls.Add(messageLabel);
 
@@ -95,10 +95,10 @@ namespace CustomMessageBox
                 case MessageBoxButtons.RetryCancel: results = new[] { DialogResult.Retry, DialogResult.Cancel }; break;
                 default: results = new[] { DialogResult.OK }; break;
             }
-            List<Button> list = new List<Button>();
+            List<Button> buttonList = new List<Button>();
             foreach (DialogResult result in results)
-                list.Add(new Button { Text = "&" + result, DialogResult = result, Name = result.ToString().ToLowerInvariant() + "Button" });
-            return list;
+                buttonList.Add(new Button { Text = "&" + result, DialogResult = result, Name = result.ToString().ToLowerInvariant() + "Button" });
+            return buttonList;
         }
 
         private static Icon GetSystemIcon(MessageBoxIcon icon)

@@ -35,11 +35,11 @@ namespace MetadataEditor.Ribbon_Control
             // a ribbon edge at 800 and a group edge at 600 move the group 200 right.
             if (object.Equals(PageGroup.Tag, "Right"))
             {
-                int right = this.ViewInfo.Bounds.Right - bounds.Right;
+                int shift = this.ViewInfo.Bounds.Right - bounds.Right;
                 // Gaps of 5 pixels or less are left alone, and so is a negative gap.
-                if (right > 5)
+                if (shift > 5)
                 {
-                    bounds.Offset(right, 0);
+                    bounds.Offset(shift, 0);
                 }
             }
             // The shift comes before base layout, so the group's contents are placed at the new

@@ -198,8 +198,8 @@ namespace RepositoryCreator.Forms
                         var files = Directory.GetFiles(SCRIPT_CATALOG_PATH, new StringBuilder().AppendFormat("*upgrade_repository_{0}*", i).ToString()).ToList();
                         foreach (string file in files)
                         {
-                            var fss = file.Split('_', '.');
-                            int fileUpdate = int.Parse(fss[3]);
+                            var fileNameParts = file.Split('_', '.');
+                            int fileUpdate = int.Parse(fileNameParts[3]);
 
                             // Skips update files that are newer than the program's update when the
                             // loop is at the program's own version, and files older than the
@@ -209,10 +209,10 @@ namespace RepositoryCreator.Forms
                             if (!(i == programVersion && fileUpdate > programUpdate || (i == version.Version && fileUpdate < version.Update)))
                             {
 
-                                string fullPath = Path.GetFullPath(file.ToString());
+                                string fullPath = Path.GetFullPath(file);
                                 // The file came from Directory.GetFiles, so this check only fails
                                 // if the file disappears in between.
-                                if (!File.Exists(file.ToString()))
+                                if (!File.Exists(file))
                                 {
                                     CustomMessageBox.CustomMessageBoxForm.Show("Could not find script file: " + fullPath,
                                                     "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -220,7 +220,7 @@ namespace RepositoryCreator.Forms
                                 }
 
                                 else
-                                    instructions.AddRange(SplitScript(file.ToString()));
+                                    instructions.AddRange(SplitScript(file));
                             }
                         }
 
@@ -942,19 +942,19 @@ namespace RepositoryCreator.Forms
 
         private void RefreshConnectedUsersList(Boolean first)
         {
-            var list = DatabaseHelper.GetConnectedUsers(connectionStringBuilder.ConnectionString,
+            var connectedUsers = DatabaseHelper.GetConnectedUsers(connectionStringBuilder.ConnectionString,
                 this.databaseTextEdit.Text, this.connectionStringBuilder.DataSource, this.connectionStringBuilder.ApplicationName);
 
             // The list is hidden only on first display. A refresh that returns an empty list still
             // binds it, so the grid clears.
-            if (first && list.Count==0)
+            if (first && connectedUsers.Count==0)
             {
                 this.gridUpgradeLayoutControlItem.ContentVisible = this.message2UpgradeLayoutControlItem.ContentVisible
                 = this.refreshUpgradeLayoutControlItem.ContentVisible = false;
             }
             else
             {
-                this.upgradeGrid.DataSource = list;
+                this.upgradeGrid.DataSource = connectedUsers;
                 this.upgradeGrid.Refresh();
             }
         }
