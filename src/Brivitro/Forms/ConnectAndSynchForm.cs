@@ -111,11 +111,11 @@ namespace Brivitro.Forms
             synchronizeParameters.databaseRow.Filter = string.IsNullOrWhiteSpace(filterTextEdit.Text) ? "%" : filterTextEdit.Text.Trim().ToUpper();
             synchronizeDatabase = SynchronizeDatabase.Create(synchronizeParameters);
             objectsGridControl.DataSource = null;
-            RunInBackground(() => synchronizeDatabase.CountObjects(backgroundWorkerManager) && Max(synchronizeDatabase.AllObjectsCount + 2)
+            RunInBackground(() => synchronizeDatabase.CountObjects(backgroundWorkerManager) && SetMaxProgress(synchronizeDatabase.AllObjectsCount + 2)
                 && synchronizeDatabase.GetObjects(backgroundWorkerManager), read => ShowObjects(read, message));
         }
 
-        private bool Max(int max)
+        private bool SetMaxProgress(int max)
         {
             backgroundWorkerManager.SetMaxProgress(max);
             return true;

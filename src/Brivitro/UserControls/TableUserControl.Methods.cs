@@ -402,7 +402,7 @@ namespace Brivitro.UserControls
                 UpdateSavingProgressEvent(null, null);
         }
 
-        private void tabHtmlUserControl_PreviewKeyDown(object sender, EventArgs e)
+        private void tabHtmlUserControl_HtmlChanged(object sender, EventArgs e)
         {
             this.isTableEdited = true;
         }

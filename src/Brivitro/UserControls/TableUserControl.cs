@@ -79,7 +79,7 @@ namespace Brivitro.UserControls
                 if (AddModuleEvent != null)
                     AddModuleEvent(this, new IdEventArgs(databaseId));
             };
-            tabHtmlUserControl.HtmlChanged += tabHtmlUserControl_PreviewKeyDown;
+            tabHtmlUserControl.HtmlChanged += tabHtmlUserControl_HtmlChanged;
 
             deleteColumnsToolStripMenuItem.Click += deleteColumnsToolStripMenuItem_Click;
             deleteRelationsToolStripMenuItem.Click += (s, args) => RemoveSelectedRows<RelationRow>(tableRelationsGridView, deletedRelationsRows, tableRelationsXtraTabPage, x => x.CanBeDeleted());
